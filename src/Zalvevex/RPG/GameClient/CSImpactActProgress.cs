@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using ProtoBuf;
+
+namespace Zalvevex.RPG.GameClient
+{
+	/// <summary>
+	/// Request to apply a skill's action-progress effect to several targets. Targets is field 3 and
+	/// Source is field 4, whereas the reply uses 3 for Source.
+	/// </summary>
+	[ProtoBuf.ProtoContract(Name="CSImpactActProgress")]
+	[Serializable]
+	public class CSImpactActProgress : IExtensible
+	{
+		public CSImpactActProgress()
+		{
+		}
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+
+		private int _SkillId;
+		[ProtoBuf.ProtoMember(1, IsRequired=true, Name="SkillId", DataFormat=DataFormat.TwosComplement)]
+		public int SkillId
+		{
+			get
+			{
+				return this._SkillId;
+			}
+			set
+			{
+				this._SkillId = value;
+			}
+		}
+
+		private int _DamagePhase;
+		[ProtoBuf.ProtoMember(2, IsRequired=true, Name="DamagePhase", DataFormat=DataFormat.TwosComplement)]
+		public int DamagePhase
+		{
+			get
+			{
+				return this._DamagePhase;
+			}
+			set
+			{
+				this._DamagePhase = value;
+			}
+		}
+
+		/// <summary>
+		/// The list is readonly. Add targets to it, since it cannot be assigned. An empty list is
+		/// simply not written.
+		/// </summary>
+		private readonly List<int> _Targets = new List<int>();
+		[ProtoBuf.ProtoMember(3, Name="Targets", DataFormat=DataFormat.TwosComplement)]
+		public List<int> Targets
+		{
+			get
+			{
+				return this._Targets;
+			}
+		}
+
+		private int _Source;
+		[ProtoBuf.ProtoMember(4, IsRequired=true, Name="Source", DataFormat=DataFormat.TwosComplement)]
+		public int Source
+		{
+			get
+			{
+				return this._Source;
+			}
+			set
+			{
+				this._Source = value;
+			}
+		}
+
+		private global::ProtoBuf.IExtension extensionObject;
+	}
+}

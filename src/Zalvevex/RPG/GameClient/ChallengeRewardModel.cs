@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using System;
+
+namespace Zalvevex.RPG.GameClient
+{
+
+    public class ChallengeRewardModel : BaseModel
+    {
+        /**
+        * 数据转换过滤器
+         * @param data
+        */
+        public override void initModel(string[] data)
+        {
+            base.initModel(data);
+            int i = 1;
+
+            jo = int.Parse(data[i++]);
+            Type = int.Parse(data[i++]);
+            Stage = int.Parse(data[i++]);
+            Loot = int.Parse(data[i++]);
+            Show = data[i++];
+            Pos = int.Parse(data[i++]);
+        }
+
+        public int Type { get; private set; }
+        public int Stage { get; private set; }
+        public int Loot { get; private set; }
+        public String Show { get; private set; }
+        public int Pos { get; private set; }
+        /// <summary>
+        /// Parses Show, e.g. "101;5|102;3" gives {101: 5, 102: 3}. A repeated ID keeps its last
+        /// count. An empty Show, a trailing '|' or an entry without ';' throws. A new dictionary is
+        /// built on every call.
+        /// </summary>
+        public Dictionary<int, int> Rewards()
+        {
+            string[] tem = Show.Split('|');
+            Dictionary<int, int> _dicShow = new Dictionary<int, int>();
+            for (int i = 0; i < tem.Length; i++)
+            {
+                string[] temp = tem[i].Split(';');
+                int itemId = int.Parse(temp[0]);
+                int itemCount = int.Parse(temp[1]);
+                _dicShow[itemId] = itemCount;
+            }
+            return _dicShow;
+        }
+
+    }
+}

@@ -1,0 +1,217 @@
+#region Using
+
+using System.Collections.Generic;
+using Zalvevex.RPG.GameClient.Data;
+using Zalvevex.RPG.GameClient.Controller;
+using Zalvevex.RPG.GameClient.Skill;
+using Zalvevex.RPG.GameClient.Target;
+using Zalvevex.RPG.Core.Asset;
+using Zalvevex.RPG.GameClient.Buff;
+using Zalvevex.RPG.GameClient.Controller.BattleController;
+using Zalvevex.RPG.GameClient.Controller.MainCity;
+using Zalvevex.RPG.GameClient.General;
+using Zalvevex.RPG.GameClient.Hero;
+using Zalvevex.RPG.Core;
+using Zalvevex.RPG.Core.Event;
+using Zalvevex.RPG.GameClient.Asset;
+using Zalvevex.RPG.GameClient.EliteStage;
+using Zalvevex.RPG.Core.Entity;
+using Zalvevex.RPG.Core.Fsm;
+using Zalvevex.RPG.Core.GameEntityMgr;
+using Zalvevex.RPG.Core.Message;
+using Zalvevex.RPG.Core.Platform.Protocol;
+using Zalvevex.RPG.Core.Procedure;
+using Zalvevex.RPG.Core.RandomName;
+using Zalvevex.RPG.Core.Resource;
+using Zalvevex.RPG.Core.Sound;
+using Zalvevex.RPG.Core.UI;
+using Zalvevex.RPG.Core.Utility;
+using Zalvevex.RPG.GameClient.Bag;
+using Zalvevex.RPG.GameClient.Battle;
+using Zalvevex.RPG.GameClient.Calendar;
+using Zalvevex.RPG.GameClient.Challenge;
+using Zalvevex.RPG.GameClient.Channel;
+using Zalvevex.RPG.GameClient.ChapterMap;
+using Zalvevex.RPG.GameClient.City;
+using Zalvevex.RPG.GameClient.CombatReport;
+using Zalvevex.RPG.GameClient.Common;
+using Zalvevex.RPG.GameClient.CountryMap;
+using Zalvevex.RPG.GameClient.Equipment;
+using Zalvevex.RPG.GameClient.FortBattle;
+using Zalvevex.RPG.GameClient.Gift;
+using Zalvevex.RPG.GameClient.Guild;
+using Zalvevex.RPG.GameClient.Hero.Building;
+using Zalvevex.RPG.GameClient.Main;
+using Zalvevex.RPG.GameClient.Map;
+using Zalvevex.RPG.GameClient.MapEvent;
+using Zalvevex.RPG.GameClient.MapTerritory;
+using Zalvevex.RPG.GameClient.ModelCenter;
+using Zalvevex.RPG.GameClient.Mosaic;
+using Zalvevex.RPG.GameClient.UI.ASComponent;
+using Zalvevex.RPG.GameClient.UI.Form;
+using Zalvevex.RPG.GameClient.Item;
+using Zalvevex.RPG.GameClient.Tips;
+using Zalvevex.RPG.GameClient.UI;
+using Zalvevex.RPG.GameClient.Vendor;
+using Zalvevex.RPG.GameClient.Yuanbao;
+using Zalvevex.RPG.GameClient.Protocols;
+using Zalvevex.RPG.Core.Debug;
+using Zalvevex.RPG.GameClient.Pet;
+using Zalvevex.RPG.GameClient.ArtWord;
+using Zalvevex.RPG.GameClient.BattleReportPlayback;
+using Zalvevex.RPG.GameClient.BI;
+using Zalvevex.RPG.GameClient.Bless;
+using Zalvevex.RPG.GameClient.Cemetery;
+using Zalvevex.RPG.GameClient.GameEntity;
+using Zalvevex.RPG.GameClient.Notice;
+using Zalvevex.RPG.GameClient.Platform;
+using Zalvevex.RPG.GameClient.Plot;
+using Zalvevex.RPG.GameClient.RiskEvent;
+using Zalvevex.RPG.Main;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Zalvevex.RPG.Core.Threading;
+
+#endregion
+
+namespace Zalvevex.RPG.GameClient
+{
+    /// <summary>
+    /// Pop-up form with one or two buttons that reports the player's choice through a callback and
+    /// then closes itself. m_ButtonType must hold at least two entries: index 0 is the one-button
+    /// layout and index 1 is the two-button layout.
+    /// </summary>
+    public class MessageTips : NGUIForm
+    {
+        [SerializeField]
+        private GameObject m_ExitBtn;
+
+        [SerializeField]
+        private UILabel m_LabelMessage;
+
+        [SerializeField]
+        private GameObject[] m_ButtonType;
+
+        /// <summary>
+        /// Open parameters passed to OnOpen as userData. BtnCount selects the layout, and only 1
+        /// and 2 show any buttons. When CloseEnable is false, the cancel button does nothing.
+        /// </summary>
+        public class MessageData
+        {
+            #region Public Fields
+
+            public TipsCallBack CallBack;
+            public string Message = string.Empty;
+            public int BtnCount = 1;
+
+            /// <summary>
+            /// 可关闭
+            /// </summary>
+            public bool CloseEnable = true;
+
+            #endregion Public Fields
+
+            #region Public Methods
+
+            public override string ToString()
+            {
+                // This text is sent as the analytics payload on every opening, so changing the
+                // format changes the logged data.
+                string str = string.Format("msg:{0}, btnCount:{1}, enableClose{2}", Message, BtnCount, CloseEnable);
+                return str;
+            }
+
+            #endregion Public Methods
+        }
+
+        public delegate void TipsCallBack(bool result);
+
+        #region Private Fields
+
+        private TipsCallBack m_CallBack;
+        private bool m_CloseEnable = false;
+
+        #endregion Private Fields
+
+        #region Protected Methods
+
+        protected internal override void OnOpen(object userData)
+        {
+            base.OnOpen(userData);
+            // Resets the layout to the one-button default before the data is applied.
+            m_ButtonType[0].SetActive(true);
+            m_ButtonType[1].SetActive(false);
+            MessageData messageData = userData as MessageData;
+            m_LabelMessage.text = messageData.Message;
+            if (messageData.CallBack != null)
+            {
+                // A null callback leaves m_CallBack as OnClose left it (null), so the buttons then
+                // only close the form.
+                m_CallBack = messageData.CallBack;
+            }
+            m_CloseEnable = messageData.CloseEnable;
+            // Any BtnCount other than 1 or 2 hides both layouts, leaving the box with no buttons.
+            m_ButtonType[0].SetActive(messageData.BtnCount == 1);
+            m_ButtonType[1].SetActive(messageData.BtnCount == 2);
+            // The exit button appears only in the one-button layout.
+            m_ExitBtn.SetActive(messageData.BtnCount == 1);
+            if (messageData != null)
+            {
+                Dictionary<string, string> logParams = new Dictionary<string, string>();
+                logParams.Add("UiFormComponent", "UI_Tips.OnOpen");
+                logParams.Add("UiForm", name);
+                logParams.Add("UiFormData", messageData.ToString());
+                // One analytics log is sent for each opening, recording the form name and the open
+                // parameters.
+                GameEntry.BI.SendLog(BIComponent.BISteps.OPENUIFORM, logParams, 0L);
+            }
+        }
+
+        protected internal override void OnClose(object userData)
+        {
+            // The callback is cleared on close so that a later opening without a callback cannot
+            // fire the previous caller's handler.
+            m_CallBack = null;
+            base.OnClose(userData);
+        }
+
+        #endregion Protected Methods
+
+        #region Public Methods
+
+        /// <summary>
+        /// Confirming always reports true and closes the form, whatever CloseEnable is set to.
+        /// </summary>
+        public void OnSureClick()
+        {
+            if (m_CallBack != null)
+            {
+                // The callback runs before the form closes, so it sees the form still open.
+                m_CallBack(true);
+            }
+            OnExit();
+        }
+
+        public void OnCancleClick()
+        {
+            // With cancel blocked, the click is ignored: no callback fires and the box stays open.
+            if (m_CloseEnable == false)
+            {
+                return;
+            }
+            if (m_CallBack != null)
+            {
+                m_CallBack(false);
+            }
+            OnExit();
+        }
+
+        public void OnExit()
+        {
+            // Closes this form through the UI manager, which triggers OnClose.
+            GameEntry.UI.CloseUIForm(9999, null, "Window");
+        }
+
+        #endregion Public Methods
+    }
+}

@@ -1,0 +1,199 @@
+#region Using
+
+using Zalvevex.RPG.GameClient.Data;
+using Zalvevex.RPG.GameClient.Controller;
+using Zalvevex.RPG.GameClient.Skill;
+using Zalvevex.RPG.GameClient.Target;
+using Zalvevex.RPG.Core.Asset;
+using Zalvevex.RPG.GameClient.Buff;
+using Zalvevex.RPG.GameClient.Controller.BattleController;
+using Zalvevex.RPG.GameClient.Controller.MainCity;
+using Zalvevex.RPG.GameClient.General;
+using Zalvevex.RPG.GameClient.Hero;
+using Zalvevex.RPG.Core;
+using Zalvevex.RPG.Core.Event;
+using Zalvevex.RPG.GameClient.Asset;
+using Zalvevex.RPG.GameClient.Bag;
+using Zalvevex.RPG.GameClient.EliteStage;
+using Zalvevex.RPG.GameClient.Equipment;
+using Zalvevex.RPG.GameClient.Gift;
+using Zalvevex.RPG.Core.Entity;
+using Zalvevex.RPG.Core.Fsm;
+using Zalvevex.RPG.Core.GameEntityMgr;
+using Zalvevex.RPG.Core.Message;
+using Zalvevex.RPG.Core.Platform.Protocol;
+using Zalvevex.RPG.Core.Procedure;
+using Zalvevex.RPG.Core.RandomName;
+using Zalvevex.RPG.Core.Resource;
+using Zalvevex.RPG.Core.Sound;
+using Zalvevex.RPG.Core.UI;
+using Zalvevex.RPG.Core.Utility;
+using Zalvevex.RPG.GameClient.Battle;
+using Zalvevex.RPG.GameClient.Calendar;
+using Zalvevex.RPG.GameClient.Challenge;
+using Zalvevex.RPG.GameClient.Channel;
+using Zalvevex.RPG.GameClient.ChapterMap;
+using Zalvevex.RPG.GameClient.City;
+using Zalvevex.RPG.GameClient.CombatReport;
+using Zalvevex.RPG.GameClient.Common;
+using Zalvevex.RPG.GameClient.CountryMap;
+using Zalvevex.RPG.GameClient.FortBattle;
+using Zalvevex.RPG.GameClient.Guild;
+using Zalvevex.RPG.GameClient.Hero.Building;
+using Zalvevex.RPG.GameClient.Main;
+using Zalvevex.RPG.GameClient.Map;
+using Zalvevex.RPG.GameClient.MapEvent;
+using Zalvevex.RPG.GameClient.MapTerritory;
+using Zalvevex.RPG.GameClient.ModelCenter;
+using Zalvevex.RPG.GameClient.Mosaic;
+using Zalvevex.RPG.GameClient.UI.ASComponent;
+using Zalvevex.RPG.GameClient.UI.Form;
+using Zalvevex.RPG.GameClient.Item;
+using Zalvevex.RPG.GameClient.Tips;
+using Zalvevex.RPG.GameClient.UI;
+using Zalvevex.RPG.GameClient.Vendor;
+using Zalvevex.RPG.GameClient.Yuanbao;
+using Zalvevex.RPG.GameClient.Protocols;
+using Zalvevex.RPG.Core.Debug;
+using Zalvevex.RPG.GameClient.Pet;
+using Zalvevex.RPG.GameClient.ArtWord;
+using Zalvevex.RPG.GameClient.BattleReportPlayback;
+using Zalvevex.RPG.GameClient.BI;
+using Zalvevex.RPG.GameClient.Bless;
+using Zalvevex.RPG.GameClient.Cemetery;
+using Zalvevex.RPG.GameClient.GameEntity;
+using Zalvevex.RPG.GameClient.Notice;
+using Zalvevex.RPG.GameClient.Platform;
+using Zalvevex.RPG.GameClient.Plot;
+using Zalvevex.RPG.GameClient.RiskEvent;
+using Zalvevex.RPG.Main;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Zalvevex.RPG.Core.Threading;
+
+#endregion
+
+namespace Zalvevex.RPG.GameClient
+{
+    /// <summary>
+    /// Lightweight version that is shown and hidden directly as a GameObject rather than through
+    /// the UI manager. It sends no analytics and sets localized button captions itself.
+    /// m_ButtonType needs at least two entries and m_ButtonLabels at least three.
+    /// </summary>
+    public class MessageTipsLocal : MonoBehaviour
+    {
+        [SerializeField]
+        private UILabel m_LabelMessage;
+
+        [SerializeField]
+        private GameObject[] m_ButtonType;
+
+        [SerializeField]
+        private UILabel[] m_ButtonLabels;
+
+        /// <summary>
+        /// Same fields and meaning as MessageTips.MessageData, but without ToString because nothing
+        /// is logged.
+        /// </summary>
+        public class MessageData
+        {
+            #region Public Fields
+
+            public TipsCallBack CallBack;
+            public string Message = string.Empty;
+            public int BtnCount = 1;
+
+            /// <summary>
+            /// 可关闭
+            /// </summary>
+            public bool CloseEnable = true;
+
+            #endregion Public Fields
+        }
+
+        public delegate void TipsCallBack(bool result);
+
+        #region Private Fields
+
+        private TipsCallBack m_CallBack;
+        private bool m_CloseEnable = false;
+
+        #endregion Private Fields
+
+        #region Protected Methods
+
+        private void Start()
+        {
+        }
+
+
+        #endregion Protected Methods
+
+        #region Public Methods
+
+        /// <summary>
+        /// 初始化提示窗口
+        /// </summary>
+        /// <param name="messageData"></param>
+        public void InitTips(MessageData messageData)
+        {
+            // Resets to the one-button layout, then applies the data. As in MessageTips, BtnCount
+            // other than 1 or 2 hides both layouts.
+            m_ButtonType[0].SetActive(true);
+            m_ButtonType[1].SetActive(false);
+            m_LabelMessage.text = messageData.Message;
+            // Nothing here or on hide clears m_CallBack, so a null callback keeps whatever handler
+            // was set by an earlier InitTips on this instance.
+            if (messageData.CallBack != null)
+            {
+                m_CallBack = messageData.CallBack;
+            }
+            m_CloseEnable = messageData.CloseEnable;
+            m_ButtonType[0].SetActive(messageData.BtnCount == 1);
+            m_ButtonType[1].SetActive(messageData.BtnCount == 2);
+
+            // Captions are reapplied on every InitTips from the localization table. Labels 0 and 1
+            // both get the confirm text and label 2 gets the cancel text, so the label order must
+            // match the prefab's buttons.
+            m_ButtonLabels[0].text = GameEntry.LocalComponent.GetString("D_UI_Common_Ensure", new object[0]);
+            m_ButtonLabels[1].text = GameEntry.LocalComponent.GetString("D_UI_Common_Ensure", new object[0]);
+            m_ButtonLabels[2].text = GameEntry.LocalComponent.GetString("D_UI_Common_Cancel", new object[0]);
+        }
+
+        /// <summary>
+        /// Confirming reports true and hides the box even when cancel is blocked.
+        /// </summary>
+        public void OnSureClick()
+        {
+            if (m_CallBack != null)
+            {
+                m_CallBack(true);
+            }
+            OnExit();
+        }
+
+        public void OnCancleClick()
+        {
+            // A blocked cancel is silently ignored and the box remains visible.
+            if (m_CloseEnable == false)
+            {
+                return;
+            }
+            if (m_CallBack != null)
+            {
+                m_CallBack(false);
+            }
+            OnExit();
+        }
+
+        public void OnExit()
+        {
+            // Only deactivates the GameObject. The instance and its fields survive, so the same
+            // object is reused by the next InitTips call.
+            gameObject.SetActive(false);
+        }
+
+        #endregion Public Methods
+    }
+}
