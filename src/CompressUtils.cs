@@ -183,7 +183,7 @@ public class CompressUtils
     #endregion
 
     /// <summary>
-    /// Archive layout: a 22-byte header (Int16 version, two format bytes, five Int32 values) is
+    /// Archive layout: a 24-byte header (Int16 version, two format bytes, five Int32 values) is
     /// followed by the Zlib-compressed file table and then the content. Every entry in the table is
     /// "name@index@offset@length", and entries are separated by '%'.
     /// </summary>
@@ -335,9 +335,8 @@ public class CompressUtils
         
         byte[] fileNameBytesDecompress = null;
         byte[] fileContentBytesDecompress = null;
-        // The table is decompressed with the method for the content format; the packer always
-        // writes it with Zlib, so this match holds only for Zlib archives.
-        fileNameBytesDecompress = decompressMethod(fileNameBytes, fileHeader.rawNameLen);
+        // The packer always writes the table with Zlib, whatever the content format.
+        fileNameBytesDecompress = DecompressZlib(fileNameBytes, fileHeader.rawNameLen);
         if (fileHeader.combineType == ZipFileCombineType.MergeBeforeCompress)
         {
             fileContentBytesDecompress = decompressMethod(fileContentBytes, fileHeader.rawContentLen);

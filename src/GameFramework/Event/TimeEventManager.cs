@@ -23,12 +23,14 @@ namespace GameFramework.Event
 
         internal override void Update(float elapseSeconds, float realElapseSeconds)
         {
+            m_TimeEndEventPool.Update(elapseSeconds, realElapseSeconds);
+            m_TimeUpdateEventPool.Update(elapseSeconds, realElapseSeconds);
         }
 
 
         /// <summary>
-        /// The overridden framework Update is empty; timers only advance when this parameterless
-        /// overload is called.
+        /// The framework Update only dispatches the events fired here; timers only advance when
+        /// this parameterless overload is called.
         /// </summary>
         public void Update()
         {

@@ -1,0 +1,8 @@
+using UnityGameFramework.Runtime;
+
+namespace Zalvevex.RPG.GameClient
+{
+    public class CGComponent : GameFrameworkComponent
+    {
+    }
+}

@@ -1,0 +1,14 @@
+namespace Zalvevex.RPG.GameClient
+{
+	/// <summary>
+	/// One row of the "status" sheet.
+	/// </summary>
+	public class StatusModel : BaseModel
+	{
+		public override void initModel(string[] data)
+		{
+			int index = 1;
+			this.jo = int.Parse(data[index++]);
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace Zalvevex.RPG.GameClient
+{
+	/// <summary>
+	/// One row of the "story_character" sheet.
+	/// </summary>
+	public class StoryCharacterModel : BaseModel
+	{
+		public override void initModel(string[] data)
+		{
+			int index = 1;
+			this.jo = int.Parse(data[index++]);
+		}
+	}
+}

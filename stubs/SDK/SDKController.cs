@@ -1,0 +1,15 @@
+// Stand-in for the native platform SDK bridge (the device's SDKs are not here).
+public class SDKController
+{
+    private static readonly SDKController s_Instance = new SDKController();
+
+    public static SDKController GetInstance()
+    {
+        return s_Instance;
+    }
+
+    public void StopSDK()
+    {
+        UnityEngine.Debug.Log("[SDK] StopSDK");
+    }
+}

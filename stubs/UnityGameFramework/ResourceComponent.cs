@@ -1,0 +1,63 @@
+// Stand-in for the Unity Game Framework (not here): the resource component. An asset is the file
+// at its asset path under the project's root (the folder that holds Assets/): text files load as
+// a TextAsset, images as a blank Texture2D even when the art is missing. The success callback
+// runs on the component's next Update, as an asynchronous load would.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GameFramework.Resource;
+using UnityEngine;
+
+namespace UnityGameFramework.Runtime
+{
+    public sealed class ResourceComponent : GameFrameworkComponent
+    {
+        private readonly Queue<Action> m_Loaded = new Queue<Action>();
+
+        public void LoadAsset(string assetName, LoadAssetCallbacks loadAssetCallbacks, object userData = null)
+        {
+            UnityEngine.Object asset = Load(assetName);
+            m_Loaded.Enqueue(() =>
+            {
+                if (asset == null)
+                {
+                    Debug.LogError("Can not load asset '" + assetName + "'.");
+                    return;
+                }
+
+                loadAssetCallbacks.LoadAssetSuccessCallback(assetName, asset, 0f, userData);
+            });
+        }
+
+        private static UnityEngine.Object Load(string assetName)
+        {
+            string path = Path.Combine(Path.GetDirectoryName(Application.dataPath), assetName);
+            string extension = Path.GetExtension(assetName).ToLowerInvariant();
+            UnityEngine.Object asset = null;
+            if (extension == ".png" || extension == ".jpg")
+            {
+                asset = new Texture2D();
+            }
+            else if (File.Exists(path))
+            {
+                asset = new TextAsset(File.ReadAllText(path));
+            }
+
+            if (asset != null)
+            {
+                asset.name = Path.GetFileNameWithoutExtension(assetName);
+            }
+
+            return asset;
+        }
+
+        private void Update()
+        {
+            int count = m_Loaded.Count;
+            for (int i = 0; i < count; i++)
+            {
+                m_Loaded.Dequeue()();
+            }
+        }
+    }
+}
