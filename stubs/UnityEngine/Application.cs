@@ -14,6 +14,18 @@ namespace UnityEngine
         LinuxPlayer,
         IPhonePlayer,
         Android,
+        WindowsPlayer,
+        OSXPlayer,
+        WSAPlayerX86,
+        WSAPlayerX64,
+        WSAPlayerARM,
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork,
     }
 
     public static class Application
@@ -52,6 +64,27 @@ namespace UnityEngine
             get
             {
                 return RuntimePlatform.LinuxPlayer;
+            }
+        }
+
+        public static void Quit()
+        {
+            Engine.QuitRequested = true;
+        }
+
+        public static string version
+        {
+            get
+            {
+                return "1.0.0";
+            }
+        }
+
+        public static NetworkReachability internetReachability
+        {
+            get
+            {
+                return NetworkReachability.ReachableViaLocalAreaNetwork;
             }
         }
 

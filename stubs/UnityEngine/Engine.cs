@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's player loop (not here): the host program calls Frame once a
 // frame. It runs Start before a script's first Update, then FixedUpdate, Update, the coroutines,
-// LateUpdate, the end-of-frame coroutines, and destroys what Destroy marked.
+// LateUpdate, the end-of-frame coroutines, and destroys what Destroy marked. The host gives it
+// the launch scene's builder, for a restart, and ends when QuitRequested is set.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,6 +13,26 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         private static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         private static readonly List<Object> s_ToDestroy = new List<Object>();
+
+        private static bool s_Reload;
+
+        /// <summary>
+        /// Builds the launch scene; the host sets it.
+        /// </summary>
+        public static Action LaunchScene { get; set; }
+
+        /// <summary>
+        /// Whether Application.Quit was called.
+        /// </summary>
+        public static bool QuitRequested { get; internal set; }
+
+        /// <summary>
+        /// Destroys every object at the end of the frame and builds the launch scene again.
+        /// </summary>
+        internal static void ReloadLaunchScene()
+        {
+            s_Reload = true;
+        }
 
         internal static IList<GameObject> Objects
         {
@@ -84,6 +106,21 @@ namespace UnityEngine
             foreach (Object obj in toDestroy)
             {
                 Object.DestroyImmediate(obj);
+            }
+
+            if (s_Reload)
+            {
+                s_Reload = false;
+                foreach (GameObject gameObject in Objects)
+                {
+                    if (gameObject.transform.parent == null)
+                    {
+                        Object.DestroyImmediate(gameObject);
+                    }
+                }
+
+                s_Coroutines.Clear();
+                LaunchScene();
             }
         }
 

@@ -7,3 +7,7 @@ namespace UnityEngine.UI
 namespace UnityEngine.Networking
 {
 }
+
+namespace UnityEngine.SceneManagement
+{
+}

@@ -1,4 +1,5 @@
-// Stand-in for the Unity Game Framework (not here): the base of every framework component.
+// Stand-in for the Unity Game Framework (not here): the base of every framework component; it
+// makes itself known to the framework's entry when it wakes.
 using UnityEngine;
 
 namespace UnityGameFramework.Runtime
@@ -7,6 +8,7 @@ namespace UnityGameFramework.Runtime
     {
         protected internal virtual void Awake()
         {
+            GameEntry.RegisterComponent(this);
         }
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the Unity Game Framework (not here): the resource component. An asset is the file
 // at its asset path under the project's root (the folder that holds Assets/): text files load as
 // a TextAsset, images as a blank Texture2D even when the art is missing. The success callback
-// runs on the component's next Update, as an asynchronous load would.
+// runs on the component's next Update, as an asynchronous load would. The resources are these local
+// files, so there are no packs to download: the version list only records the internal resource
+// version (in ResourceVersion.txt under Application.persistentDataPath), and updating it
+// succeeds.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +16,31 @@ namespace UnityGameFramework.Runtime
     public sealed class ResourceComponent : GameFrameworkComponent
     {
         private readonly Queue<Action> m_Loaded = new Queue<Action>();
+        private int m_LatestInternalResourceVersion;
+
+        public string UpdatePrefixUri { get; set; }
+
+        private static string VersionFile
+        {
+            get
+            {
+                return Path.Combine(Application.persistentDataPath, "ResourceVersion.txt");
+            }
+        }
+
+        public CheckVersionListResult CheckVersionList(int latestInternalResourceVersion)
+        {
+            m_LatestInternalResourceVersion = latestInternalResourceVersion;
+            return File.Exists(VersionFile) && File.ReadAllText(VersionFile) == latestInternalResourceVersion.ToString()
+                ? CheckVersionListResult.Updated
+                : CheckVersionListResult.NeedUpdate;
+        }
+
+        public void UpdateVersionList(int versionListLength, int versionListHashCode, int versionListZipLength, int versionListZipHashCode)
+        {
+            File.WriteAllText(VersionFile, m_LatestInternalResourceVersion.ToString());
+            GameEntry.GetComponent<EventComponent>().Fire(this, new VersionListUpdateSuccessEventArgs(UpdatePrefixUri));
+        }
 
         public void LoadAsset(string assetName, LoadAssetCallbacks loadAssetCallbacks, object userData = null)
         {

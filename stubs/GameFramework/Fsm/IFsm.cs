@@ -7,5 +7,8 @@ namespace GameFramework.Fsm
     /// </summary>
     public interface IFsm<T> where T : class
     {
+        T Owner { get; }
+
+        FsmState<T> CurrentState { get; }
     }
 }

@@ -9,9 +9,15 @@ namespace Zalvevex.RPG.GameClient
     {
         public CustomDataComponent()
         {
+            User = new UserData();
+            LocalData = new UserLocalData();
             Time = new TimeData();
             Payment = new PaymentData();
         }
+
+        public UserData User { get; private set; }
+
+        public UserLocalData LocalData { get; private set; }
 
         public TimeData Time { get; private set; }
 

@@ -87,7 +87,7 @@ namespace Zalvevex.RPG.GameClient
         /// </summary>        
         public void LogErrorToServer(string errMsg)
         {
-            string url = "http://gateway.example/clientLog.php";
+            string url = m_RequestUrl + "/clientLog.php";
             Dictionary<string, string> paramlog = new Dictionary<string, string>();
             paramlog["deviceId"] = CommonUtils.GetUdid();
             paramlog["ip"] = "127.0.0.1";

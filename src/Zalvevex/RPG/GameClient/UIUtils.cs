@@ -13,6 +13,33 @@ namespace Zalvevex.RPG.GameClient
         public static List<string> HeroImageNameList = new List<string>();
 
         /// <summary>
+        /// Lists the portrait of each of the player's heroes: its skin's image, or its group's
+        /// awakened or default skin's image when the skin has no row.
+        /// </summary>
+        public static void createHeroAtlas()
+        {
+            HeroImageNameList.Clear();
+            foreach (HeroData hero in GameEntry.Data.User.Heroes)
+            {
+                SkinModel skin = GameEntry.Model.getModel<SkinModel>("Skin", hero.SkinId);
+                HeroModel model = GameEntry.Model.getModel<HeroModel>("Hero", hero.Tid);
+                if (skin == null && model != null)
+                {
+                    HeroCommonModel common = GameEntry.Model.getModel<HeroCommonModel>("HeroCommon", model.getGroup());
+                    if (common != null)
+                    {
+                        skin = GameEntry.Model.getModel<SkinModel>("Skin", int.Parse(hero.Awake ? common.SkinAwake : common.SkinDefault));
+                    }
+                }
+
+                if (skin != null && !HeroImageNameList.Contains(skin.Image))
+                {
+                    HeroImageNameList.Add(skin.Image);
+                }
+            }
+        }
+
+        /// <summary>
         /// Empties the hero icon cache, so that it is built again for the next player.
         /// </summary>
         public static void resetHeroAtlas()

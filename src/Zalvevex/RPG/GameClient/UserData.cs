@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Debugger;
-using DG.Tweening;
 using UnityGameFramework.Runtime;
 
 namespace Zalvevex.RPG.GameClient
@@ -849,7 +847,7 @@ namespace Zalvevex.RPG.GameClient
                 // Only newly gained equipment is recorded as new in local data.
                 if (isGain)
                 {
-                    GameEntry.Data.LocalData.UpdateNewEquips(info.id);
+                    GameEntry.Data.LocalData.UpdateNewEquips(info.id, false);
                 }
             }
         }

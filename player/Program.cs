@@ -1,0 +1,121 @@
+// The Unity host's part (Unity is not here): builds the launch scene, runs the frame loop, and
+// takes the player's hands and eyes from standard input: show, click <path>, type <path> <text>,
+// quit. Paths are below "UI Root", as `show` prints them.
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+    public static class Program
+    {
+        private const float FrameSeconds = 1f / 30f;
+
+        public static int Main(string[] args)
+        {
+            string resourceUrl = args.Length >= 2 && args[0] == "--resource-url" ? args[1] : "http://127.0.0.1:8080";
+            Transform uiRoot = null;
+            Engine.LaunchScene = () => uiRoot = LaunchScene.Build(resourceUrl).transform.Find("UI Root");
+            Engine.LaunchScene();
+
+            BlockingCollection<string> commands = new BlockingCollection<string>();
+            Thread reader = new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    commands.Add(line);
+                }
+            });
+            reader.IsBackground = true;
+            reader.Start();
+
+            while (!Engine.QuitRequested)
+            {
+                Engine.Frame(FrameSeconds);
+                string command;
+                while (commands.TryTake(out command))
+                {
+                    if (!Run(uiRoot, command.Trim()))
+                    {
+                        return 0;
+                    }
+                }
+
+                Thread.Sleep((int)(FrameSeconds * 1000));
+            }
+
+            return 0;
+        }
+
+        private static bool Run(Transform uiRoot, string command)
+        {
+            string[] parts = command.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0)
+            {
+                return true;
+            }
+
+            switch (parts[0])
+            {
+                case "quit":
+                    return false;
+                case "show":
+                    foreach (Transform form in uiRoot)
+                    {
+                        if (form.gameObject.activeInHierarchy)
+                        {
+                            Console.WriteLine("== " + form.name);
+                            Show(form, form.name);
+                        }
+                    }
+
+                    break;
+                case "click":
+                    Transform target = parts.Length > 1 ? uiRoot.Find(parts[1]) : null;
+                    if (target == null || !target.gameObject.activeInHierarchy)
+                    {
+                        Console.WriteLine("no active widget at '" + (parts.Length > 1 ? parts[1] : string.Empty) + "'");
+                    }
+                    else
+                    {
+                        target.gameObject.SendMessage("OnClick");
+                    }
+
+                    break;
+                default:
+                    Console.WriteLine("commands: show, click <path>, type <path> <text>, quit");
+                    break;
+            }
+
+            return true;
+        }
+
+        private static void Show(Transform transform, string path)
+        {
+            foreach (Transform child in transform)
+            {
+                if (!child.gameObject.activeInHierarchy)
+                {
+                    continue;
+                }
+
+                string childPath = path + "/" + child.name;
+                UILabel label = child.GetComponent<UILabel>();
+                UIButton button = child.GetComponent<UIButton>();
+                if (label != null)
+                {
+                    Console.WriteLine("  " + childPath + " [label] " + label.text);
+                }
+
+                if (button != null)
+                {
+                    Console.WriteLine("  " + childPath + " [button" + (button.isEnabled ? string.Empty : ", disabled") + "]");
+                }
+
+                Show(child, childPath);
+            }
+        }
+    }
+}

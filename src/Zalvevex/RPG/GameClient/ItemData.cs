@@ -1,0 +1,25 @@
+namespace Zalvevex.RPG.GameClient
+{
+    /// <summary>
+    /// One stack in the bag. Id is the item table id; Count keeps its default until PBItemInfo
+    /// carries it.
+    /// </summary>
+    public class ItemData : IDataContainer
+    {
+        public ItemData()
+        {
+        }
+
+        /// <summary>
+        /// Item table id, the key of the "Item" model.
+        /// </summary>
+        public int Id { get; private set; }
+
+        public int Count { get; private set; }
+
+        public void Update(PBItemInfo data)
+        {
+            Id = data.Tid;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+namespace Zalvevex.RPG.GameClient
+{
+    /// <summary>
+    /// The player's leader card (主将) and its pet. Only Id comes from PBHeroInfo; the other card
+    /// fields keep their defaults until the message carries them.
+    /// </summary>
+    public class LeaderData : IDataContainer
+    {
+        public LeaderData()
+        {
+        }
+
+        public string Id { get; private set; }
+
+        /// <summary>
+        /// Leader table id, the key of the "Lead" model.
+        /// </summary>
+        public int Tid { get; private set; }
+
+        /// <summary>
+        /// Skin id, the key of the "Mod" model.
+        /// </summary>
+        public int SkinId { get; private set; }
+
+        public int Level { get; private set; }
+
+        public int Exp { get; private set; }
+
+        /// <summary>
+        /// The leader's pet; null until one is given. Update keeps it.
+        /// </summary>
+        public PBPetInfo Pet { get; private set; }
+
+        public void Update(PBHeroInfo data)
+        {
+            Id = data.Id;
+        }
+
+        public void UpdatePetData(PBPetInfo data)
+        {
+            Pet = data;
+        }
+    }
+}
