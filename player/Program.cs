@@ -84,6 +84,19 @@ namespace Player
                     }
 
                     break;
+                case "type":
+                    Transform field = parts.Length > 2 ? uiRoot.Find(parts[1]) : null;
+                    UIInput input = field == null || !field.gameObject.activeInHierarchy ? null : field.GetComponent<UIInput>();
+                    if (input == null)
+                    {
+                        Console.WriteLine("no active input at '" + (parts.Length > 1 ? parts[1] : string.Empty) + "'");
+                    }
+                    else
+                    {
+                        input.value = parts[2];
+                    }
+
+                    break;
                 default:
                     Console.WriteLine("commands: show, click <path>, type <path> <text>, quit");
                     break;
@@ -104,6 +117,12 @@ namespace Player
                 string childPath = path + "/" + child.name;
                 UILabel label = child.GetComponent<UILabel>();
                 UIButton button = child.GetComponent<UIButton>();
+                UIInput input = child.GetComponent<UIInput>();
+                if (input != null)
+                {
+                    Console.WriteLine("  " + childPath + " [input] " + input.value);
+                }
+
                 if (label != null)
                 {
                     Console.WriteLine("  " + childPath + " [label] " + label.text);

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using GameFramework.Event;
 using UnityEngine;
-using UnityGameFramework.Runtime;
+using Player;
 using Xunit;
 using Zalvevex.RPG.GameClient;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
@@ -13,12 +13,7 @@ namespace GameClient.Tests
         [Fact]
         public void CountdownFiresUpdatesThenItsEndOnce()
         {
-            GameObject root = new GameObject("TimeRoot");
-            new GameObject("Data").transform.SetParent(root.transform);
-            root.transform.Find("Data").gameObject.AddComponent<CustomDataComponent>();
-            new GameObject("Localization").transform.SetParent(root.transform);
-            root.transform.Find("Localization").gameObject.AddComponent<LocalizationComponent>();
-            root.AddComponent<GameEntry>();
+            GameObject root = LaunchScene.Build("http://127.0.0.1:1");
             GameEntry.Data.Time.serverTime = 1000000;
 
             TimeEventManager timers = new TimeEventManager();
@@ -40,6 +35,7 @@ namespace GameClient.Tests
             timers.Update(0f, 0f);
             Assert.Equal(new object[] { 999000L }, ends);
             Assert.Single(updates);
+            Object.DestroyImmediate(root);
         }
     }
 }

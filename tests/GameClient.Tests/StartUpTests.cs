@@ -1,0 +1,136 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using GameFramework.Event;
+using GameServer;
+using Player;
+using UnityEngine;
+using Xunit;
+using Zalvevex.RPG.GameClient;
+using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
+
+namespace GameClient.Tests
+{
+    /// <summary>
+    /// The start, as the player runs it: the launch scene, the version service on this machine,
+    /// the frame loop.
+    /// </summary>
+    public sealed class StartUpTests : IDisposable
+    {
+        private readonly string m_Data = Directory.CreateTempSubdirectory().FullName;
+        private readonly int m_Port;
+        private VersionService m_Service;
+
+        public StartUpTests()
+        {
+            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", m_Data);
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            m_Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+        }
+
+        public void Dispose()
+        {
+            if (m_Service != null)
+            {
+                m_Service.Stop();
+            }
+
+            foreach (GameObject root in new[] { GameObject.Find("GameFramework") })
+            {
+                if (root != null)
+                {
+                    UnityEngine.Object.DestroyImmediate(root);
+                }
+            }
+        }
+
+        private void StartVersionService(bool forceUpdate)
+        {
+            string reply = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.dataPath), "stubs/GameServer/version.json"))
+                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": 9123")
+                .Replace("\"NEEDFORCEUPDATE\": false", "\"NEEDFORCEUPDATE\": " + (forceUpdate ? "true" : "false"));
+            string file = Path.Combine(m_Data, "version.json");
+            File.WriteAllText(file, reply);
+            m_Service = new VersionService(m_Port, file);
+            m_Service.Start();
+        }
+
+        private static void RunUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(15);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                Engine.Frame(1f / 30f);
+                System.Threading.Thread.Sleep(5);
+            }
+
+            Assert.True(done());
+        }
+
+        private static string MessageBoxText()
+        {
+            GameObject box = GameObject.Find("GameFramework/UI Root/MessageTipsLocal");
+            return box == null ? null : box.transform.Find("Message").GetComponent<UILabel>().text;
+        }
+
+        [Fact]
+        public void VersionCheckThenEverySheetLoads()
+        {
+            StartVersionService(false);
+            LaunchScene.Build("http://127.0.0.1:" + m_Port);
+            bool loaded = false;
+            GameEntry.Event.Subscribe(EventId.ModelLoadingSuccess, (s, e) => loaded = true);
+
+            RunUntil(() => loaded);
+
+            Assert.IsType<ProcedureDownload>(GameEntry.Procedure.CurrentProcedure);
+            Assert.Equal("127.0.0.1", GameEntry.Network.GameServer);
+            Assert.Equal(9123, GameEntry.Network.GameServerPort);
+            foreach (string sheet in Directory.GetFiles(Path.Combine(Application.dataPath, "Main/DataTables"), "*.csv"))
+            {
+                Assert.NotNull(GameEntry.Model.getModels<BaseModel>(Path.GetFileNameWithoutExtension(sheet)));
+            }
+
+            Assert.Equal(2, GameEntry.Model.getModels<LoadingTipsModel>("loadingtips").Count);
+            Assert.Null(MessageBoxText());
+        }
+
+        [Fact]
+        public void ForcedUpdateStopsBeforeTheVersionList()
+        {
+            StartVersionService(true);
+            LaunchScene.Build("http://127.0.0.1:" + m_Port);
+
+            RunUntil(() => MessageBoxText() != null);
+
+            Assert.Equal("D_UI_Need_Force_Update", MessageBoxText());
+            Assert.IsType<ProcedureCheckVersion>(GameEntry.Procedure.CurrentProcedure);
+            Assert.Null(GameEntry.Resource.UpdatePrefixUri);
+        }
+
+        [Fact]
+        public void VersionServiceDownShowsNetworkErrorAndItsButtonRestarts()
+        {
+            int builds = 0;
+            Engine.LaunchScene = () =>
+            {
+                builds++;
+                LaunchScene.Build("http://127.0.0.1:" + m_Port);
+            };
+            Engine.LaunchScene();
+
+            RunUntil(() => MessageBoxText() != null);
+            Assert.Equal("D_UI_Net_Wrong", MessageBoxText());
+
+            GameObject.Find("GameFramework/UI Root/MessageTipsLocal/OneButton/Sure").SendMessage("OnClick");
+            Engine.Frame(0f);
+
+            Assert.Equal(2, builds);
+            Assert.Null(MessageBoxText());
+            Engine.LaunchScene = null;
+        }
+    }
+}
