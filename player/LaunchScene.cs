@@ -34,7 +34,7 @@ namespace Player
             procedure.EntranceProcedureTypeName = typeof(ProcedureCheckVersion).FullName;
             Add<ResourceComponent>(root, "Resource");
             Add<SoundComponent>(root, "Sound");
-            Add<UIComponent>(root, "UI");
+            Set(Add<UIComponent>(root, "UI"), "m_InstanceRoot", Child(root, "UI Root").transform);
             Add<DataTableComponent>(root, "DataTable");
             Add<SettingComponent>(root, "Setting");
             Add<WebRequestComponent>(root, "WebRequest");
