@@ -1,4 +1,12 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using GameFramework;
+using ProtoBuf;
 using UnityEngine;
 using UnityGameFramework.Runtime;
 
@@ -6,7 +14,10 @@ namespace Zalvevex.RPG.GameClient
 {
     /// <summary>
     /// The connection to the game server: GameEntry.Network. Its settings point at this machine
-    /// until the version service names the game server.
+    /// until the version service names the game server. Each message is one frame: a 4-byte
+    /// big-endian length of the rest, a 2-byte big-endian route length, the UTF-8 route and the
+    /// protobuf body. Received frames are handed, in Update, to the handler registered for their
+    /// route.
     /// </summary>
     public class CustomNetworkComponet : GameFrameworkComponent
     {
@@ -19,7 +30,12 @@ namespace Zalvevex.RPG.GameClient
         [SerializeField]
         private int m_GameServerPort = 9000;
 
+        private readonly Dictionary<string, BasePacketHandler> m_Handlers = new Dictionary<string, BasePacketHandler>();
+        private readonly ConcurrentQueue<KeyValuePair<string, byte[]>> m_Received = new ConcurrentQueue<KeyValuePair<string, byte[]>>();
         private TcpClient m_Client;
+        private NetworkStream m_Stream;
+        private volatile bool m_Connected;
+        private bool m_ConnectedFired;
 
         /// <summary>
         /// The address of the version service.
@@ -60,16 +76,154 @@ namespace Zalvevex.RPG.GameClient
             }
         }
 
+        protected internal override void Awake()
+        {
+            base.Awake();
+            RegisterHandlers();
+        }
+
+        /// <summary>
+        /// Each handler under the route of the request it answers, or of the push it takes.
+        /// </summary>
+        private void RegisterHandlers()
+        {
+            m_Handlers["player.get.info"] = new PlayerInfoHandler();
+            m_Handlers["aract.times"] = new ARActivityHandler();
+        }
+
+        /// <summary>
+        /// Connects to GameServer:GameServerPort; ServerConnected is raised once connected.
+        /// </summary>
+        public void Connect()
+        {
+            Disconnect();
+            string host = m_GameServer;
+            int port = m_GameServerPort;
+            TcpClient client = new TcpClient();
+            m_Client = client;
+            Thread thread = new Thread(() => Receive(client, host, port));
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        private void Receive(TcpClient client, string host, int port)
+        {
+            try
+            {
+                client.Connect(host, port);
+                m_Stream = client.GetStream();
+                m_Connected = true;
+                byte[] header = new byte[4];
+                while (ReadFully(m_Stream, header))
+                {
+                    int length = (header[0] << 24) | (header[1] << 16) | (header[2] << 8) | header[3];
+                    byte[] frame = new byte[length];
+                    if (!ReadFully(m_Stream, frame))
+                    {
+                        break;
+                    }
+
+                    int routeLength = (frame[0] << 8) | frame[1];
+                    string route = Encoding.UTF8.GetString(frame, 2, routeLength);
+                    byte[] body = new byte[length - 2 - routeLength];
+                    Array.Copy(frame, 2 + routeLength, body, 0, body.Length);
+                    m_Received.Enqueue(new KeyValuePair<string, byte[]>(route, body));
+                }
+            }
+            catch (Exception e)
+            {
+                if (m_Client == client)
+                {
+                    Log.Error("Game server {0}:{1}: {2}", host, port, e.Message);
+                }
+            }
+        }
+
+        private static bool ReadFully(Stream stream, byte[] buffer)
+        {
+            int read = 0;
+            while (read < buffer.Length)
+            {
+                int n = stream.Read(buffer, read, buffer.Length - read);
+                if (n <= 0)
+                {
+                    return false;
+                }
+
+                read += n;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Sends the message to the game server under the route.
+        /// </summary>
+        public void Send<T>(string route, T msg)
+        {
+            if (!m_Connected)
+            {
+                Log.Warning("Send '{0}' while not connected.", route);
+                return;
+            }
+
+            MemoryStream body = new MemoryStream();
+            Serializer.Serialize(body, msg);
+            byte[] routeBytes = Encoding.UTF8.GetBytes(route);
+            int length = 2 + routeBytes.Length + (int)body.Length;
+            MemoryStream frame = new MemoryStream();
+            frame.Write(new[] { (byte)(length >> 24), (byte)(length >> 16), (byte)(length >> 8), (byte)length, (byte)(routeBytes.Length >> 8), (byte)routeBytes.Length }, 0, 6);
+            frame.Write(routeBytes, 0, routeBytes.Length);
+            body.WriteTo(frame);
+            lock (this)
+            {
+                m_Stream.Write(frame.GetBuffer(), 0, (int)frame.Length);
+            }
+
+            Log.Info("Send '{0}'.", route);
+        }
+
+        private void Update()
+        {
+            if (m_Connected && !m_ConnectedFired)
+            {
+                m_ConnectedFired = true;
+                Log.Info("Connected to game server {0}:{1}.", m_GameServer, m_GameServerPort);
+                GameEntry.Event.Fire(EventId.ServerConnected, new CommonEventArgs((int)EventId.ServerConnected));
+            }
+
+            KeyValuePair<string, byte[]> frame;
+            while (m_Received.TryDequeue(out frame))
+            {
+                BasePacketHandler handler;
+                if (!m_Handlers.TryGetValue(frame.Key, out handler))
+                {
+                    Log.Warning("No handler for route '{0}'; dropped.", frame.Key);
+                    continue;
+                }
+
+                handler.Handle(frame.Value);
+            }
+        }
+
         /// <summary>
         /// Closes the connection, if there is one.
         /// </summary>
         public void Disconnect()
         {
+            m_Connected = false;
+            m_ConnectedFired = false;
             if (m_Client != null)
             {
-                m_Client.Close();
+                TcpClient client = m_Client;
                 m_Client = null;
+                client.Close();
             }
+        }
+
+        private void OnDestroy()
+        {
+            Disconnect();
         }
     }
 }

@@ -6,21 +6,39 @@ using GameFramework.Procedure;
 namespace Zalvevex.RPG.GameClient
 {
     /// <summary>
-    /// Loads every data sheet, with a loading background and tip on the loading screen.
+    /// Loads every data sheet, with a loading background and tip on the loading screen, then
+    /// connects to the game server, asks for the player's data and goes on to the main city.
     /// </summary>
     public class ProcedureDownload : ProcedureBase
     {
+        private IFsm<IProcedureManager> m_Owner;
+
         protected internal override void OnEnter(IFsm<IProcedureManager> procedureOwner)
         {
             base.OnEnter(procedureOwner);
+            m_Owner = procedureOwner;
             GameEntry.Event.Subscribe(EventId.ModelLoadingSuccess, OnModelLoadingSuccess);
+            GameEntry.Event.Subscribe(EventId.ServerConnected, OnServerConnected);
+            GameEntry.Event.Subscribe(EventId.UpdatePlayerData, OnPlayerData);
             GameEntry.Model.InitSystemData(string.Empty);
         }
 
         protected internal override void OnLeave(IFsm<IProcedureManager> procedureOwner, bool isShutdown)
         {
             GameEntry.Event.Unsubscribe(EventId.ModelLoadingSuccess, OnModelLoadingSuccess);
+            GameEntry.Event.Unsubscribe(EventId.ServerConnected, OnServerConnected);
+            GameEntry.Event.Unsubscribe(EventId.UpdatePlayerData, OnPlayerData);
             base.OnLeave(procedureOwner, isShutdown);
+        }
+
+        private void OnServerConnected(object sender, GameEventArgs e)
+        {
+            GameEntry.Network.Send("player.get.info", new CSPlayerInfo());
+        }
+
+        private void OnPlayerData(object sender, GameEventArgs e)
+        {
+            ChangeState<ProcedureMain>(m_Owner);
         }
 
         private void OnModelLoadingSuccess(object sender, GameEventArgs e)
@@ -33,6 +51,8 @@ namespace Zalvevex.RPG.GameClient
                 var keys = new System.Collections.Generic.List<int>(tips.Keys);
                 GameEntry.Loading.SetTips(GameEntry.Localization.GetString(tips[keys[UnityEngine.Random.Range(0, keys.Count)]].Dialog));
             }
+
+            GameEntry.Network.Connect();
         }
     }
 }

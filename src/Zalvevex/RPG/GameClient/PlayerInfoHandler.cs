@@ -1,0 +1,16 @@
+namespace Zalvevex.RPG.GameClient
+{
+    /// <summary>
+    /// The player's data, the reply to "player.get.info": it fills GameEntry.Data.User and
+    /// raises UpdatePlayerData.
+    /// </summary>
+    public class PlayerInfoHandler : BasePacketHandler
+    {
+        public override void Handle(byte[] data)
+        {
+            PBPlayerInfo t = Deserialize<PBPlayerInfo>(data);
+            GameEntry.Data.User.Update(t);
+            GameEntry.Event.Fire(EventId.UpdatePlayerData, new CommonEventArgs((int)EventId.UpdatePlayerData, t));
+        }
+    }
+}

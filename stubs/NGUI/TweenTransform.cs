@@ -1,0 +1,26 @@
+// Stand-in for NGUI (not here): moves its object between two transforms. Nothing is animated, so
+// playing puts it at the end at once.
+using UnityEngine;
+
+public class TweenTransform : MonoBehaviour
+{
+    public Transform from;
+
+    public Transform to;
+
+    public void PlayForward()
+    {
+        if (to != null)
+        {
+            transform.position = to.position;
+        }
+    }
+
+    public void PlayReverse()
+    {
+        if (from != null)
+        {
+            transform.position = from.position;
+        }
+    }
+}
