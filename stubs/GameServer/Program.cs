@@ -1,5 +1,5 @@
-// Stand-in for the game's servers (version service), written for this project: reads the command
-// line, starts the services and runs until it is killed or stopped with Ctrl+C.
+// Stand-in for the game's servers (version service and game server), written for this project:
+// reads the command line, starts the services and runs until it is killed or stopped with Ctrl+C.
 using System;
 using System.Globalization;
 using System.IO;
@@ -13,8 +13,10 @@ namespace GameServer
     public static class Program
     {
         private const int DefaultHttpPort = 8080;
+        private const int DefaultTcpPort = 9000;
 
-        private const string Usage = "usage: GameServer --version <reply JSON file> [--http-port N]";
+        private const string Usage = "usage: GameServer [--version <reply JSON file>] [--http-port N] [--replies <replies JSON file>] [--tcp-port N]"
+            + " (at least one of --version and --replies)";
 
         /// <summary>
         /// Starts the services and waits until Ctrl+C; returns 2 on a bad command line.
@@ -22,18 +24,32 @@ namespace GameServer
         public static int Main(string[] args)
         {
             string versionPath = null;
+            string repliesPath = null;
             int httpPort = DefaultHttpPort;
+            int tcpPort = DefaultTcpPort;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--version" && i + 1 < args.Length)
                 {
                     versionPath = args[++i];
                 }
+                else if (args[i] == "--replies" && i + 1 < args.Length)
+                {
+                    repliesPath = args[++i];
+                }
                 else if (args[i] == "--http-port" && i + 1 < args.Length)
                 {
-                    if (!int.TryParse(args[++i], NumberStyles.None, CultureInfo.InvariantCulture, out httpPort) || httpPort < 1 || httpPort > 65535)
+                    if (!TryParsePort(args[++i], out httpPort))
                     {
                         Console.Error.WriteLine("bad --http-port: " + args[i]);
+                        return 2;
+                    }
+                }
+                else if (args[i] == "--tcp-port" && i + 1 < args.Length)
+                {
+                    if (!TryParsePort(args[++i], out tcpPort))
+                    {
+                        Console.Error.WriteLine("bad --tcp-port: " + args[i]);
                         return 2;
                     }
                 }
@@ -44,16 +60,19 @@ namespace GameServer
                 }
             }
 
-            if (versionPath == null)
+            if (versionPath == null && repliesPath == null)
             {
                 Console.Error.WriteLine(Usage);
                 return 2;
             }
 
-            if (!File.Exists(versionPath))
+            foreach (string path in new[] { versionPath, repliesPath })
             {
-                Console.Error.WriteLine("no such file: " + versionPath);
-                return 2;
+                if (path != null && !File.Exists(path))
+                {
+                    Console.Error.WriteLine("no such file: " + path);
+                    return 2;
+                }
             }
 
             ManualResetEvent stop = new ManualResetEvent(false);
@@ -63,11 +82,31 @@ namespace GameServer
                 stop.Set();
             };
 
-            VersionService versionService = new VersionService(httpPort, Path.GetFullPath(versionPath));
-            versionService.Start();
+            VersionService versionService = null;
+            if (versionPath != null)
+            {
+                versionService = new VersionService(httpPort, Path.GetFullPath(versionPath));
+                versionService.Start();
+            }
+
+            GameService gameService = null;
+            if (repliesPath != null)
+            {
+                gameService = new GameService(tcpPort, Path.GetFullPath(repliesPath));
+                gameService.Start();
+            }
 
             stop.WaitOne();
-            versionService.Stop();
+            if (gameService != null)
+            {
+                gameService.Stop();
+            }
+
+            if (versionService != null)
+            {
+                versionService.Stop();
+            }
+
             return 0;
         }
 
@@ -81,6 +120,11 @@ namespace GameServer
                 Console.Out.WriteLine(line);
                 Console.Out.Flush();
             }
+        }
+
+        private static bool TryParsePort(string text, out int port)
+        {
+            return int.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out port) && port >= 1 && port <= 65535;
         }
     }
 }

@@ -1,0 +1,39 @@
+using System;
+using System.Xml.Serialization;
+using ProtoBuf;
+
+namespace Zalvevex.RPG.GameClient
+{
+	/// <summary>
+	/// Reply to changing the alliance announcement; 1 is success.
+	/// </summary>
+	[ProtoBuf.ProtoContract(Name="SCChangeAllianceAnnounce")]
+	[Serializable]
+	public class SCChangeAllianceAnnounce : IExtensible
+	{
+		public SCChangeAllianceAnnounce()
+		{
+		}
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+
+		private int _result;
+		[ProtoBuf.ProtoMember(1, IsRequired=true, Name="result", DataFormat=DataFormat.TwosComplement)]
+		public int result
+		{
+			get
+			{
+				return this._result;
+			}
+			set
+			{
+				this._result = value;
+			}
+		}
+
+		private global::ProtoBuf.IExtension extensionObject;
+	}
+}

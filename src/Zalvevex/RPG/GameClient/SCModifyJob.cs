@@ -1,0 +1,39 @@
+using System;
+using System.Xml.Serialization;
+using ProtoBuf;
+
+namespace Zalvevex.RPG.GameClient
+{
+	/// <summary>
+	/// Reply to changing a member's job; 1 is success.
+	/// </summary>
+	[ProtoBuf.ProtoContract(Name="SCModifyJob")]
+	[Serializable]
+	public class SCModifyJob : IExtensible
+	{
+		public SCModifyJob()
+		{
+		}
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+
+		private int _result;
+		[ProtoBuf.ProtoMember(1, IsRequired=true, Name="result", DataFormat=DataFormat.TwosComplement)]
+		public int result
+		{
+			get
+			{
+				return this._result;
+			}
+			set
+			{
+				this._result = value;
+			}
+		}
+
+		private global::ProtoBuf.IExtension extensionObject;
+	}
+}
