@@ -67,6 +67,14 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Opens the address in the device's browser; there is none, so it is logged.
+        /// </summary>
+        public static void OpenURL(string url)
+        {
+            Debug.Log("[Application] OpenURL " + url);
+        }
+
         public static void Quit()
         {
             Engine.QuitRequested = true;

@@ -123,6 +123,25 @@ namespace UnityEngine
             return component;
         }
 
+        internal void SetActiveSilently(bool value)
+        {
+            m_ActiveSelf = value;
+        }
+
+        /// <summary>
+        /// Adds a copied component; it wakes with its object.
+        /// </summary>
+        internal void AttachAsleep(Component component)
+        {
+            component.gameObject = this;
+            m_Components.Add(component);
+            MonoBehaviour behaviour = component as MonoBehaviour;
+            if (behaviour != null)
+            {
+                Engine.AddBehaviour(behaviour);
+            }
+        }
+
         internal void Attach(Component component)
         {
             component.gameObject = this;

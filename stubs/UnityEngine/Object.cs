@@ -2,7 +2,7 @@
 // that a destroyed object compares equal to null.
 namespace UnityEngine
 {
-    public class Object
+    public partial class Object
     {
         private string m_Name;
 

@@ -1,6 +1,7 @@
-// Stand-in for the Unity Game Framework (not here): the UI component. It opens a screen from its
-// prefab under InstanceRoot, by the game's form id and a group, and closes, finds and updates the
-// open screens.
+// Stand-in for the Unity Game Framework (not here), as the project extends it: the UI component.
+// It opens a screen from its prefab under InstanceRoot, by the game's form id and a group, and
+// closes, finds and updates the open screens. Each form id has a dynamic atlas: the names of the
+// icons added to it (nothing is packed or drawn).
 using System.Collections.Generic;
 using System.IO;
 using GameFramework;
@@ -11,6 +12,7 @@ namespace UnityGameFramework.Runtime
     public sealed class UIComponent : GameFrameworkComponent
     {
         private readonly List<UIForm> m_UIForms = new List<UIForm>();
+        private readonly Dictionary<int, UIAtlas> m_Atlases = new Dictionary<int, UIAtlas>();
         private int m_Serial;
 
         [SerializeField]
@@ -113,6 +115,61 @@ namespace UnityGameFramework.Runtime
             {
                 CloseUIForm(uiForm);
             }
+        }
+
+        /// <summary>
+        /// The dynamic atlas of the form id.
+        /// </summary>
+        public UIAtlas GetUIFormAtlas(int uiFormId)
+        {
+            UIAtlas atlas;
+            if (!m_Atlases.TryGetValue(uiFormId, out atlas) || atlas == null)
+            {
+                atlas = createUIAtlas(new GameObject("Atlas " + uiFormId));
+                atlas.transform.SetParent(transform, false);
+                m_Atlases[uiFormId] = atlas;
+            }
+
+            return atlas;
+        }
+
+        public UIAtlas createUIAtlas(GameObject owner)
+        {
+            return owner.AddComponent<UIAtlas>();
+        }
+
+        public void AddAtlasIcon(int uiFormId, string iconName)
+        {
+            AddAtlasIcon(GetUIFormAtlas(uiFormId), iconName);
+        }
+
+        public void AddAtlasIcon(UIAtlas atlas, string iconName)
+        {
+            if (atlas.GetSprite(iconName) == null)
+            {
+                atlas.spriteList.Add(new UISpriteData { name = iconName });
+            }
+        }
+
+        /// <summary>
+        /// Packs the atlas's icons; with nothing drawn there is nothing to pack.
+        /// </summary>
+        public void makeAtlas(int uiFormId)
+        {
+            makeAtlas(GetUIFormAtlas(uiFormId));
+        }
+
+        public void makeAtlas(UIAtlas atlas)
+        {
+        }
+
+        /// <summary>
+        /// Shows the icon of that name on the texture widget (a blank placeholder: the art is not
+        /// here).
+        /// </summary>
+        public void SetIconTexture(UITexture texture, string iconName)
+        {
+            texture.mainTexture = new Texture2D { name = iconName };
         }
 
         private void Update()

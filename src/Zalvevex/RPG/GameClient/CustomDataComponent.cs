@@ -13,6 +13,16 @@ namespace Zalvevex.RPG.GameClient
             LocalData = new UserLocalData();
             Time = new TimeData();
             Payment = new PaymentData();
+            Friends = new FriendsData();
+            AllianceData = new AllianceData();
+            AllianceSearchData = new AllianceSearchData();
+            DataCache = new DataCache();
+            ArenaData = new ArenaData();
+            ChallengeTipData = new ChallengeTipData();
+            ChallengeMisc = new ChallengeMiscData();
+            ChallengeReports = new ChallengeReportData();
+            BattleEndData = new BattleEndData();
+            Equip = new EquipRedDotData();
         }
 
         public UserData User { get; private set; }
@@ -22,5 +32,25 @@ namespace Zalvevex.RPG.GameClient
         public TimeData Time { get; private set; }
 
         public PaymentData Payment { get; private set; }
+
+        public FriendsData Friends { get; private set; }
+
+        public AllianceData AllianceData { get; private set; }
+
+        public AllianceSearchData AllianceSearchData { get; private set; }
+
+        public DataCache DataCache { get; private set; }
+
+        public ArenaData ArenaData { get; private set; }
+
+        public ChallengeTipData ChallengeTipData { get; private set; }
+
+        public ChallengeMiscData ChallengeMisc { get; private set; }
+
+        public ChallengeReportData ChallengeReports { get; private set; }
+
+        public BattleEndData BattleEndData { get; private set; }
+
+        public EquipRedDotData Equip { get; private set; }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Zalvevex.RPG.GameClient
 {
@@ -13,12 +14,22 @@ namespace Zalvevex.RPG.GameClient
         public static List<string> HeroImageNameList = new List<string>();
 
         /// <summary>
-        /// Lists the portrait of each of the player's heroes: its skin's image, or its group's
-        /// awakened or default skin's image when the skin has no row.
+        /// The shared atlas of the player's hero portraits.
+        /// </summary>
+        public static UIAtlas uiAtlas;
+
+        /// <summary>
+        /// Builds the shared atlas from the portrait of each of the player's heroes: its skin's
+        /// image, or its group's awakened or default skin's image when the skin has no row.
         /// </summary>
         public static void createHeroAtlas()
         {
-            HeroImageNameList.Clear();
+            resetHeroAtlas();
+            if (uiAtlas == null)
+            {
+                uiAtlas = GameEntry.UI.createUIAtlas(new GameObject("HeroAtlas"));
+            }
+
             foreach (HeroData hero in GameEntry.Data.User.Heroes)
             {
                 SkinModel skin = GameEntry.Model.getModel<SkinModel>("Skin", hero.SkinId);
@@ -35,8 +46,11 @@ namespace Zalvevex.RPG.GameClient
                 if (skin != null && !HeroImageNameList.Contains(skin.Image))
                 {
                     HeroImageNameList.Add(skin.Image);
+                    GameEntry.UI.AddAtlasIcon(uiAtlas, skin.Image);
                 }
             }
+
+            GameEntry.UI.makeAtlas(uiAtlas);
         }
 
         /// <summary>
@@ -45,6 +59,10 @@ namespace Zalvevex.RPG.GameClient
         public static void resetHeroAtlas()
         {
             HeroImageNameList.Clear();
+            if (uiAtlas != null)
+            {
+                uiAtlas.spriteList.Clear();
+            }
         }
     }
 }

@@ -1,0 +1,23 @@
+// Stand-in for NGUI (not here): its helpers for building and clearing the widget tree.
+using UnityEngine;
+
+public static class NGUITools
+{
+    /// <summary>
+    /// A copy of the prefab as the parent's last child.
+    /// </summary>
+    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    {
+        GameObject child = Object.Copy(prefab, parent.transform);
+        child.name = prefab.name;
+        return child;
+    }
+
+    public static void DestroyChildren(Transform t)
+    {
+        foreach (Transform child in t)
+        {
+            Object.Destroy(child.gameObject);
+        }
+    }
+}
