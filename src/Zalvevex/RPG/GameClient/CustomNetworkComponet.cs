@@ -89,6 +89,31 @@ namespace Zalvevex.RPG.GameClient
         {
             m_Handlers["player.get.info"] = new PlayerInfoHandler();
             m_Handlers["aract.times"] = new ARActivityHandler();
+            m_Handlers["arena.list"] = m_Handlers["arena.refresh"] = new ArenaHandler();
+            m_Handlers["arena.view.player"] = new ArenaItemHandler();
+            m_Handlers["challenge.tip"] = new ChallengeTipHandler();
+            m_Handlers["challenge.list"] = new ChallengeMiscHandler();
+            m_Handlers["challenge.view.fight.results"] = new ChallengeReportHandler();
+            m_Handlers["challenge.view.target"] = new ChallengeViewTargetHandler();
+            m_Handlers["challenge.reward.score"] = new ChallengeScoreRewardHandler();
+            m_Handlers["challenge.reward.rank"] = new ChallengeRankRewardHandler();
+            m_Handlers["challenge.buy"] = new ChallengeBuyHandler();
+            m_Handlers["alliance.info.change"] = new AllianceInfoChangeHandler();
+            m_Handlers["alliance.list"] = new AllianceListHandler();
+            m_Handlers["alliance.invite.msgs"] = new AllianceInviteMsgHandler();
+            m_Handlers["alliance.accept.invite"] = new AcceptInviteHandler();
+            m_Handlers["alliance.approve.apply"] = new ApproveApplyHandler();
+            m_Handlers["alliance.change.announce"] = new ChangeAllianceAnnounceHandler();
+            m_Handlers["alliance.change.name"] = new ChangeAllianceNameHandler();
+            m_Handlers["alliance.kick.out"] = new KickOutHandler();
+            m_Handlers["alliance.leave"] = new LeaveAllianceHandler();
+            m_Handlers["alliance.modify.job"] = new ModifyJobHandler();
+            m_Handlers["alliance.notice.apply"] = new NoticeApplyHandler();
+            m_Handlers["alliance.recruit"] = new RecruitHandler();
+            m_Handlers["alliance.sub.member"] = new SubMemberHandler();
+            m_Handlers["alliance.invite"] = new AllianceInviteHandler();
+            m_Handlers["alliance.search"] = new ClanSearchHandler();
+            m_Handlers["chat.notify"] = new ChatNotifyHandler();
         }
 
         /// <summary>
