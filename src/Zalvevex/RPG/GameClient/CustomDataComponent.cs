@@ -23,6 +23,7 @@ namespace Zalvevex.RPG.GameClient
             ChallengeReports = new ChallengeReportData();
             BattleEndData = new BattleEndData();
             Equip = new EquipRedDotData();
+            BattleData = new BattleData();
         }
 
         public UserData User { get; private set; }
@@ -52,5 +53,12 @@ namespace Zalvevex.RPG.GameClient
         public BattleEndData BattleEndData { get; private set; }
 
         public EquipRedDotData Equip { get; private set; }
+
+        public BattleData BattleData { get; private set; }
+
+        /// <summary>
+        /// The address of the players' questionnaire, when there is one.
+        /// </summary>
+        public string QuestionnaireURL { get; set; }
     }
 }

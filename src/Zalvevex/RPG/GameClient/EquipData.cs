@@ -1,8 +1,7 @@
 namespace Zalvevex.RPG.GameClient
 {
     /// <summary>
-    /// One piece of the player's equipment. Only Id comes from PBEquipInfo; the other fields keep
-    /// their defaults until the message carries them.
+    /// One piece of the player's equipment.
     /// </summary>
     public class EquipData : IDataContainer
     {
@@ -29,6 +28,10 @@ namespace Zalvevex.RPG.GameClient
         public void Update(PBEquipInfo data)
         {
             Id = data.id;
+            Tid = data.tid;
+            HeroId = data.heroId;
+            Level = data.level;
+            Star = data.star;
         }
 
         /// <summary>

@@ -1,8 +1,7 @@
 namespace Zalvevex.RPG.GameClient
 {
     /// <summary>
-    /// One hero card of the player, of a friend or of a team member. Only Id comes from
-    /// PBHeroInfo; the other fields keep their defaults until the message carries them.
+    /// One hero card of the player, of a friend or of a team member.
     /// </summary>
     public class HeroData : IDataContainer
     {
@@ -53,6 +52,16 @@ namespace Zalvevex.RPG.GameClient
         public void Update(PBHeroInfo data)
         {
             Id = data.Id;
+            Tid = data.Tid;
+            Level = data.Level;
+            Star = data.Star;
+            SkinId = data.SkinId;
+            Awake = data.Awake;
+            Pos = data.Pos;
+            IsFriend = data.IsFriend;
+            IsNPC = data.IsNPC;
+            OwnerName = data.OwnerName;
+            Times = data.Times;
         }
     }
 }

@@ -1,8 +1,7 @@
 namespace Zalvevex.RPG.GameClient
 {
     /// <summary>
-    /// One stack in the bag. Id is the item table id; Count keeps its default until PBItemInfo
-    /// carries it.
+    /// One stack in the bag. Id is the item table id.
     /// </summary>
     public class ItemData : IDataContainer
     {
@@ -20,6 +19,7 @@ namespace Zalvevex.RPG.GameClient
         public void Update(PBItemInfo data)
         {
             Id = data.Tid;
+            Count = data.Count;
         }
     }
 }

@@ -1,8 +1,7 @@
 namespace Zalvevex.RPG.GameClient
 {
     /// <summary>
-    /// The player's leader card (主将) and its pet. Only Id comes from PBHeroInfo; the other card
-    /// fields keep their defaults until the message carries them.
+    /// The player's leader card (主将) and its pet.
     /// </summary>
     public class LeaderData : IDataContainer
     {
@@ -34,6 +33,10 @@ namespace Zalvevex.RPG.GameClient
         public void Update(PBHeroInfo data)
         {
             Id = data.Id;
+            Tid = data.Tid;
+            SkinId = data.SkinId;
+            Level = data.Level;
+            Exp = data.Exp;
         }
 
         public void UpdatePetData(PBPetInfo data)

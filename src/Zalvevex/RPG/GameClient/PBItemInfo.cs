@@ -6,7 +6,8 @@ using ProtoBuf;
 namespace Zalvevex.RPG.GameClient
 {
 	/// <summary>
-	/// One item: its table id and an optional push operation (1 add or update, 2 remove).
+	/// One item: its table id, an optional push operation (1 add or update, 2 remove) and the
+	/// count held.
 	/// </summary>
 	[ProtoBuf.ProtoContract(Name="PBItemInfo")]
 	[Serializable]
@@ -63,6 +64,20 @@ namespace Zalvevex.RPG.GameClient
 				{
 					this._Op = value ? new int?(this.Op) : null;
 				}
+			}
+		}
+
+		private int _Count;
+		[ProtoBuf.ProtoMember(3, IsRequired=true, Name="Count", DataFormat=DataFormat.TwosComplement)]
+		public int Count
+		{
+			get
+			{
+				return this._Count;
+			}
+			set
+			{
+				this._Count = value;
 			}
 		}
 
