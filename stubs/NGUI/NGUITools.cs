@@ -13,6 +13,18 @@ public static class NGUITools
         return child;
     }
 
+    /// <summary>
+    /// Puts the object and all below it in the layer.
+    /// </summary>
+    public static void SetChildLayer(Transform t, int layer)
+    {
+        t.gameObject.layer = layer;
+        foreach (Transform child in t)
+        {
+            SetChildLayer(child, layer);
+        }
+    }
+
     public static void DestroyChildren(Transform t)
     {
         foreach (Transform child in t)

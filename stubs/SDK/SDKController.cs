@@ -8,6 +8,14 @@ public class SDKController
         return s_Instance;
     }
 
+    /// <summary>
+    /// Opens the help desk's view; there is no help desk here, so it is logged.
+    /// </summary>
+    public void ShowElva()
+    {
+        UnityEngine.Debug.Log("[SDK] ShowElva");
+    }
+
     public void StopSDK()
     {
         UnityEngine.Debug.Log("[SDK] StopSDK");

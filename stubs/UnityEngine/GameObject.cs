@@ -28,6 +28,16 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
 
+        public int layer { get; set; }
+
+        public UnityEngine.SceneManagement.Scene scene
+        {
+            get
+            {
+                return new UnityEngine.SceneManagement.Scene();
+            }
+        }
+
         public GameObject gameObject
         {
             get

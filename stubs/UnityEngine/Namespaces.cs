@@ -7,7 +7,3 @@ namespace UnityEngine.UI
 namespace UnityEngine.Networking
 {
 }
-
-namespace UnityEngine.SceneManagement
-{
-}

@@ -136,6 +136,14 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// A world position in this transform's space.
+        /// </summary>
+        public Vector3 InverseTransformPoint(Vector3 position)
+        {
+            return position - this.position;
+        }
+
         public Vector3 eulerAngles
         {
             get

@@ -24,6 +24,9 @@ namespace Zalvevex.RPG.GameClient
             BattleEndData = new BattleEndData();
             Equip = new EquipRedDotData();
             BattleData = new BattleData();
+            ElvaData = new ElvaData();
+            TaskData = new TaskData();
+            Home = new HomeData();
         }
 
         public UserData User { get; private set; }
@@ -55,6 +58,12 @@ namespace Zalvevex.RPG.GameClient
         public EquipRedDotData Equip { get; private set; }
 
         public BattleData BattleData { get; private set; }
+
+        public ElvaData ElvaData { get; private set; }
+
+        public TaskData TaskData { get; private set; }
+
+        public HomeData Home { get; private set; }
 
         /// <summary>
         /// The address of the players' questionnaire, when there is one.

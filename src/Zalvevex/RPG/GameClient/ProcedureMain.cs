@@ -4,7 +4,8 @@ using GameFramework.Procedure;
 namespace Zalvevex.RPG.GameClient
 {
     /// <summary>
-    /// The main city: opens the main screen.
+    /// The main city: shows the leader and the story character in the city, and opens the main
+    /// screen.
     /// </summary>
     public class ProcedureMain : ProcedureBase
     {
@@ -16,6 +17,11 @@ namespace Zalvevex.RPG.GameClient
         protected internal override void OnEnter(IFsm<IProcedureManager> procedureOwner)
         {
             base.OnEnter(procedureOwner);
+            if (MainSceneController.instance != null)
+            {
+                MainSceneController.instance.RefreshLeadAndNPC();
+            }
+
             GameEntry.UI.OpenUIForm(1000, "Assets/Main/Prefabs/UI/UI_Main.prefab", "Default");
         }
     }

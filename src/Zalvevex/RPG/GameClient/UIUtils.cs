@@ -19,6 +19,58 @@ namespace Zalvevex.RPG.GameClient
         public static UIAtlas uiAtlas;
 
         /// <summary>
+        /// The camera of the 3D scene (the object named "SceneCamera"), or null when the scene
+        /// has none.
+        /// </summary>
+        public static GameObject SceneCamera
+        {
+            get
+            {
+                return GameObject.Find("SceneCamera");
+            }
+        }
+
+        /// <summary>
+        /// The camera of the screens (the object named "UICamera").
+        /// </summary>
+        public static GameObject uiCamera
+        {
+            get
+            {
+                return GameObject.Find("UICamera");
+            }
+        }
+
+        /// <summary>
+        /// Stops the scene's camera while a screen covers the scene.
+        /// </summary>
+        public static void HideSceneCamera()
+        {
+            if (SceneCamera != null)
+            {
+                SceneCamera.GetComponent<Camera>().enabled = false;
+            }
+        }
+
+        public static void ShowSceneCamera()
+        {
+            if (SceneCamera != null)
+            {
+                SceneCamera.GetComponent<Camera>().enabled = true;
+            }
+        }
+
+        /// <summary>
+        /// A copy of the template beside it, named name.
+        /// </summary>
+        public static GameObject CloneGameObject(GameObject template, string name)
+        {
+            GameObject clone = NGUITools.AddChild(template.transform.parent.gameObject, template);
+            clone.name = name;
+            return clone;
+        }
+
+        /// <summary>
         /// Builds the shared atlas from the portrait of each of the player's heroes: its skin's
         /// image, or its group's awakened or default skin's image when the skin has no row.
         /// </summary>

@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using Zalvevex.RPG.GameClient;
+using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
+
+namespace GameClient.Tests
+{
+    /// <summary>
+    /// The main city's scene objects, built as the scene holds them, tapped as a player taps them.
+    /// </summary>
+    public class MainSceneControllerTests
+    {
+        private static GameObject BuildCity()
+        {
+            GameObject city = new GameObject("MainCity");
+            city.SetActive(false);
+            foreach (string path in new[] { "Stance/Protagonist_Pos", "Stance/StoryNPC_Pos" })
+            {
+                Child(city, path);
+            }
+
+            foreach (string npc in new[] { MainSceneController.FunctionNPC_Summon, MainSceneController.FunctionNPC_Arena, MainSceneController.FunctionNPC_Help, MainSceneController.FunctionNPC_Rune })
+            {
+                Child(city, "NPC/" + npc + "/LablePos");
+                Child(city, "NPC/" + npc).AddComponent<GameObjectClickEvent>();
+            }
+
+            Child(city, "Stance/StoryNPC_Pos").AddComponent<GameObjectClickEvent>();
+            city.AddComponent<MainSceneController>();
+            city.SetActive(true);
+            return city;
+        }
+
+        private static GameObject Child(GameObject root, string path)
+        {
+            Transform current = root.transform;
+            foreach (string part in path.Split('/'))
+            {
+                Transform next = current.Find(part);
+                if (next == null)
+                {
+                    next = new GameObject(part).transform;
+                    next.SetParent(current);
+                }
+
+                current = next;
+            }
+
+            return current.gameObject;
+        }
+
+        private static void Tap(GameObject city, string path)
+        {
+            city.transform.Find(path).gameObject.SendMessage("OnClick");
+            Engine.Frame(0f);
+        }
+
+        private static string MessageBoxText()
+        {
+            Transform box = GameEntry.UI.InstanceRoot.Find("UI_Tips/Message");
+            return box == null ? null : box.GetComponent<UILabel>().text;
+        }
+
+        [Fact]
+        public void StoryCharacterPlaysItsStoryAndTellsTheServer()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                GameObject city = BuildCity();
+                MainSceneController.instance.RefreshLeadAndNPC();
+                Engine.Frame(0f);
+
+                Tap(city, "Stance/StoryNPC_Pos");
+                TestGame.RunUntil(() => GameEntry.Data.User.UserStory.Contains(1));
+
+                Assert.Equal(1, game.Request<CSStory>("chapter.add.story").story);
+                Object.DestroyImmediate(city);
+            }
+        }
+
+        [Fact]
+        public void NpcsOpenSummonAndHelpAndALockedOneGivesItsTip()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(5);
+                GameObject city = BuildCity();
+                List<int> events = new List<int>();
+                GameEntry.Event.Subscribe(EventId.ToGashapon, (s, e) => events.Add(e.Id));
+
+                Tap(city, "NPC/" + MainSceneController.FunctionNPC_Summon);
+                Assert.Equal(new[] { (int)EventId.ToGashapon }, events);
+
+                Tap(city, "NPC/" + MainSceneController.FunctionNPC_Arena);
+                Assert.Equal("D_Function_Close_1023", MessageBoxText());
+                GameEntry.UI.CloseUIForm(9999, null, "Window");
+
+                Tap(city, "NPC/" + MainSceneController.FunctionNPC_Help);
+                GameEntry.UI.InstanceRoot.Find("UI_Tips/TwoButton/Sure").gameObject.SendMessage("OnClick");
+                game.Request<CSElvaRead>("elva.read");
+                Assert.Equal(0, GameEntry.Data.ElvaData.Count);
+                Object.DestroyImmediate(city);
+            }
+        }
+    }
+}

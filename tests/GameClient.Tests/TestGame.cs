@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Player;
+using ProtoBuf;
+using UnityEngine;
+using Zalvevex.RPG.GameClient;
+using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
+
+namespace GameClient.Tests
+{
+    /// <summary>
+    /// The game as the player starts it, with the data sheets loaded and the network connected to
+    /// a loopback peer that the test plays the game server with.
+    /// </summary>
+    public sealed class TestGame : IDisposable
+    {
+        private readonly TcpListener m_Server = new TcpListener(IPAddress.Loopback, 0);
+        private readonly NetworkStream m_Peer;
+
+        public TestGame()
+        {
+            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", Directory.CreateTempSubdirectory().FullName);
+            m_Server.Start();
+            Root = LaunchScene.Build("http://127.0.0.1:1");
+            bool loaded = false;
+            GameEntry.Event.Subscribe(EventId.ModelLoadingSuccess, (s, e) => loaded = true);
+            GameEntry.Model.InitSystemData(string.Empty);
+            GameEntry.Network.GameServer = "127.0.0.1";
+            GameEntry.Network.GameServerPort = ((IPEndPoint)m_Server.LocalEndpoint).Port;
+            GameEntry.Network.Connect();
+            m_Peer = m_Server.AcceptTcpClient().GetStream();
+            m_Peer.ReadTimeout = 5000;
+            bool connected = false;
+            GameEntry.Event.Subscribe(EventId.ServerConnected, (s, e) => connected = true);
+            RunUntil(() => loaded && connected);
+        }
+
+        public GameObject Root { get; private set; }
+
+        public void Dispose()
+        {
+            UnityEngine.Object.DestroyImmediate(Root);
+            m_Server.Stop();
+        }
+
+        /// <summary>
+        /// Runs frames until done holds, for five seconds at most.
+        /// </summary>
+        public static void RunUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(5);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                Engine.Frame(0.02f);
+                System.Threading.Thread.Sleep(2);
+            }
+
+            if (!done())
+            {
+                throw new TimeoutException("The game did not get there.");
+            }
+        }
+
+        public static byte[] Frame(string route, byte[] body)
+        {
+            byte[] routeBytes = Encoding.UTF8.GetBytes(route);
+            int length = 2 + routeBytes.Length + body.Length;
+            MemoryStream frame = new MemoryStream();
+            frame.Write(new[] { (byte)(length >> 24), (byte)(length >> 16), (byte)(length >> 8), (byte)length, (byte)(routeBytes.Length >> 8), (byte)routeBytes.Length }, 0, 6);
+            frame.Write(routeBytes, 0, routeBytes.Length);
+            frame.Write(body, 0, body.Length);
+            return frame.ToArray();
+        }
+
+        /// <summary>
+        /// Sends a frame to the game as the server would, and runs frames until its handler's
+        /// events are out.
+        /// </summary>
+        public void Reply<T>(string route, T message)
+        {
+            MemoryStream body = new MemoryStream();
+            Serializer.Serialize(body, message);
+            m_Peer.Write(Frame(route, body.ToArray()));
+            int frames = 0;
+            RunUntil(() => ++frames > 10);
+        }
+
+        /// <summary>
+        /// The next frame the game sent: its route and body.
+        /// </summary>
+        public T Request<T>(string expectedRoute)
+        {
+            BinaryReader reader = new BinaryReader(m_Peer);
+            byte[] header = reader.ReadBytes(6);
+            int length = (header[0] << 24) | (header[1] << 16) | (header[2] << 8) | header[3];
+            int routeLength = (header[4] << 8) | header[5];
+            string route = Encoding.UTF8.GetString(reader.ReadBytes(routeLength));
+            byte[] body = reader.ReadBytes(length - 2 - routeLength);
+            if (route != expectedRoute)
+            {
+                throw new InvalidDataException("Expected '" + expectedRoute + "', got '" + route + "'.");
+            }
+
+            return Serializer.Deserialize<T>(new MemoryStream(body));
+        }
+
+        /// <summary>
+        /// The player's data, as "player.get.info" brings it.
+        /// </summary>
+        public void SignIn(int level)
+        {
+            PBPlayerInfo info = new PBPlayerInfo { UserId = "10001", nick = "Aria", level = level, country = "FR" };
+            info.Leader.Add(new PBHeroInfo { Id = "L1", Tid = 1, SkinId = 1, Level = level });
+            Reply("player.get.info", info);
+        }
+    }
+}
