@@ -115,24 +115,32 @@ namespace Player
                 }
 
                 string childPath = path + "/" + child.name;
+                string state = string.Empty;
                 UILabel label = child.GetComponent<UILabel>();
-                UIButton button = child.GetComponent<UIButton>();
                 UIInput input = child.GetComponent<UIInput>();
-                if (input != null)
-                {
-                    Console.WriteLine("  " + childPath + " [input] " + input.value);
-                }
-
+                UISprite sprite = child.GetComponent<UISprite>();
+                UIButton button = child.GetComponent<UIButton>();
                 if (label != null)
                 {
-                    Console.WriteLine("  " + childPath + " [label] " + label.text);
+                    state += " [label] " + label.text;
+                }
+
+                if (input != null)
+                {
+                    state += " [input] " + input.value;
+                }
+
+                if (sprite != null)
+                {
+                    state += " [sprite " + sprite.spriteName + (sprite.effectType == UIBasicSprite.EffectType.Grayscale ? ", grey" : string.Empty) + "]";
                 }
 
                 if (button != null)
                 {
-                    Console.WriteLine("  " + childPath + " [button" + (button.isEnabled ? string.Empty : ", disabled") + "]");
+                    state += button.isEnabled ? " [button]" : " [button, disabled]";
                 }
 
+                Console.WriteLine("  " + childPath + state);
                 Show(child, childPath);
             }
         }

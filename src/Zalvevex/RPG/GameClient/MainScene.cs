@@ -477,9 +477,8 @@ namespace Zalvevex.RPG.GameClient
                 bool show = false;
                 SystemModel model = GameEntry.Model.getModel<SystemModel>("system", 44);
                 int times = int.Parse(model.getPara1());
-                // The global time is read as DateTime ticks; the dot shows only while runs remain
-                // and the hour falls in [para3, para4).
-                System.DateTime stime = new System.DateTime((long)GameEntry.Data.Time.currentGlobalTime);
+                // The dot shows only while runs remain and the hour falls in [para3, para4).
+                System.DateTime stime = CommonUtils.TimeToDateTime((long)GameEntry.Data.Time.currentGlobalTime);
                 if (GameEntry.Data.User.ARActivityTimes < times && stime.Hour >= int.Parse(model.getPara3()) && stime.Hour < int.Parse(model.getPara4()))
                 {
                     show = true;
