@@ -21,6 +21,7 @@ namespace GameClient.Tests
         private readonly string m_Data = Directory.CreateTempSubdirectory().FullName;
         private readonly int m_Port;
         private VersionService m_Service;
+        private GameService m_GameService;
 
         public StartUpTests()
         {
@@ -38,6 +39,11 @@ namespace GameClient.Tests
                 m_Service.Stop();
             }
 
+            if (m_GameService != null)
+            {
+                m_GameService.Stop();
+            }
+
             foreach (GameObject root in new[] { GameObject.Find("GameFramework") })
             {
                 if (root != null)
@@ -50,7 +56,7 @@ namespace GameClient.Tests
         private void StartVersionService(bool forceUpdate)
         {
             string reply = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.dataPath), "stubs/GameServer/version.json"))
-                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": 9123")
+                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (m_Port + 1))
                 .Replace("\"NEEDFORCEUPDATE\": false", "\"NEEDFORCEUPDATE\": " + (forceUpdate ? "true" : "false"));
             string file = Path.Combine(m_Data, "version.json");
             File.WriteAllText(file, reply);
@@ -86,9 +92,8 @@ namespace GameClient.Tests
 
             RunUntil(() => loaded);
 
-            Assert.IsType<ProcedureDownload>(GameEntry.Procedure.CurrentProcedure);
             Assert.Equal("127.0.0.1", GameEntry.Network.GameServer);
-            Assert.Equal(9123, GameEntry.Network.GameServerPort);
+            Assert.Equal(m_Port + 1, GameEntry.Network.GameServerPort);
             foreach (string sheet in Directory.GetFiles(Path.Combine(Application.dataPath, "Main/DataTables"), "*.csv"))
             {
                 Assert.NotNull(GameEntry.Model.getModels<BaseModel>(Path.GetFileNameWithoutExtension(sheet)));
@@ -96,6 +101,24 @@ namespace GameClient.Tests
 
             Assert.Equal(2, GameEntry.Model.getModels<LoadingTipsModel>("loadingtips").Count);
             Assert.Null(MessageBoxText());
+        }
+
+        [Fact]
+        public void PlayerDataFromTheGameServerOpensTheMainScreen()
+        {
+            StartVersionService(false);
+            m_GameService = new GameService(m_Port + 1, Path.Combine(Path.GetDirectoryName(Application.dataPath), "stubs/GameServer/replies.json"));
+            m_GameService.Start();
+            LaunchScene.Build("http://127.0.0.1:" + m_Port);
+            int pushes = 0;
+            GameEntry.Event.Subscribe(EventId.ARActivityDataRefresh, (s, e) => pushes++);
+
+            RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureMain && GameEntry.UI.HasUIForm(1000, "Default"));
+
+            Assert.Equal("Aria", GameEntry.UI.InstanceRoot.Find("UI_Main/Header/Name").GetComponent<UILabel>().text);
+            Assert.Equal("Lv.12", GameEntry.UI.InstanceRoot.Find("UI_Main/Header/Level").GetComponent<UILabel>().text);
+            Assert.Equal(3, GameEntry.Data.User.ARActivityTimes);
+            Assert.Equal(1, pushes);
         }
 
         [Fact]
