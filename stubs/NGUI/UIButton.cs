@@ -1,12 +1,17 @@
-// Stand-in for NGUI (not here): a button; a click runs its onClick list.
+// Stand-in for NGUI (not here): a button; a click runs its onClick list, with current set to the
+// button while it runs. A disabled button ignores clicks.
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UIButton : MonoBehaviour
+public class UIButton : UIButtonColor
 {
+    public static UIButton current;
+
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     public bool isEnabled = true;
+
+    public string normalSprite;
 
     /// <summary>
     /// What a touch on the button does.
@@ -15,7 +20,10 @@ public class UIButton : MonoBehaviour
     {
         if (isEnabled)
         {
+            UIButton previous = current;
+            current = this;
             EventDelegate.Execute(onClick);
+            current = previous;
         }
     }
 }

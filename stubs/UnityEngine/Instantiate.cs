@@ -10,6 +10,23 @@ namespace UnityEngine
 {
     public partial class Object
     {
+        /// <summary>
+        /// The live objects of that type (and, with includeInactive, those on inactive objects).
+        /// </summary>
+        public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Component
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject gameObject in Engine.Objects)
+            {
+                if (includeInactive || gameObject.activeInHierarchy)
+                {
+                    found.AddRange(gameObject.GetComponents<T>());
+                }
+            }
+
+            return found.ToArray();
+        }
+
         public static Object Instantiate(Object original)
         {
             GameObject gameObject = original as GameObject;

@@ -74,6 +74,18 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Moves this transform to that place among its parent's children.
+        /// </summary>
+        public void SetSiblingIndex(int index)
+        {
+            if (m_Parent != null)
+            {
+                m_Parent.m_Children.Remove(this);
+                m_Parent.m_Children.Insert(index, this);
+            }
+        }
+
         public Transform GetChild(int index)
         {
             return m_Children[index];
