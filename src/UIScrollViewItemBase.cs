@@ -30,4 +30,12 @@ public class UIScrollViewItemBase : MonoBehaviour
     {
         Index = -1;
     }
+
+    /// <summary>
+    /// Takes the entry off the list until it is given a row again.
+    /// </summary>
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
 }

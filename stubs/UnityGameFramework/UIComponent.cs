@@ -1,5 +1,6 @@
 // Stand-in for the Unity Game Framework (not here), as the project extends it: the UI component.
-// It opens a screen from its prefab under InstanceRoot, by the game's form id and a group, and
+// It opens a screen from its prefab under InstanceRoot, by the game's form id (an int or a
+// UIFormId) and a group, and
 // closes, finds and updates the open screens. Each form id has a dynamic atlas: the names of the
 // icons added to it (nothing is packed or drawn).
 using System.Collections.Generic;
@@ -56,6 +57,31 @@ namespace UnityGameFramework.Runtime
             }
 
             return uiForm.SerialId;
+        }
+
+        public int OpenUIForm(Zalvevex.RPG.GameClient.UIFormId uiFormId, string uiFormAssetName, string uiGroupName, object userData = null)
+        {
+            return OpenUIForm((int)uiFormId, uiFormAssetName, uiGroupName, userData);
+        }
+
+        public bool HasUIForm(Zalvevex.RPG.GameClient.UIFormId uiFormId, string uiGroupName = null)
+        {
+            return HasUIForm((int)uiFormId, uiGroupName);
+        }
+
+        public void CloseUIForm(Zalvevex.RPG.GameClient.UIFormId uiFormId, object userData = null, string uiGroupName = null)
+        {
+            CloseUIForm((int)uiFormId, userData, uiGroupName);
+        }
+
+        public void CloseUIForm(Zalvevex.RPG.GameClient.UIFormId uiFormId, string uiGroupName, bool isShutdown)
+        {
+            CloseUIForm((int)uiFormId, null, uiGroupName);
+        }
+
+        public void makeAtlas(Zalvevex.RPG.GameClient.UIFormId uiFormId)
+        {
+            makeAtlas((int)uiFormId);
         }
 
         public bool HasUIForm(int uiFormId, string uiGroupName = null)
