@@ -49,6 +49,7 @@ namespace GameFramework.Fsm
             }
 
             CurrentState.OnLeave(this, false);
+            Log.Info("{0} -> {1}.", CurrentState.GetType().Name, stateType.Name);
             CurrentState = state;
             CurrentState.OnEnter(this);
         }

@@ -24,6 +24,7 @@ namespace GameFramework.Procedure
 
         public void StartProcedure(Type procedureType)
         {
+            Log.Info("Procedure {0}.", procedureType.Name);
             m_Fsm.Start(procedureType);
         }
 
