@@ -20,4 +20,36 @@ public class SDKController
     {
         UnityEngine.Debug.Log("[SDK] StopSDK");
     }
+
+    /// <summary>
+    /// The player's alliance as the SDK was last told it: its id (empty when the player is in
+    /// none), its name and the player's job in it.
+    /// </summary>
+    public string AllianceId { get; private set; } = string.Empty;
+
+    public string AllianceName { get; private set; } = string.Empty;
+
+    public int AllianceJob { get; private set; }
+
+    /// <summary>
+    /// Tells the SDK the alliance the player has joined or created; it is kept and logged.
+    /// </summary>
+    public void UpdateAllianceInfo(string allianceId, string allianceName, int job, bool refresh)
+    {
+        AllianceId = allianceId;
+        AllianceName = allianceName;
+        AllianceJob = job;
+        UnityEngine.Debug.Log("[SDK] UpdateAllianceInfo " + allianceId + " " + allianceName + " " + job + " " + refresh);
+    }
+
+    /// <summary>
+    /// Tells the SDK the player has left the alliance: it keeps none.
+    /// </summary>
+    public void ResetAllianceInfo()
+    {
+        AllianceId = string.Empty;
+        AllianceName = string.Empty;
+        AllianceJob = 0;
+        UnityEngine.Debug.Log("[SDK] ResetAllianceInfo");
+    }
 }

@@ -113,6 +113,10 @@ namespace Zalvevex.RPG.GameClient
             m_Handlers["alliance.sub.member"] = new SubMemberHandler();
             m_Handlers["alliance.invite"] = new AllianceInviteHandler();
             m_Handlers["alliance.search"] = new ClanSearchHandler();
+            m_Handlers["alliance.info"] = new AllianceInfoHandler();
+            m_Handlers["alliance.apply.join"] = new ApplyJoinHandler();
+            m_Handlers["alliance.create"] = new CreateAllianceHandler();
+            m_Handlers["home.castle.tax"] = new TaxHandler();
             m_Handlers["chat.notify"] = new ChatNotifyHandler();
         }
 
