@@ -1,6 +1,9 @@
-// Stand-in for NGUI (not here): the base of every drawn widget.
+// Stand-in for NGUI (not here): the base of every drawn widget; it keeps its size.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
+    public int width { get; set; }
+
+    public int height { get; set; }
 }

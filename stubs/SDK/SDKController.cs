@@ -52,4 +52,20 @@ public class SDKController
         AllianceJob = 0;
         UnityEngine.Debug.Log("[SDK] ResetAllianceInfo");
     }
+
+    /// <summary>
+    /// Gives the help desk the player's name and avatar; there is no help desk here, so it is logged.
+    /// </summary>
+    public void UpdateUserInfo()
+    {
+        UnityEngine.Debug.Log("[SDK] UpdateUserInfo");
+    }
+
+    /// <summary>
+    /// Opens the game's page in the app store; there is no store here, so it is logged.
+    /// </summary>
+    public void JumpToGameStore()
+    {
+        UnityEngine.Debug.Log("[SDK] JumpToGameStore");
+    }
 }

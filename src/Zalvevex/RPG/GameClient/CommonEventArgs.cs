@@ -26,6 +26,11 @@ namespace Zalvevex.RPG.GameClient
         {
         }
 
+        public CommonEventArgs(CommonFail result, object data = null)
+            : this((int)result, data)
+        {
+        }
+
         public override int Id
         {
             get

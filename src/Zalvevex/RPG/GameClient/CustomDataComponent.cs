@@ -27,6 +27,7 @@ namespace Zalvevex.RPG.GameClient
             ElvaData = new ElvaData();
             TaskData = new TaskData();
             Home = new HomeData();
+            AvatorData = new PlayerAvatorData();
         }
 
         public UserData User { get; private set; }
@@ -64,6 +65,8 @@ namespace Zalvevex.RPG.GameClient
         public TaskData TaskData { get; private set; }
 
         public HomeData Home { get; private set; }
+
+        public PlayerAvatorData AvatorData { get; private set; }
 
         /// <summary>
         /// The address of the players' questionnaire, when there is one.

@@ -118,6 +118,10 @@ namespace Zalvevex.RPG.GameClient
             m_Handlers["alliance.create"] = new CreateAllianceHandler();
             m_Handlers["home.castle.tax"] = new TaxHandler();
             m_Handlers["chat.notify"] = new ChatNotifyHandler();
+            m_Handlers["player.mod.list"] = new AvatorHandler();
+            m_Handlers["player.alter.mod"] = new AvatorChangeHandler();
+            m_Handlers["player.change.name"] = new ChangeNameHandler();
+            m_Handlers["player.marking"] = new MarkingHandler();
         }
 
         /// <summary>

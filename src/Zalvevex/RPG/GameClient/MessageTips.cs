@@ -58,6 +58,14 @@ namespace Zalvevex.RPG.GameClient
 
         public delegate void TipsCallBack(bool result);
 
+        /// <summary>
+        /// The buttons of the box, numbered as MessageData.BtnCount.
+        /// </summary>
+        public enum TipsType
+        {
+            OkAndCancle = 2,
+        }
+
         #region Private Fields
 
         private TipsCallBack m_CallBack;

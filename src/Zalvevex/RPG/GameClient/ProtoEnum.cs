@@ -224,6 +224,7 @@ namespace Zalvevex.RPG.GameClient
 
         PveTeamCreate = 235,
         UserNewPhaseClear = 236,
+        SoundSwitch = 237,
     }
 
     /// <summary>

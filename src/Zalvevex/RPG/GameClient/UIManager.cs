@@ -22,6 +22,11 @@ namespace Zalvevex.RPG.GameClient
             });
         }
 
+        public static void ShowMessageTips(string message, MessageTips.TipsType tipsType, MessageTips.TipsCallBack callBack = null)
+        {
+            ShowMessageTips(message, (int)tipsType, callBack);
+        }
+
         /// <summary>
         /// A short notice in the one-button message popup (MessageShownTips).
         /// </summary>

@@ -1,0 +1,274 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using GameServer;
+using Player;
+using UnityEngine;
+using Xunit;
+using Zalvevex.RPG.GameClient;
+using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
+using Object = UnityEngine.Object;
+
+namespace GameClient.Tests
+{
+    /// <summary>
+    /// The player's own screens: settings, avatar, rating and support, the notice, item tips.
+    /// </summary>
+    public class PlayerScreensTests
+    {
+        /// <summary>
+        /// The game started as the player starts it, against the version service and the game
+        /// server stand-ins (with the repository's replies), up to the main screen.
+        /// </summary>
+        private sealed class StartedGame : IDisposable
+        {
+            private readonly VersionService m_Versions;
+            private readonly GameService m_Server;
+
+            public StartedGame()
+            {
+                string data = Directory.CreateTempSubdirectory().FullName;
+                Environment.SetEnvironmentVariable("GAMECLIENT_DATA", data);
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                string root = Path.GetDirectoryName(Application.dataPath);
+                string version = Path.Combine(data, "version.json");
+                File.WriteAllText(version, File.ReadAllText(Path.Combine(root, "stubs/GameServer/version.json"))
+                    .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (port + 1)));
+                m_Versions = new VersionService(port, version);
+                m_Versions.Start();
+                m_Server = new GameService(port + 1, Path.Combine(root, "stubs/GameServer/replies.json"));
+                m_Server.Start();
+                LaunchScene.Build("http://127.0.0.1:" + port);
+                TestGame.RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureMain && GameEntry.UI.HasUIForm(1000, "Default"));
+            }
+
+            public void Dispose()
+            {
+                m_Versions.Stop();
+                m_Server.Stop();
+                Object.DestroyImmediate(GameObject.Find("GameFramework"));
+            }
+        }
+
+        private static GameObject Find(string path)
+        {
+            Transform found = GameEntry.UI.InstanceRoot.Find(path);
+            return found == null ? null : found.gameObject;
+        }
+
+        private static void Click(string path)
+        {
+            Find(path).SendMessage("OnClick");
+            Engine.Frame(0f);
+        }
+
+        private static string Text(string path)
+        {
+            return Find(path).GetComponent<UILabel>().text;
+        }
+
+        [Fact]
+        public void SettingsShowThePlayerAndFiveAgreementTapsStartANewGame()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                UIManager.OpenSetting();
+
+                Assert.Equal("Aria", Text("UI_Setting/Info/NickName"));
+                Assert.Equal("10001", Text("UI_Setting/Info/UserId"));
+                Assert.Equal("Lv.12", Text("UI_Setting/Info/LevelBar/LevelLabel"));
+                for (int i = 0; i < 5; i++)
+                {
+                    Click("UI_Setting/Functions/Agreement");
+                }
+
+                Assert.Equal("New Game?", Text("UI_Tips/Message"));
+                Click("UI_Tips/TwoButton/Sure");
+                game.Request<CSBundled>("player.bundled");
+            }
+        }
+
+        [Fact]
+        public void QualityChosenIsSavedAndShownNextTime()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                UIManager.OpenSetting();
+                Click("UI_Setting/Functions/Quality");
+                Click("UI_Setting/Screen/Low");
+                Click("UI_Setting/Screen/Ensure");
+                Click("UI_Setting/Exit");
+                UIManager.OpenSetting();
+
+                Assert.Equal(0, PlayerPrefs.GetInt("QualityLevel", 2));
+                Assert.True(Find("UI_Setting/Screen/Low").GetComponent<UIToggle>().value);
+            }
+        }
+
+        [Fact]
+        public void SoundSwitchWritesItsKeyAndTheScreenReadsIt()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                List<object> switched = new List<object>();
+                GameEntry.Event.Subscribe(EventId.SoundSwitch, (s, e) => switched.Add(((CommonEventArgs)e).objectData));
+                bool before = CommonUtils.GetLocalData("psk.effect", true);
+                UIManager.OpenSetting();
+                Assert.Equal(before, Find("UI_Setting/Sound/On").activeSelf);
+
+                Click("UI_Setting/Sound");
+                Click("UI_Setting/Exit");
+                UIManager.OpenSetting();
+
+                Assert.Equal(!before, CommonUtils.GetLocalData("psk.effect", true));
+                Assert.Equal(!before, Find("UI_Setting/Sound/On").activeSelf);
+                Assert.Equal(before, GameEntry.Sound.GetSoundGroup(ESoundGroup.SoundEffect.ToString()).Mute);
+                Assert.Equal(new object[] { !before }, switched);
+            }
+        }
+
+        [Fact]
+        public void ChangeNameReplyReachesTheNameLabel()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                UIManager.OpenSetting();
+
+                game.Reply("player.change.name", new SCChangeName { PlayerInfo = new PBPlayerInfo { UserId = "10001", nick = "Bryn", level = 12 } });
+
+                Assert.Equal("Bryn", GameEntry.Data.User.Nick);
+                Assert.Equal("Bryn", Text("UI_Setting/Info/NickName"));
+            }
+        }
+
+        [Fact]
+        public void AvatarChosenOnTheWayFromTheMainScreenIsSentAndReachesBothScreens()
+        {
+            using (new StartedGame())
+            {
+                Click("UI_Main/Header/Setting");
+                Assert.Equal("Aria", Text("UI_Setting/Info/NickName"));
+                Click("UI_Setting/Info/Avator");
+                Click("UI_Setting/PhotoMenu/HeroIcon");
+                TestGame.RunUntil(() => Find("UI_ChooseHeroIcon/Scroll/Grid").transform.childCount == 2);
+
+                Transform grid = Find("UI_ChooseHeroIcon/Scroll/Grid").transform;
+                Assert.Equal("Head_1", grid.GetChild(0).Find("Icon").GetComponent<UISprite>().spriteName);
+                grid.GetChild(1).gameObject.SendMessage("OnClick");
+                Click("UI_ChooseHeroIcon/OK");
+                TestGame.RunUntil(() => GameEntry.Data.User.ModId == 2);
+                Engine.Frame(0f);
+
+                Assert.False(GameEntry.UI.HasUIForm(1059));
+                Assert.Equal("Head_2", Find("UI_Setting/Info/Avator/Icon").GetComponent<UISprite>().spriteName);
+                Assert.Equal("Head_2", Find("UI_Main/Header/Avator/Icon").GetComponent<UISprite>().spriteName);
+                Assert.Equal("D_UI_Avatar_ChangeSuccess", Text("UI_ShownTips/Message"));
+            }
+        }
+
+        [Fact]
+        public void LockedAvatarShowsHowToUnlockItAndIsNotChosen()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                UIManager.OpenChooseHeroIcon();
+                game.Request<CSModList>("player.mod.list");
+                SCModList list = new SCModList();
+                list.mods.Add(new PBModItem { modId = 1, @lock = true });
+                game.Reply("player.mod.list", list);
+
+                Transform item = Find("UI_ChooseHeroIcon/Scroll/Grid").transform.GetChild(0);
+                Assert.Equal(UIBasicSprite.EffectType.Grayscale, item.Find("Icon").GetComponent<UISprite>().effectType);
+                item.gameObject.SendMessage("OnClick");
+                Assert.Equal("D_Head_Tips_1", Text("UI_ShownTips/Message"));
+                Click("UI_ChooseHeroIcon/OK");
+
+                Assert.False(GameEntry.UI.HasUIForm(1059));
+                UIManager.OpenSetting();
+                Assert.Equal(1, GameEntry.Data.User.ModId);
+            }
+        }
+
+        [Fact]
+        public void DecliningToRateOffersSupportWhichReadsTheHelpDesk()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                UIManager.OpenGameGradingForm();
+                Click("UI_GameGrading/Cancel");
+                Assert.Equal(1, game.Request<CSMarking>("player.marking").marking);
+
+                game.Reply("player.marking", new SCMarking { marking = 1 });
+                Assert.False(GameEntry.UI.HasUIForm(UIFormId.GameGradingForm));
+                Assert.Equal("D_IF_ContactService", Text("UI_Tips/Message"));
+                Click("UI_Tips/TwoButton/Sure");
+
+                game.Request<CSElvaRead>("elva.read");
+                Assert.Equal(0, GameEntry.Data.ElvaData.Count);
+            }
+        }
+
+        [Fact]
+        public void NoticeTickedNeverShowIsSavedAsNotToShow()
+        {
+            using (TestGame game = new TestGame())
+            {
+                UIManager.OpenGameNotice();
+                Assert.False(Find("UI_GameNotice/NeverShow/Chooseon").activeSelf);
+
+                Click("UI_GameNotice/NeverShow");
+                Assert.True(Find("UI_GameNotice/NeverShow/Chooseon").activeSelf);
+                Click("UI_GameNotice/Close");
+
+                Assert.False(GameEntry.UI.HasUIForm(UIFormId.GameNotice));
+                Assert.False(CommonUtils.GetLocalData("psk.notice.show", true));
+            }
+        }
+
+        [Fact]
+        public void ItemTipsShowTheItemOfTheSheetAndRewardsShowEachItem()
+        {
+            using (TestGame game = new TestGame())
+            {
+                UIManager.OpenItemTips(31001);
+                Assert.Equal("D_Item_Name_31001", Text("UI_ItemMessageTips/Name"));
+                Assert.Equal("Icon_Item_31001", Find("UI_ItemMessageTips/Head/Prop/Icon").GetComponent<UISprite>().spriteName);
+                Click("UI_ItemMessageTips/Exit");
+                Assert.False(GameEntry.UI.HasUIForm(1013));
+
+                GameObject pressed = new GameObject("Pressed");
+                pressed.transform.position = new Vector3(100f, 50f, 0f);
+                GameEntry.UI.OpenUIForm(1050, "Assets/Main/Prefabs/UI/UI_ItemSmallMessageTips.prefab", "Default",
+                    new ItemSmallStruct { ItemID = 31002, IsCenter = false, PressObj = pressed });
+                Assert.Equal("D_UI_Item_Getinfo\nD_Item_Getinfo_31002", Text("UI_ItemSmallMessageTips/BackGround/Source"));
+                Assert.Equal(new Vector3(-101f, 28f, 0f), Find("UI_ItemSmallMessageTips/BackGround").transform.localPosition);
+                Object.DestroyImmediate(pressed);
+
+                int closed = 0;
+                GameEntry.Event.Subscribe(EventId.RewardFormClose, (s, e) => closed++);
+                UIManager.OpenItemReward(new[] { new PBItemInfo { Tid = 31001 }, new PBItemInfo { Tid = 31002 } });
+                Transform grid = Find("UI_ItemReward/Reward/GridSmall").transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal("1", grid.GetChild(1).Find("Count").GetComponent<UILabel>().text);
+                Assert.Null(grid.GetChild(0).Find("QualityEffect"));
+                Assert.NotNull(grid.GetChild(1).Find("QualityEffect").GetComponent<RenderQueueManager>().Target);
+                Click("UI_ItemReward/Exit");
+                Engine.Frame(0f);
+
+                Assert.False(GameEntry.UI.HasUIForm(1010));
+                Assert.Equal(1, closed);
+            }
+        }
+    }
+}
