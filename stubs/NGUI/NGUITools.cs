@@ -25,7 +25,7 @@ public static class NGUITools
         }
     }
 
-    public static void DestroyChildren(Transform t)
+    public static void DestroyChildren(this Transform t)
     {
         foreach (Transform child in t)
         {

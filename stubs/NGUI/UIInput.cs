@@ -14,4 +14,14 @@ public class UIInput : UIWidget
             m_Value = value ?? string.Empty;
         }
     }
+
+    public bool isSelected { get; set; }
+
+    /// <summary>
+    /// Sets the text; notify would tell the input's change listeners, which nothing here has.
+    /// </summary>
+    public void Set(string value, bool notify = true)
+    {
+        this.value = value;
+    }
 }

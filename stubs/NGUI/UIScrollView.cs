@@ -7,4 +7,15 @@ public class UIScrollView : MonoBehaviour
     public void ResetPosition()
     {
     }
+
+    public void UpdatePosition()
+    {
+    }
+
+    /// <summary>
+    /// The project's addition: scrolls to the end of the content, where the newest chat line is.
+    /// </summary>
+    public void ResetPositionToBottom()
+    {
+    }
 }

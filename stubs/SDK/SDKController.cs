@@ -1,5 +1,5 @@
 // Stand-in for the native platform SDK bridge (the device's SDKs are not here).
-public class SDKController
+public partial class SDKController
 {
     private static readonly SDKController s_Instance = new SDKController();
 

@@ -88,6 +88,17 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// The language the device is set to.
+        /// </summary>
+        public static SystemLanguage systemLanguage
+        {
+            get
+            {
+                return SystemLanguage.English;
+            }
+        }
+
         public static NetworkReachability internetReachability
         {
             get

@@ -4,6 +4,22 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
+        /// <summary>
+        /// The enabled cameras of active objects.
+        /// </summary>
+        public static Camera[] allCameras
+        {
+            get
+            {
+                return System.Array.FindAll(FindObjectsOfType<Camera>(), c => c.enabled);
+            }
+        }
+
+        /// <summary>
+        /// The part of the screen it draws to, from 0 to 1 on each side.
+        /// </summary>
+        public Rect rect = new Rect(0f, 0f, 1f, 1f);
+
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             return position;

@@ -53,6 +53,12 @@ namespace UnityEngine
         private object m_Waiting;
         private float m_ResumeTime;
 
+        /// <summary>
+        /// The frame it last ran in: what it waits for (but the end of the frame) comes in a
+        /// later frame at the earliest.
+        /// </summary>
+        private int m_StepFrame = -1;
+
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Owner = owner;
@@ -86,7 +92,7 @@ namespace UnityEngine
                 return endOfFrame;
             }
 
-            if (endOfFrame)
+            if (endOfFrame || m_StepFrame == Time.frameCount)
             {
                 return false;
             }
@@ -116,6 +122,7 @@ namespace UnityEngine
         /// </summary>
         internal void Step()
         {
+            m_StepFrame = Time.frameCount;
             m_Waiting = null;
             while (!IsDone && m_Routines.Count > 0)
             {

@@ -47,7 +47,12 @@ namespace UnityEngine
             {
                 try
                 {
-                    method.Invoke(this, null);
+                    // A message that returns an IEnumerator (IEnumerator Start) runs as a coroutine.
+                    IEnumerator routine = method.Invoke(this, null) as IEnumerator;
+                    if (routine != null)
+                    {
+                        StartCoroutine(routine);
+                    }
                 }
                 catch (TargetInvocationException e)
                 {

@@ -31,6 +31,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Keeps the object when a scene loads; the player holds one scene, so nothing changes.
+        /// </summary>
+        public static void DontDestroyOnLoad(Object target)
+        {
+        }
+
         public static void DestroyImmediate(Object obj)
         {
             if (obj != null)

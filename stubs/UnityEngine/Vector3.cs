@@ -37,6 +37,14 @@ namespace UnityEngine
             }
         }
 
+        public static Vector3 right
+        {
+            get
+            {
+                return new Vector3(1f, 0f, 0f);
+            }
+        }
+
         public float magnitude
         {
             get

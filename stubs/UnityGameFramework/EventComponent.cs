@@ -9,6 +9,20 @@ namespace UnityGameFramework.Runtime
     {
         private readonly IEventManager m_EventManager = new EventManager();
 
+        private readonly TimeEventManager m_TimeEventManager = new TimeEventManager();
+
+        /// <summary>
+        /// The countdowns on the server clock: ResetUpdateTimes starts one, its update and end
+        /// events go to the handlers subscribed by timer id; they advance every frame.
+        /// </summary>
+        internal TimeEventManager TimeEvent
+        {
+            get
+            {
+                return m_TimeEventManager;
+            }
+        }
+
         public int Count
         {
             get
@@ -45,6 +59,8 @@ namespace UnityGameFramework.Runtime
         private void Update()
         {
             ((EventManager)m_EventManager).Update(UnityEngine.Time.deltaTime, UnityEngine.Time.deltaTime);
+            m_TimeEventManager.Update();
+            m_TimeEventManager.Update(UnityEngine.Time.deltaTime, UnityEngine.Time.deltaTime);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace GameClient.Tests
             timers.SubTimeUpdatescribe(7, (s, e) => updates.Add(((CommonEventArgs)e).objectData));
             timers.SubTimeEndscribe(7, (s, e) => ends.Add(((CommonEventArgs)e).objectData));
 
-            timers.ResetUpdateTimes(7, 1000000 + 100000);
+            timers.ResetUpdateTimes(7, 1000000 + 100000000);
             timers.Update();
             timers.Update(0f, 0f);
             Assert.Single(updates);

@@ -38,7 +38,7 @@ namespace GameFramework.Event
             {
                 // Stored values are absolute end times in the same units as currentGlobalTime; the
                 // difference is whole seconds left. Example: end 1000, clock 940 gives 60.
-                leftSeconds = dataPool[dataKeyList[i]] - (long)Zalvevex.RPG.GameClient.GameEntry.Data.Time.currentGlobalTime;
+                leftSeconds = (dataPool[dataKeyList[i]] - (long)Zalvevex.RPG.GameClient.GameEntry.Data.Time.currentGlobalTime) / 1000;
                 if (leftSeconds > 0)
                 {
                     m_TimeUpdateEventPool.Fire(dataKeyList[i], new Zalvevex.RPG.GameClient.CommonEventArgs(dataKeyList[i], string.Format("{0}", CommonUtils.TimeSpanDesc(leftSeconds))));

@@ -26,7 +26,9 @@ namespace Zalvevex.RPG.GameClient
             BattleData = new BattleData();
             ElvaData = new ElvaData();
             TaskData = new TaskData();
+            TeachTaskData = new TeachTaskData();
             Home = new HomeData();
+            PVETeam = new PVETeamData();
             AvatorData = new PlayerAvatorData();
         }
 
@@ -64,7 +66,11 @@ namespace Zalvevex.RPG.GameClient
 
         public TaskData TaskData { get; private set; }
 
+        public TeachTaskData TeachTaskData { get; private set; }
+
         public HomeData Home { get; private set; }
+
+        public PVETeamData PVETeam { get; private set; }
 
         public PlayerAvatorData AvatorData { get; private set; }
 

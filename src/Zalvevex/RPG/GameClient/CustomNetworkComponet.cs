@@ -118,6 +118,15 @@ namespace Zalvevex.RPG.GameClient
             m_Handlers["alliance.create"] = new CreateAllianceHandler();
             m_Handlers["home.castle.tax"] = new TaxHandler();
             m_Handlers["chat.notify"] = new ChatNotifyHandler();
+            m_Handlers["chat.create.session"] = new CreateChatSessionHandler();
+            m_Handlers["chat.black"] = new ChatBlackHandler();
+            m_Handlers["task.list"] = new TaskListHandler();
+            m_Handlers["task.teach.info"] = new TeachTaskInfoHandler();
+            m_Handlers["task.teach.completion.reward"] = new TeachTaskCompletionHandler();
+            m_Handlers["activity.list"] = new ActivityHandler();
+            m_Handlers["activity.reward"] = new ActivityRewardHandler();
+            m_Handlers["aract.event"] = new ARActEventHandler();
+            m_Handlers["aract.reward"] = new ARActRewardHandler();
             m_Handlers["player.mod.list"] = new AvatorHandler();
             m_Handlers["player.alter.mod"] = new AvatorChangeHandler();
             m_Handlers["player.change.name"] = new ChangeNameHandler();

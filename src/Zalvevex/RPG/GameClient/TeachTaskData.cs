@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Debugger;
 using UnityGameFramework.Runtime;
 
 namespace Zalvevex.RPG.GameClient

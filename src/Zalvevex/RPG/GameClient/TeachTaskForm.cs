@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameFramework.Event;
 using System;
-using GameFramework.Data;
 
 namespace Zalvevex.RPG.GameClient
 {

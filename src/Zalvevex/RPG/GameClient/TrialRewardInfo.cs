@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Framework.Managers;
 using UnityEngine;
 
 namespace Zalvevex.RPG.GameClient

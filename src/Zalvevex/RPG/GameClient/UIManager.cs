@@ -174,7 +174,7 @@ namespace Zalvevex.RPG.GameClient
         /// </summary>
         public static void OpenChat()
         {
-            GameEntry.UI.OpenUIForm((int)UIFormId.ChatForm, "Assets/Main/Prefabs/UI/UI_Chat.prefab", "Default");
+            GameEntry.UI.OpenUIForm((int)UIFormId.ChatForm, "Assets/Main/Prefabs/UI/UI_Chat.prefab", "Default", new ChatController.ChatData());
         }
 
         /// <summary>
@@ -182,7 +182,7 @@ namespace Zalvevex.RPG.GameClient
         /// </summary>
         public static void OpenTeamChat(string teamId)
         {
-            GameEntry.UI.OpenUIForm((int)UIFormId.ChatForm, "Assets/Main/Prefabs/UI/UI_Chat.prefab", "Default", teamId);
+            GameEntry.UI.OpenUIForm((int)UIFormId.ChatForm, "Assets/Main/Prefabs/UI/UI_Chat.prefab", "Default", new ChatController.ChatData { ChatType = GameEnum.ChatType.Team, TeamId = teamId });
         }
 
         /// <summary>
