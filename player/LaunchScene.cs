@@ -14,7 +14,7 @@ namespace Player
         /// <summary>
         /// The procedures that the procedure component's inspector lists, and the entrance.
         /// </summary>
-        public static readonly Type[] Procedures = { typeof(ProcedureCheckVersion), typeof(ProcedureDownload), typeof(ProcedureMain) };
+        public static readonly Type[] Procedures = { typeof(ProcedureCheckVersion), typeof(ProcedureDownload), typeof(ProcedureMain), typeof(ProcedureGashapon) };
 
         /// <summary>
         /// Builds the scene: a root holding GameEntry, with one child per component that
@@ -72,6 +72,10 @@ namespace Player
                 Label(two, "Cancel/Label", messageTips.OnCancleClick),
             });
             Set(Add<LocalComponent>(root, "LocalComponent"), "m_MessageTips", messageTips);
+
+            GameObject flower = Child(root, "UI Root/SunFlowerPage/Flower");
+            flower.SetActive(false);
+            Set(flower.transform.parent.gameObject.AddComponent<SunFlowerPage>(), "m_Flower", flower);
 
             root.AddComponent<GameEntry>();
             return root;

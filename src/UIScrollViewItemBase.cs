@@ -14,21 +14,21 @@ public class UIScrollViewItemBase : MonoBehaviour
     /// <summary>
     /// The row the entry shows, or -1.
     /// </summary>
-    public int Index { get; private set; }
+    public int index { get; private set; }
 
     public virtual void OnInit()
     {
-        Index = -1;
+        this.index = -1;
     }
 
     public virtual void SetData(int index)
     {
-        Index = index;
+        this.index = index;
     }
 
     public virtual void ResetData(int index)
     {
-        Index = -1;
+        this.index = -1;
     }
 
     /// <summary>

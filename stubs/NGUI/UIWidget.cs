@@ -1,7 +1,7 @@
 // Stand-in for NGUI (not here): the base of every drawn widget; it keeps its size.
 using UnityEngine;
 
-public class UIWidget : MonoBehaviour
+public class UIWidget : UIRect
 {
     public int width { get; set; }
 

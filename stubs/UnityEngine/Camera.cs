@@ -20,6 +20,8 @@ namespace UnityEngine
         /// </summary>
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
+        public RenderTexture targetTexture { get; set; }
+
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             return position;

@@ -136,6 +136,11 @@ namespace UnityEngine
 
         public Vector3 localEulerAngles { get; set; }
 
+        public void Rotate(Vector3 eulers)
+        {
+            localEulerAngles = localEulerAngles + eulers;
+        }
+
         public Vector3 position
         {
             get

@@ -25,9 +25,9 @@ namespace UnityGameFramework.Runtime
             }
         }
 
-        public ProcedureBase GetProcedure<T>() where T : ProcedureBase
+        public T GetProcedure<T>() where T : ProcedureBase
         {
-            return m_ProcedureManager.GetProcedure<T>();
+            return (T)m_ProcedureManager.GetProcedure<T>();
         }
 
         private void Start()

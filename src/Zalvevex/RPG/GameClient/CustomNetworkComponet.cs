@@ -127,6 +127,9 @@ namespace Zalvevex.RPG.GameClient
             m_Handlers["activity.reward"] = new ActivityRewardHandler();
             m_Handlers["aract.event"] = new ARActEventHandler();
             m_Handlers["aract.reward"] = new ARActRewardHandler();
+            m_Handlers["hero.extract"] = new HeroExtractHandler();
+            m_Handlers["pet.add.exp"] = new PetAddExpHandler();
+            m_Handlers["battle.support.hero"] = new BattleSupportHeroHandler();
             m_Handlers["player.mod.list"] = new AvatorHandler();
             m_Handlers["player.alter.mod"] = new AvatorChangeHandler();
             m_Handlers["player.change.name"] = new ChangeNameHandler();

@@ -10,6 +10,7 @@ namespace Zalvevex.RPG.GameClient
         {
             PBPlayerInfo t = Deserialize<PBPlayerInfo>(data);
             GameEntry.Data.User.Update(t);
+            GameEntry.Data.LocalData.InitLocalData();
             GameEntry.Event.Fire(EventId.UpdatePlayerData, new CommonEventArgs((int)EventId.UpdatePlayerData, t));
         }
     }

@@ -1,0 +1,504 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using GameServer;
+using Player;
+using UnityEngine;
+using UnityGameFramework.Runtime;
+using Xunit;
+using Zalvevex.RPG.GameClient;
+using EventId = Zalvevex.RPG.GameClient.EventId;
+using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
+using Object = UnityEngine.Object;
+
+namespace GameClient.Tests
+{
+    /// <summary>
+    /// Summon, pet upgrade, hero lists and equipment, as the player meets them.
+    /// </summary>
+    public class HeroesPetsItemsTests
+    {
+        private static string Root
+        {
+            get
+            {
+                return Path.GetDirectoryName(Application.dataPath);
+            }
+        }
+
+        private static Transform Form(string path)
+        {
+            return GameEntry.UI.InstanceRoot.Find(path);
+        }
+
+        private static void Click(string path)
+        {
+            Form(path).gameObject.SendMessage("OnClick");
+        }
+
+        /// <summary>
+        /// Runs frames for that much game time.
+        /// </summary>
+        private static void Wait(float seconds)
+        {
+            float end = Time.time + seconds;
+            TestGame.RunUntil(() => Time.time >= end);
+        }
+
+        /// <summary>
+        /// Builds objects from prefab text, as the resource stand-in builds a screen, and wakes
+        /// them.
+        /// </summary>
+        private static GameObject Build(string prefab)
+        {
+            string path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Test.prefab");
+            File.WriteAllText(path, prefab);
+            GameObject gameObject = Prefab.Build(path);
+            gameObject.SetActive(true);
+            return gameObject;
+        }
+
+        /// <summary>
+        /// A list whose entries are copies of Template (a script of that type) showing copies of
+        /// the hero card Card.
+        /// </summary>
+        private static UIScrollViewRecycle HeroList(string itemType)
+        {
+            return Build("script UIScrollViewRecycle\n"
+                + "Template " + itemType + "\n"
+                + "Card Zalvevex.RPG.GameClient.HeroBagItem UISprite UIButton -> OnItemClick\n"
+                + "Card/Head IconSpriteBase\n"
+                + "Card/Stars/Star1 UISprite\nCard/Stars/Star2 UISprite\nCard/Stars/Star3 UISprite\nCard/Stars/Star4 UISprite\nCard/Stars/Star5 UISprite\n"
+                + "Card/Circle\nCard/Correct\nCard/InBattle\nCard/TeamBattle\n"
+                + "field itemTemplate = Template\n"
+                + "field Template.heroBagItem = Card\n"
+                + "field Card.m_HeroHead = Card/Head\n"
+                + "field Card.m_StarList = Card/Stars/Star1, Card/Stars/Star2, Card/Stars/Star3, Card/Stars/Star4, Card/Stars/Star5\n"
+                + "field Card.m_SelectState = Card/Circle, Card/Correct, Card/InBattle, Card/TeamBattle\n").GetComponent<UIScrollViewRecycle>();
+        }
+
+        private static PBHeroInfo Hero(string id, int tid, int level, int star)
+        {
+            return new PBHeroInfo { Id = id, Tid = tid, Level = level, Star = star, SkinId = tid, OwnerName = string.Empty };
+        }
+
+        private static PBEquipInfo Equip(string id, int tid, string heroId, int level, int star)
+        {
+            return new PBEquipInfo { id = id, Op = 1, tid = tid, heroId = heroId, level = level, star = star };
+        }
+
+        [Fact]
+        public void SummonButtonOfTheMainScreenSendsHeroExtractAndShowsTheHero()
+        {
+            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", Directory.CreateTempSubdirectory().FullName);
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string version = Path.Combine(Directory.CreateTempSubdirectory().FullName, "version.json");
+            File.WriteAllText(version, File.ReadAllText(Path.Combine(Root, "stubs/GameServer/version.json"))
+                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (port + 1)));
+            VersionService versionService = new VersionService(port, version);
+            GameService gameService = new GameService(port + 1, Path.Combine(Root, "stubs/GameServer/replies.json"));
+            versionService.Start();
+            gameService.Start();
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(TextWriter.Synchronized(log));
+            GameObject root = LaunchScene.Build("http://127.0.0.1:" + port);
+            try
+            {
+                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(1000, "Default"));
+
+                Click("UI_Main/Functions/Summon");
+                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.GashaponForm));
+                Assert.IsType<ProcedureGashapon>(GameEntry.Procedure.CurrentProcedure);
+                Assert.False(GameEntry.UI.HasUIForm(1000));
+                Assert.Equal("D_Item_Name_1020001", Form("UI_Gashapon/Show/Type1/Name").GetComponent<UILabel>().text);
+                Assert.Equal("1", Form("UI_Gashapon/Show/Type1/Button/Cost/Value").GetComponent<UILabel>().text);
+                Assert.False(Form("UI_Gashapon/Show/Type3").gameObject.activeSelf);
+                Wait(0.3f);
+
+                Click("UI_Gashapon/Show/Type1/Button");
+                Assert.True(GameEntry.Procedure.GetProcedure<ProcedureGashapon>().HasSummon);
+                TestGame.RunUntil(() => Form("UI_Gashapon/Result").gameObject.activeSelf && GameEntry.Entity.HasEntity(EntityIdManager.GetGashaponEntityId()));
+                Wait(0.1f);
+
+                Assert.Equal("D_Hero_Name_16001", Form("UI_Gashapon/Result/HeroInfo/Message/Name/Value").GetComponent<UILabel>().text);
+                Assert.True(Form("UI_Gashapon/Result/HeroInfo/Message/Star/Star5").gameObject.activeSelf);
+                Assert.False(Form("UI_Gashapon/Result/HeroInfo/Message/Star/Star6").gameObject.activeSelf);
+                Assert.Equal(4, UIFunction.GetItemNumber(1020001));
+                Transform model = GameEntry.Entity.GetEntity(EntityIdManager.GetGashaponEntityId()).transform;
+                Assert.Equal("Hero_Model_16001_show", model.name);
+                Assert.Same(Form("UI_Gashapon/Stage/GashaponAnimator/GameObject/HeroPos"), model.parent);
+                Assert.Contains("Play sound 'Assets/Main/Sound/Hero/Hero_Voice_16001.wav' in 'SoundEffect'.", log.ToString());
+
+                Click("UI_Gashapon/ActiveShow/Exit");
+                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(1000, "Default"));
+                Assert.IsType<ProcedureMain>(GameEntry.Procedure.CurrentProcedure);
+                Assert.False(GameEntry.UI.HasUIForm(UIFormId.GashaponForm));
+            }
+            finally
+            {
+                Console.SetOut(console);
+                Object.DestroyImmediate(root);
+                gameService.Stop();
+                versionService.Stop();
+            }
+        }
+        [Fact]
+        public void ASummonBeforeATypeIsChosenAsksForTypeZeroAndLaterOnesForTheTypeChosen()
+        {
+            using (TestGame game = new TestGame())
+            {
+                PBPlayerInfo info = new PBPlayerInfo { UserId = "10001", level = 12 };
+                info.Leader.Add(new PBHeroInfo { Id = "L1", Tid = 1, SkinId = 1, Level = 12 });
+                info.Items.Add(new PBItemInfo { Tid = 1020002, Count = 3 });
+                game.Reply("player.get.info", info);
+                GameEntry.UI.OpenUIForm(UIFormId.GashaponForm, "Assets/Main/Prefabs/UI/UI_Gashapon.prefab", "Default");
+                Wait(0.3f);
+                TutorialModel sure = new TutorialModel();
+                sure.initModel(new[] { string.Empty, "1", "T_GashaponSure", string.Empty });
+
+                GameEntry.Event.FireNow(this, new CommonEventArgs((int)EventId.TutorialActionResponse, sure));
+                Assert.Equal(0, game.Request<CSHeroExtract>("hero.extract").Type);
+                Assert.True(GameEntry.Procedure.GetProcedure<ProcedureGashapon>().HasSummon);
+
+                Click("UI_Gashapon/Show/Type2/Button");
+                Assert.Equal(2, game.Request<CSHeroExtract>("hero.extract").Type);
+                GameEntry.Event.FireNow(this, new CommonEventArgs((int)EventId.TutorialActionResponse, sure));
+                Assert.Equal(2, game.Request<CSHeroExtract>("hero.extract").Type);
+            }
+        }
+
+        [Fact]
+        public void FeedingEquipmentToThePetPreviewsTheLevelAndSendsPetAddExp()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                GameEntry.Data.User.UpdateLeaderPetInfo(new PBPetInfo { id = "P1", tid = 3001, level = 1, exp = 20 });
+                GameEntry.Data.User.UpdateEquips(new List<PBEquipInfo> { Equip("E1", 19001, "0", 1, 1), Equip("E2", 19002, "0", 2, 2), Equip("E3", 19001, "H1", 2, 2) });
+                GameEntry.UI.OpenUIForm(1077, "Assets/Main/Prefabs/UI/UI_PetUpgrade.prefab", "Default");
+                Engine.Frame(0f);
+
+                Assert.Equal("D_Pet_Name_3000", Form("UI_PetUpgrade/Pet/Name").GetComponent<UILabel>().text);
+                Assert.Equal("20/100", Form("UI_PetUpgrade/Pet/Exp/Label").GetComponent<UILabel>().text);
+                Assert.Same(Form("UI_PetUpgrade/Pet/ModelCamera"), GameEntry.Entity.GetEntity(EntityIdManager.GetUIPetEntityID()).transform.parent);
+                Assert.Equal("E2", Form("UI_PetUpgrade/List/Grid/0/0").GetComponent<EquipItem>().equipId);
+                Assert.Equal("E1", Form("UI_PetUpgrade/List/Grid/1/1").GetComponent<EquipItem>().equipId);
+                Assert.Equal(2, Form("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>().Length);
+
+                Click("UI_PetUpgrade/List/Grid/1/1");
+                Assert.Equal("70/100", Form("UI_PetUpgrade/Pet/Exp/Label").GetComponent<UILabel>().text);
+                Assert.True(Form("UI_PetUpgrade/List/Grid/1/1/Select").gameObject.activeSelf);
+                Assert.True(Form("UI_PetUpgrade/Tips").gameObject.activeSelf);
+                Click("UI_PetUpgrade/List/Grid/0/0");
+                Assert.Equal("2", Form("UI_PetUpgrade/Pet/NewLevel").GetComponent<UILabel>().text);
+                Assert.Equal("80/200", Form("UI_PetUpgrade/Pet/Exp/Label").GetComponent<UILabel>().text);
+
+                Click("UI_PetUpgrade/Pet/Upgrade");
+                CSPetAddExp request = game.Request<CSPetAddExp>("pet.add.exp");
+                Assert.Equal("P1", request.petId);
+                Assert.Equal(new[] { "E1", "E2" }, request.equipIds);
+                Assert.True(GameEntry.UI.InstanceRoot.Find("SunFlowerPage/Flower").gameObject.activeSelf);
+
+                SCPetAddExp reply = new SCPetAddExp { pet = new PBPetInfo { id = "P1", tid = 3002, level = 2, exp = 80 } };
+                reply.equips.Add(Equip("E1", 19001, "0", 1, 1));
+                reply.equips.Add(Equip("E2", 19002, "0", 2, 2));
+                game.Reply("pet.add.exp", reply);
+
+                Assert.False(GameEntry.UI.InstanceRoot.Find("SunFlowerPage/Flower").gameObject.activeSelf);
+                Assert.Empty(Form("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>());
+                Assert.True(Form("UI_PetUpgrade/LevelupTips").gameObject.activeSelf);
+                Assert.Equal("1", Form("UI_PetUpgrade/LevelupTips/CloseEvent/Level/Old").GetComponent<UILabel>().text);
+                Assert.Equal("2", Form("UI_PetUpgrade/LevelupTips/CloseEvent/Level/New").GetComponent<UILabel>().text);
+                Assert.Equal("25%", Form("UI_PetUpgrade/LevelupTips/CloseEvent/Value1/Old").GetComponent<UILabel>().text);
+                Assert.Equal("50%", Form("UI_PetUpgrade/LevelupTips/CloseEvent/Value1/New").GetComponent<UILabel>().text);
+                Assert.Equal("80/200", Form("UI_PetUpgrade/Pet/Exp/Label").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
+        public void APetAtTheLevelCapTakesNoFoodAndThePreviewStopsAtTheCap()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                GameEntry.Data.User.UpdateLeaderPetInfo(new PBPetInfo { id = "P1", tid = 3002, level = 2, exp = 150 });
+                GameEntry.Data.User.UpdateEquips(new List<PBEquipInfo> { Equip("E1", 19001, "0", 1, 1), Equip("E2", 19002, "0", 2, 2) });
+                GameEntry.UI.OpenUIForm(1077, "Assets/Main/Prefabs/UI/UI_PetUpgrade.prefab", "Default");
+
+                Click("UI_PetUpgrade/List/Grid/0/0");
+                Assert.Equal("3", Form("UI_PetUpgrade/Pet/NewLevel").GetComponent<UILabel>().text);
+                Assert.Equal(1f, Form("UI_PetUpgrade/Pet/Exp").GetComponent<UISlider>().value);
+                Assert.Equal(string.Empty, Form("UI_PetUpgrade/Pet/Exp/Label").GetComponent<UILabel>().text);
+                GameEntry.UI.CloseUIForm(1077, "Default", true);
+                Engine.Frame(0f);
+
+                GameEntry.Data.User.UpdateLeaderPetInfo(new PBPetInfo { id = "P1", tid = 3003, level = 3, exp = 0 });
+                GameEntry.UI.OpenUIForm(1077, "Assets/Main/Prefabs/UI/UI_PetUpgrade.prefab", "Default");
+                Click("UI_PetUpgrade/List/Grid/0/0");
+                Assert.False(Form("UI_PetUpgrade/List/Grid/0/0/Select").gameObject.activeSelf);
+                Assert.Equal("3", Form("UI_PetUpgrade/Pet/NewLevel").GetComponent<UILabel>().text);
+            }
+        }
+        [Fact]
+        public void LordAndPetPortraitListsGreyTheLockedOnesAndMarkTheLeadersOwn()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                GameEntry.Data.User.UpdateLeaderPetInfo(new PBPetInfo { id = "P1", tid = 3001, level = 1 });
+                List<int> clicks = new List<int>();
+                UILordChange.LordData[] lords =
+                {
+                    new UILordChange.LordData { model = GameEntry.Model.getModel<ModModel>("Mod", 1) },
+                    new UILordChange.LordData { model = GameEntry.Model.getModel<ModModel>("Mod", 2), isLock = true },
+                };
+                UIScrollViewRecycle lordList = Build("script UIScrollViewRecycle\nTemplate LordPortraitScrollViewItem\nfield itemTemplate = Template\n").GetComponent<UIScrollViewRecycle>();
+                lordList.onItemInstantiate = item => ((LordPortraitScrollViewItem)item).SetDelegate(i => lords[i], clicks.Add, (name, set) => set(new Texture2D { name = name }));
+                lordList.itemCount = 2;
+
+                Assert.True(lordList.transform.Find("0/Selected").gameObject.activeSelf);
+                Assert.Equal("Mod_Portrait_1", lordList.transform.Find("0/Icon").GetComponent<UITexture>().mainTexture.name);
+                Assert.Equal(UIBasicSprite.EffectType.Grayscale, lordList.transform.Find("1/Icon").GetComponent<UITexture>().effectType);
+                Assert.True(lordList.transform.Find("1/IntroLabelBG").gameObject.activeSelf);
+                Assert.Equal("D_UI_Lord_Tip2", lordList.transform.Find("1/UnlockLabel").GetComponent<UILabel>().text);
+                lordList.transform.Find("1").gameObject.SendMessage("OnClick");
+                Assert.Equal(new[] { 1 }, clicks);
+
+                UIPetChange.PetData[] pets =
+                {
+                    new UIPetChange.PetData { model = GameEntry.Model.getModel<PetModel>("PetMod", 3000), data = GameEntry.Data.User.getUserLeaderPet() },
+                    new UIPetChange.PetData { model = GameEntry.Model.getModel<PetModel>("PetMod", 3100), isLock = true },
+                };
+                UIScrollViewRecycle petList = Build("script UIScrollViewRecycle\nTemplate PetPortraitScrollViewItem\nfield itemTemplate = Template\n").GetComponent<UIScrollViewRecycle>();
+                petList.onItemInstantiate = item => ((PetPortraitScrollViewItem)item).SetDelegate(i => pets[i], clicks.Add, (name, set) => set(new Texture2D { name = name }));
+                petList.itemCount = 2;
+
+                Assert.True(petList.transform.Find("0/Selected").gameObject.activeSelf);
+                Assert.Equal(UIBasicSprite.EffectType.None, petList.transform.Find("0/Icon").GetComponent<UITexture>().effectType);
+                Assert.False(petList.transform.Find("1/Selected").gameObject.activeSelf);
+                Assert.Equal("D_UI_Lord_Tip1", petList.transform.Find("1/UnlockLabel").GetComponent<UILabel>().text);
+                Assert.Equal("Pet_Portrait_3100", petList.transform.Find("1/Icon").GetComponent<UITexture>().mainTexture.name);
+                Object.DestroyImmediate(lordList.gameObject);
+                Object.DestroyImmediate(petList.gameObject);
+            }
+        }
+
+        [Fact]
+        public void HeroBagListCirclesTheCurrentHeroAndTicksThePickedOnes()
+        {
+            using (TestGame game = new TestGame())
+            {
+                PBPlayerInfo info = new PBPlayerInfo { UserId = "10001", level = 12 };
+                info.Leader.Add(new PBHeroInfo { Id = "L1", Tid = 1, SkinId = 1, Level = 12 });
+                info.Heroes.Add(Hero("H1", 16001, 40, 5));
+                info.Heroes.Add(Hero("H2", 16002, 5, 3));
+                game.Reply("player.get.info", info);
+                SelectHeroData[] rows = { new SelectHeroData(GameEntry.Data.User.getHeroById("H1")) { isSelected = true }, new SelectHeroData(GameEntry.Data.User.getHeroById("H2")) };
+                List<string> shown = new List<string>();
+                List<string> clicks = new List<string>();
+                UIScrollViewRecycle list = HeroList("HeroBagScrollViewItem");
+                list.onItemInstantiate = item =>
+                {
+                    HeroBagScrollViewItem entry = (HeroBagScrollViewItem)item;
+                    entry.OnChildInit();
+                    entry.SetDelegate(i => rows[i], () => "H2", (hero, card) => shown.Add(hero.Id));
+                    entry.heroBagItem.SetDelegate((id, card) => clicks.Add(id));
+                };
+                list.itemCount = 2;
+
+                Assert.True(list.transform.Find("0/0/Correct").gameObject.activeSelf);
+                Assert.False(list.transform.Find("0/0/Circle").gameObject.activeSelf);
+                Assert.Equal("40", list.transform.Find("0/0/m_LabelLevel").GetComponent<UILabel>().text);
+                Assert.True(list.transform.Find("0/0/m_MaxLevel").gameObject.activeSelf);
+                Assert.True(list.transform.Find("0/0/Stars/Star5").gameObject.activeSelf);
+                Assert.True(list.transform.Find("1/1/Circle").gameObject.activeSelf);
+                Assert.False(list.transform.Find("1/1/Stars/Star4").gameObject.activeSelf);
+                Assert.Equal("Hero_Image_16002", list.transform.Find("1/1/Head").GetComponent<UISprite>().spriteName);
+                Assert.Equal(new[] { "H1", "H2" }, shown);
+
+                list.transform.Find("1/1").gameObject.SendMessage("OnClick");
+                Assert.Equal(new[] { "H2" }, clicks);
+                Object.DestroyImmediate(list.gameObject);
+            }
+        }
+
+        [Fact]
+        public void FriendHeroesFromBattleSupportHeroFillTheTeamEditLists()
+        {
+            using (TestGame game = new TestGame())
+            {
+                PBPlayerInfo info = new PBPlayerInfo { UserId = "10001", level = 12 };
+                info.Leader.Add(new PBHeroInfo { Id = "L1", Tid = 1, SkinId = 1, Level = 12 });
+                info.Heroes.Add(Hero("H1", 16001, 40, 5));
+                game.Reply("player.get.info", info);
+                int responses = 0;
+                GameEntry.Event.Subscribe(EventId.FriendHerosResponse, (sender, e) => responses++);
+                SCFriendHeroes friends = new SCFriendHeroes();
+                PBHeroInfo lent = Hero("F1", 16002, 30, 3);
+                lent.IsFriend = true;
+                lent.OwnerName = "Bob";
+                lent.Times = 1;
+                friends.heroes.Add(lent);
+                game.Reply("battle.support.hero", friends);
+                Assert.Equal(1, responses);
+
+                SelectHeroData[] friendRows = { new SelectHeroData(GameEntry.Data.User.FriendHeros[0]), new SelectHeroData(null) };
+                UIScrollViewRecycle friendList = HeroList("TeamEditFriendScrollViewItem");
+                friendList.onItemInstantiate = item =>
+                {
+                    ((TeamEditFriendScrollViewItem)item).OnChildInit();
+                    ((TeamEditFriendScrollViewItem)item).SetDelegate(i => friendRows[i]);
+                };
+                friendList.itemCount = 2;
+
+                Assert.Equal("Bob", friendList.transform.Find("0/0/m_OwnerName").GetComponent<UILabel>().text);
+                Assert.True(friendList.transform.Find("0/0/m_UseDisable").gameObject.activeSelf);
+                Assert.Equal("F1", friendList.transform.Find("0/0").GetComponent<HeroBagItem>().heroId);
+                Assert.Equal("0", friendList.transform.Find("1/1").GetComponent<HeroBagItem>().heroId);
+                Assert.True(friendList.transform.Find("1/1/m_BlankForFriend").gameObject.activeSelf);
+                Assert.Equal("D_UI_FriendBattle_EmptyFriend", friendList.transform.Find("1/1/m_OwnerName").GetComponent<UILabel>().text);
+
+                SelectHeroData[] heroRows = { new SelectHeroData(GameEntry.Data.User.getHeroById("H1")) { isSelected = true, isRecommended = true } };
+                UIScrollViewRecycle heroList = HeroList("TeamEditHeroScrollViewItem");
+                heroList.onItemInstantiate = item =>
+                {
+                    ((TeamEditHeroScrollViewItem)item).OnChildInit();
+                    ((TeamEditHeroScrollViewItem)item).SetDelegate(i => heroRows[i]);
+                };
+                heroList.itemCount = 1;
+
+                Assert.True(heroList.transform.Find("0/0/InBattle").gameObject.activeSelf);
+                Assert.True(heroList.transform.Find("0/0/m_Recommended").gameObject.activeSelf);
+                Assert.Equal(new Vector3(0.8f, 0.8f, 0.8f), heroList.transform.Find("0/0").localScale);
+                Object.DestroyImmediate(friendList.gameObject);
+                Object.DestroyImmediate(heroList.gameObject);
+            }
+        }
+
+        [Fact]
+        public void RecruitEntriesShowTheShardsAndTeamEditHeroItemsTellTheirClicks()
+        {
+            using (TestGame game = new TestGame())
+            {
+                PBPlayerInfo info = new PBPlayerInfo { UserId = "10001", level = 12 };
+                info.Leader.Add(new PBHeroInfo { Id = "L1", Tid = 1, SkinId = 1, Level = 12 });
+                info.Heroes.Add(Hero("H1", 16001, 40, 5));
+                game.Reply("player.get.info", info);
+                RecruitScrollViewItem.RecruitData[] rows =
+                {
+                    new RecruitScrollViewItem.RecruitData { heroId = 16001, itemId = 1020001, count = 15, needCount = 60 },
+                    new RecruitScrollViewItem.RecruitData { heroId = 16002, itemId = 1020002, count = 60, needCount = 60 },
+                };
+                UIScrollViewRecycle list = Build("script UIScrollViewRecycle\nTemplate RecruitScrollViewItem UIButton\nTemplate/headIcon IconSpriteBase\n"
+                    + "Template/progressBar UIProgressBar\nTemplate/progressBar/countLabel UILabel\nTemplate/selectedPic\nTemplate/enoughPic\nTemplate/questionPic\n"
+                    + "field itemTemplate = Template\n").GetComponent<UIScrollViewRecycle>();
+                list.onItemInstantiate = item => ((RecruitScrollViewItem)item).SetDelegate(i => rows[i], () => 16002);
+                list.itemCount = 2;
+
+                Assert.Equal("15/60", list.transform.Find("0/progressBar/countLabel").GetComponent<UILabel>().text);
+                Assert.Equal(0.25f, list.transform.Find("0/progressBar").GetComponent<UIProgressBar>().value);
+                Assert.True(list.transform.Find("0/questionPic").gameObject.activeSelf);
+                Assert.True(list.transform.Find("1/enoughPic").gameObject.activeSelf);
+                Assert.True(list.transform.Find("1/selectedPic").gameObject.activeSelf);
+                Assert.False(list.transform.Find("0/selectedPic").gameObject.activeSelf);
+
+                List<int> ids = new List<int>();
+                List<string> heroes = new List<string>();
+                GameEntry.Event.Subscribe(EventId.TeamEditHeroClick, (sender, e) => { ids.Add(e.Id); heroes.Add(((CommonEventArgs)e).stringData); });
+                GameEntry.Event.Subscribe(EventId.TeamEditHeroHeadClick, (sender, e) => { ids.Add(e.Id); heroes.Add(((CommonEventArgs)e).stringData); });
+                GameObject picker = Build("script Zalvevex.RPG.GameClient.TEHeroItem\nscript UISprite\nfield m_StarList = Star1, Star2, Star3, Star4, Star5\n");
+                GameObject head = Build("script Zalvevex.RPG.GameClient.TEHeroHeadItem\nscript UISprite\n");
+                TEHeroItem heroItem = picker.GetComponent<TEHeroItem>();
+                heroItem.UpdateHeroItem("H1", true);
+                head.GetComponent<TEHeroHeadItem>().UpdateHeroItem("H1");
+                Assert.Equal("Hero_Image_16001", heroItem.m_HeroHead.spriteName);
+                Assert.Equal("Hero_Image_16001_F", head.GetComponent<TEHeroHeadItem>().m_HeroHead.spriteName);
+                Assert.True(picker.transform.Find("Star5").gameObject.activeSelf);
+
+                heroItem.onItemClick();
+                heroItem.UpdateHeroItem("H1", false);
+                heroItem.onItemClick();
+                head.GetComponent<TEHeroHeadItem>().onItemClick();
+                Engine.Frame(0f);
+                Assert.Equal(new[] { (int)EventId.TeamEditHeroClick, (int)EventId.TeamEditHeroHeadClick }, ids);
+                Assert.Equal(new[] { "H1", "H1" }, heroes);
+                Object.DestroyImmediate(list.gameObject);
+                Object.DestroyImmediate(picker);
+                Object.DestroyImmediate(head);
+            }
+        }
+
+        [Fact]
+        public void EquipmentGroupsCountTheUnwornPiecesAndTheUpgradeListPicksByRow()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                GameEntry.Data.User.UpdateEquips(new List<PBEquipInfo> { Equip("E2", 19002, "0", 2, 2), Equip("E3", 19001, "H1", 2, 2) });
+                GameEntry.Data.User.UpdateEquip(Equip("E1", 19001, "0", 1, 1), true);
+                List<int> groups = new List<int>();
+                GameObject group = Build("script Zalvevex.RPG.GameClient.EquipGroupItem\nm_Effect2/Label UILabel\nm_Effect4/Label UILabel\n");
+                group.GetComponent<EquipGroupItem>().UpdateItem(1901, item => groups.Add(item.getGroupId()));
+
+                Assert.Equal("2", group.transform.Find("m_EquipNumber").GetComponent<UILabel>().text);
+                Assert.True(group.transform.Find("m_NewMark").gameObject.activeSelf);
+                Assert.Equal("D_EquipSet_Name_1901", group.transform.Find("m_EquipName").GetComponent<UILabel>().text);
+                group.GetComponent<EquipGroupItem>().OnItemClick();
+                Assert.Equal(new[] { 1901 }, groups);
+
+                List<int> picked = new List<int> { 1 };
+                EquipUpgradeScroll[] rows =
+                {
+                    new EquipUpgradeScroll { EquipData = GameEntry.Data.User.getEquipById("E1"), SelectList = picked },
+                    new EquipUpgradeScroll { EquipData = GameEntry.Data.User.getEquipById("E2"), SelectList = picked },
+                };
+                List<string> clicks = new List<string>();
+                UIScrollViewRecycle list = Build("script UIScrollViewRecycle\nTemplate EquipScrollViewItem\nTemplate/Card Zalvevex.RPG.GameClient.EquipItem UIButton -> OnItemClick\n"
+                    + "field itemTemplate = Template\nfield Template.EquipItem = Template/Card\n").GetComponent<UIScrollViewRecycle>();
+                list.onItemInstantiate = item => ((EquipScrollViewItem)item).SetDelegate(i => rows[i], (index, card) => clicks.Add(index + ":" + card.equipId));
+                list.itemCount = 2;
+
+                Assert.True(list.transform.Find("0/0/m_NewMark").gameObject.activeSelf);
+                Assert.False(list.transform.Find("0/0/SelectObj").gameObject.activeSelf);
+                Assert.True(list.transform.Find("1/1/SelectObj").gameObject.activeSelf);
+                Assert.Equal("+2", list.transform.Find("1/1/m_LabelLevel").GetComponent<UILabel>().text);
+                list.transform.Find("0/0").gameObject.SendMessage("OnClick");
+                Assert.Equal(new[] { "0:E1" }, clicks);
+                Object.DestroyImmediate(group);
+                Object.DestroyImmediate(list.gameObject);
+            }
+        }
+
+        [Fact]
+        public void NewEquipmentMarksAreKeptForEachPlayer()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                GameEntry.Data.User.UpdateEquip(Equip("E1", 19001, "0", 1, 1), true);
+                GameEntry.Data.User.UpdateEquip(Equip("E2", 19002, "0", 1, 1), false);
+                Assert.Equal(new[] { "E1" }, GameEntry.Data.LocalData.NewEquips.Keys);
+
+                PBPlayerInfo other = new PBPlayerInfo { UserId = "10002", level = 3 };
+                other.Leader.Add(new PBHeroInfo { Id = "L2", Tid = 1, SkinId = 1, Level = 3 });
+                game.Reply("player.get.info", other);
+                Assert.Empty(GameEntry.Data.LocalData.NewEquips);
+                GameEntry.Data.LocalData.UpdateNewEquips("E9", false);
+
+                game.SignIn(12);
+                Assert.Equal(new[] { "E1" }, GameEntry.Data.LocalData.NewEquips.Keys);
+                GameEntry.Data.LocalData.UpdateNewEquips("E1", true);
+                game.Reply("player.get.info", other);
+                Assert.Equal(new[] { "E9" }, GameEntry.Data.LocalData.NewEquips.Keys);
+                game.SignIn(12);
+                Assert.Empty(GameEntry.Data.LocalData.NewEquips);
+            }
+        }
+    }
+}
