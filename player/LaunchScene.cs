@@ -14,7 +14,7 @@ namespace Player
         /// <summary>
         /// The procedures that the procedure component's inspector lists, and the entrance.
         /// </summary>
-        public static readonly Type[] Procedures = { typeof(ProcedureCheckVersion), typeof(ProcedureDownload), typeof(ProcedureMain), typeof(ProcedureGashapon) };
+        public static readonly Type[] Procedures = { typeof(ProcedureCheckVersion), typeof(ProcedureDownload), typeof(ProcedureMain), typeof(ProcedureGashapon), typeof(ProcedureChangeStage), typeof(ProcedureBattlePrepare), typeof(ProcedureBattleUseSkill) };
 
         /// <summary>
         /// Builds the scene: a root holding GameEntry, with one child per component that

@@ -71,6 +71,10 @@ namespace GameFramework
             handlers.Add(handler);
         }
 
+        /// <summary>
+        /// Removing a handler that is not subscribed does nothing, as the framework's handler
+        /// lists did: the game unsubscribes handlers that have already removed themselves.
+        /// </summary>
         public void Unsubscribe(int id, EventHandler<T> handler)
         {
             if (handler == null)
@@ -79,9 +83,9 @@ namespace GameFramework
             }
 
             List<EventHandler<T>> handlers;
-            if (!m_EventHandlers.TryGetValue(id, out handlers) || !handlers.Remove(handler))
+            if (m_EventHandlers.TryGetValue(id, out handlers))
             {
-                throw new GameFrameworkException(string.Format("Event '{0}' not exists specified handler.", id));
+                handlers.Remove(handler);
             }
         }
 

@@ -5,6 +5,25 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         /// <summary>
+        /// The first enabled camera of an active object (there are no tags to mark the main one).
+        /// </summary>
+        public static Camera main
+        {
+            get
+            {
+                Camera[] cameras = allCameras;
+                return cameras.Length > 0 ? cameras[0] : null;
+            }
+        }
+
+        public float fieldOfView { get; set; } = 60f;
+
+        /// <summary>
+        /// The layers the camera sees, one bit a layer; all of them at first.
+        /// </summary>
+        public int cullingMask { get; set; } = -1;
+
+        /// <summary>
         /// The enabled cameras of active objects.
         /// </summary>
         public static Camera[] allCameras

@@ -7,5 +7,15 @@ namespace UnityEngine
         {
             return value < min ? min : (value > max ? max : value);
         }
+
+        public static int Max(int a, int b)
+        {
+            return a > b ? a : b;
+        }
+
+        public static int Min(int a, int b)
+        {
+            return a < b ? a : b;
+        }
     }
 }

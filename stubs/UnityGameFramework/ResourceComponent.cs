@@ -1,7 +1,8 @@
 // Stand-in for the Unity Game Framework (not here): the resource component. An asset is the file
 // at its asset path under the project's root (the folder that holds Assets/): text files load as
 // a TextAsset, images as a blank Texture2D even when the art is missing, and a behaviour tree
-// (.asset, engine data that is not here) as a blank ExternalBehavior. The success callback
+// (.asset, engine data that is not here) as a blank ExternalBehavior, a prefab as the inactive
+// GameObject it builds (see Prefab.cs). The success callback
 // runs on the component's next Update, as an asynchronous load would. The resources are these local
 // files, so there are no packs to download: the version list only records the internal resource
 // version (in ResourceVersion.txt under Application.persistentDataPath), and updating it
@@ -70,6 +71,10 @@ namespace UnityGameFramework.Runtime
             else if (extension == ".asset")
             {
                 asset = new BehaviorDesigner.Runtime.ExternalBehavior();
+            }
+            else if (extension == ".prefab")
+            {
+                asset = Prefab.Build(assetName);
             }
             else if (File.Exists(path))
             {

@@ -6,5 +6,6 @@ namespace GameFramework.Entity
     /// </summary>
     public interface IEntityGroup
     {
+        string Name { get; }
     }
 }

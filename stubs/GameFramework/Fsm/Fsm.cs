@@ -8,6 +8,7 @@ namespace GameFramework.Fsm
     internal sealed class Fsm<T> : IFsm<T> where T : class
     {
         private readonly Dictionary<Type, FsmState<T>> m_States = new Dictionary<Type, FsmState<T>>();
+        private readonly Dictionary<string, Variable> m_Datas = new Dictionary<string, Variable>();
 
         public Fsm(T owner, FsmState<T>[] states)
         {
@@ -27,6 +28,22 @@ namespace GameFramework.Fsm
         {
             FsmState<T> state;
             return m_States.TryGetValue(stateType, out state) ? state : null;
+        }
+
+        public Variable GetData(string name)
+        {
+            Variable data;
+            return m_Datas.TryGetValue(name, out data) ? data : null;
+        }
+
+        public TData GetData<TData>(string name) where TData : Variable
+        {
+            return (TData)GetData(name);
+        }
+
+        public void SetData<TData>(string name, TData data) where TData : Variable
+        {
+            m_Datas[name] = data;
         }
 
         public void Start(Type stateType)

@@ -10,5 +10,17 @@ namespace GameFramework.Fsm
         T Owner { get; }
 
         FsmState<T> CurrentState { get; }
+
+        /// <summary>
+        /// The data kept under name, or null.
+        /// </summary>
+        Variable GetData(string name);
+
+        TData GetData<TData>(string name) where TData : Variable;
+
+        /// <summary>
+        /// Keeps data under name, in place of what was there.
+        /// </summary>
+        void SetData<TData>(string name, TData data) where TData : Variable;
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityGameFramework.Runtime;
 
 namespace Zalvevex.RPG.GameClient
@@ -28,6 +29,14 @@ namespace Zalvevex.RPG.GameClient
             TaskData = new TaskData();
             TeachTaskData = new TeachTaskData();
             Home = new HomeData();
+            ActionStartData = new ActionStartData();
+            ChooseSkillData = new ChooseSkillData();
+            ChooseTargetData = new ChooseTargetData();
+            BattleProtos = new Dictionary<string, CommonEventArgs>();
+            BattleProtosRequest = new Dictionary<string, object>();
+            BASProtos = new Dictionary<int, SCBattleActionStartV2>();
+            BAEProtos = new Dictionary<int, SCBattleActionEndV2>();
+            BACProtos = new Dictionary<int, SCBattleAction>();
             PVETeam = new PVETeamData();
             AvatorData = new PlayerAvatorData();
         }
@@ -69,6 +78,33 @@ namespace Zalvevex.RPG.GameClient
         public TeachTaskData TeachTaskData { get; private set; }
 
         public HomeData Home { get; private set; }
+
+        public ActionStartData ActionStartData { get; private set; }
+
+        public ChooseSkillData ChooseSkillData { get; private set; }
+
+        public ChooseTargetData ChooseTargetData { get; private set; }
+
+        /// <summary>
+        /// Battle replies waiting for the procedure or the fighter's task that plays them, keyed by
+        /// the event's name followed by the fighter's id ("ChooseSkill3"), or by the event's name
+        /// alone.
+        /// </summary>
+        public Dictionary<string, CommonEventArgs> BattleProtos { get; private set; }
+
+        /// <summary>
+        /// Battle requests not answered yet, keyed by the route followed by the fighter's id.
+        /// </summary>
+        public Dictionary<string, object> BattleProtosRequest { get; private set; }
+
+        /// <summary>
+        /// Turn starts, ends and actions from the server, by their sequence number.
+        /// </summary>
+        public Dictionary<int, SCBattleActionStartV2> BASProtos { get; private set; }
+
+        public Dictionary<int, SCBattleActionEndV2> BAEProtos { get; private set; }
+
+        public Dictionary<int, SCBattleAction> BACProtos { get; private set; }
 
         public PVETeamData PVETeam { get; private set; }
 

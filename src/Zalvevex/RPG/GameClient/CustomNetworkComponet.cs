@@ -134,6 +134,14 @@ namespace Zalvevex.RPG.GameClient
             m_Handlers["player.alter.mod"] = new AvatorChangeHandler();
             m_Handlers["player.change.name"] = new ChangeNameHandler();
             m_Handlers["player.marking"] = new MarkingHandler();
+            m_Handlers["battle.enter.phase"] = m_Handlers["battle.enter.team.fight"] = new EnterBattleHandler();
+            m_Handlers["battle.action.start"] = new ActionStartHandler();
+            m_Handlers["battle.action.end"] = new ActionEndHandler();
+            m_Handlers["battle.action"] = new BattleActionHandler();
+            m_Handlers["battle.choose.skill"] = new ChooseSkillHandler();
+            m_Handlers["battle.choose.targets"] = new ChooseTargetHandler();
+            m_Handlers["battle.ai.change"] = new AiChangeHandler();
+            m_Handlers["battle.end.phase"] = new EndChapterBattleHandler();
         }
 
         /// <summary>

@@ -5,6 +5,11 @@ namespace Zalvevex.RPG.GameClient
     /// </summary>
     public class SkillModel : BaseModel 
     {
+        /// <summary>
+        /// getPassive() of a passive skill; 1 is an active one.
+        /// </summary>
+        public const int PASSIVE_YES = 2;
+
         private string Name;                                        //英雄名
         private string Icon;                                        //头像
         private int SkillLv;                                        //技能等级

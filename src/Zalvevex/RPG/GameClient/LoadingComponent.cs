@@ -11,6 +11,12 @@ namespace Zalvevex.RPG.GameClient
         [SerializeField]
         private UILabel m_TipsLabel;
 
+        /// <summary>
+        /// How far the loading bar may fill, from 0 to 1; each part of a load that is under way
+        /// raises it.
+        /// </summary>
+        private float m_MaxProgress;
+
         private bool m_Mute;
 
         public void SetTips(string tips)
@@ -27,6 +33,11 @@ namespace Zalvevex.RPG.GameClient
         public void SetMute(bool mute)
         {
             m_Mute = mute;
+        }
+
+        public void AddMaxProgress(float progress)
+        {
+            m_MaxProgress = Mathf.Clamp(m_MaxProgress + progress, 0f, 1f);
         }
     }
 }

@@ -1,6 +1,7 @@
 using GameFramework.Event;
 using GameFramework.Fsm;
 using GameFramework.Procedure;
+using UnityGameFramework.Runtime;
 
 namespace Zalvevex.RPG.GameClient
 {
@@ -21,6 +22,7 @@ namespace Zalvevex.RPG.GameClient
         {
             base.OnEnter(procedureOwner);
             m_Owner = procedureOwner;
+            GameEntry.Event.Subscribe(EventId.ChapterStageSelect, OnChapterStageSelect);
             GameEntry.Event.Subscribe(EventId.ToGashapon, OnToGashapon);
             if (MainSceneController.instance != null)
             {
@@ -33,6 +35,7 @@ namespace Zalvevex.RPG.GameClient
         protected internal override void OnLeave(IFsm<IProcedureManager> procedureOwner, bool isShutdown)
         {
             GameEntry.Event.Unsubscribe(EventId.ToGashapon, OnToGashapon);
+            GameEntry.Event.Unsubscribe(EventId.ChapterStageSelect, OnChapterStageSelect);
             base.OnLeave(procedureOwner, isShutdown);
         }
 
@@ -43,6 +46,23 @@ namespace Zalvevex.RPG.GameClient
         {
             GameEntry.UI.CloseUIForm(1000, "Default", true);
             ChangeState<ProcedureGashapon>(m_Owner);
+        }
+
+        /// <summary>
+        /// A chapter's stage chosen ("chapterId,phaseId"): its battle starts at its first stage,
+        /// against the phase's monster group.
+        /// </summary>
+        private void OnChapterStageSelect(object sender, GameEventArgs e)
+        {
+            string chapterData = ((CommonEventArgs)e).stringData;
+            PhaseModel phaseModel = GameEntry.Model.getModel<PhaseModel>("phase", int.Parse(chapterData.Split(',')[1]));
+            m_Owner.SetData<VarString>("ChapterData", chapterData);
+            m_Owner.SetData<VarString>("RoundData", phaseModel.getMonster());
+            m_Owner.SetData<VarInt>("CurrentStageId", 0);
+            GameEntry.Data.BattleData.BattleType = (int)GameEnum.BATTLE.PVE;
+            GameEntry.Data.BattleData.OnPos.Clear();
+            GameEntry.UI.CloseAllUIForm();
+            ChangeState<ProcedureChangeStage>(m_Owner);
         }
     }
 }

@@ -64,5 +64,13 @@ namespace Zalvevex.RPG.GameClient
             int group = a.getEquipModel().Group.CompareTo(b.getEquipModel().Group);
             return group != 0 ? group : CompareEquipDataByLevelDesc(a, b);
         }
+    
+        /// <summary>
+        /// A hero's skills by slot order, the plain attack (order 1) first.
+        /// </summary>
+        public static int SortHeroSkill(SkillData a, SkillData b)
+        {
+            return a.Order.CompareTo(b.Order);
+        }
     }
 }

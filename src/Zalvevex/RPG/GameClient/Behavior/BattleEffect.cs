@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using GameFramework;
 using GameFramework.Event;
 using UnityGameFramework.Runtime;
-using UnityEngine.EventSystems;
 
 namespace Zalvevex.RPG.GameClient.Behavior
 {

@@ -1,0 +1,221 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using BehaviorDesigner.Runtime;
+using GameServer;
+using Player;
+using UnityEngine;
+using Entity = UnityGameFramework.Runtime.Entity;
+using ShowEntitySuccessEventArgs = UnityGameFramework.Runtime.ShowEntitySuccessEventArgs;
+using Xunit;
+using Zalvevex.RPG.GameClient;
+using Zalvevex.RPG.GameClient.Behavior;
+using EventId = Zalvevex.RPG.GameClient.EventId;
+using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
+
+namespace GameClient.Tests
+{
+    /// <summary>
+    /// A chapter's battle, from the main city, against the game server stand-in with the shipped
+    /// replies file: the battle scene is built as the scene holds it, and the game server's log
+    /// (standard output) tells what the game sent.
+    /// </summary>
+    public sealed class BattleTests : IDisposable
+    {
+        private readonly string m_Data = Directory.CreateTempSubdirectory().FullName;
+        private readonly TextWriter m_Out = Console.Out;
+        private readonly StringWriter m_Log = new StringWriter();
+        private readonly VersionService m_VersionService;
+        private readonly GameService m_GameService;
+        private GameObject m_Scene;
+
+        public BattleTests()
+        {
+            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", m_Data);
+            Console.SetOut(TextWriter.Synchronized(m_Log));
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string root = Path.GetDirectoryName(Application.dataPath);
+            string version = Path.Combine(m_Data, "version.json");
+            File.WriteAllText(version, File.ReadAllText(Path.Combine(root, "stubs/GameServer/version.json")).Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (port + 1)));
+            m_VersionService = new VersionService(port, version);
+            m_VersionService.Start();
+            m_GameService = new GameService(port + 1, Path.Combine(root, "stubs/GameServer/replies.json"));
+            m_GameService.Start();
+            LaunchScene.Build("http://127.0.0.1:" + port);
+            RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureMain);
+        }
+
+        public void Dispose()
+        {
+            Console.SetOut(m_Out);
+            m_VersionService.Stop();
+            m_GameService.Stop();
+            UnityEngine.Object.DestroyImmediate(m_Scene);
+            UnityEngine.Object.DestroyImmediate(GameObject.Find("GameFramework"));
+        }
+
+        private static void RunUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(15);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                Engine.Frame(1f / 30f);
+                System.Threading.Thread.Sleep(2);
+            }
+
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// The game server's log line for the request sent on route, or null.
+        /// </summary>
+        private string Received(string route, int nth = 0)
+        {
+            foreach (string line in m_Log.ToString().Split('\n'))
+            {
+                if (line.StartsWith("recv " + route + " ", StringComparison.Ordinal) && nth-- == 0)
+                {
+                    return line;
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// The battle scene's objects: the stage's scenery, the fighters' marks, the camera, the
+        /// black page, and the fighters' bar in the UI.
+        /// </summary>
+        private void BuildBattleScene()
+        {
+            m_Scene = new GameObject("BattleScene");
+            foreach (string path in new[] { "stage/1", "stage/2", "stage/3", "stance", "StancePos", "Own_01", "Enemy_01", "CameraPos", "Camera/MainCamera", "ScreenBlack" })
+            {
+                Child(m_Scene, path);
+            }
+
+            GameObject.Find("Own_01").transform.position = new Vector3(-5f, 0f, 0f);
+            GameObject.Find("Enemy_01").transform.position = new Vector3(5f, 0f, 0f);
+            GameObject.Find("CameraPos").transform.position = new Vector3(0f, 8f, -10f);
+            GameObject.Find("CameraPos").AddComponent<CameraControllerData>();
+            GameObject.Find("MainCamera").AddComponent<Camera>();
+            GameObject.Find("Camera").AddComponent<CameraController>();
+            GameObject.Find("ScreenBlack").AddComponent<ScreenBlackPage>();
+            new GameObject("selfBar").transform.SetParent(GameEntry.UI.InstanceRoot);
+        }
+
+        private static GameObject Child(GameObject root, string path)
+        {
+            Transform current = root.transform;
+            foreach (string part in path.Split('/'))
+            {
+                Transform next = current.Find(part);
+                if (next == null)
+                {
+                    next = new GameObject(part).transform;
+                    next.SetParent(current);
+                }
+
+                current = next;
+            }
+
+            return current.gameObject;
+        }
+
+        private static CharacterInBattle Fighter(int entityId)
+        {
+            Entity entity = GameEntry.Entity.GetEntity(entityId);
+            return entity == null ? null : entity.Logic as CharacterInBattle;
+        }
+
+        [Fact]
+        public void ChoosingAStageEntersItAndShowsBothSides()
+        {
+            BuildBattleScene();
+
+            GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
+            RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureBattleUseSkill);
+
+            Assert.Contains("\"ChapterId\":99,\"PhaseId\":9901,\"SectionId\":0,\"TeamId\":1", Received("battle.enter.phase"));
+            Assert.True(m_Scene.transform.Find("stage/2").gameObject.activeSelf);
+            Assert.False(m_Scene.transform.Find("stage/1").gameObject.activeSelf);
+            Assert.Equal(new Vector3(0f, 8f, -10f), CameraController.instance.coreTransform.position);
+
+            CharacterInBattle monster = Fighter(11);
+            Assert.Equal("Enemy", monster.Entity.EntityGroup.Name);
+            Assert.Equal(new Vector3(5f, 0f, 0f), monster.transform.position);
+            Assert.Equal(200, monster.HP);
+            Assert.True(GameEntry.Entity.HasEntity(20));
+
+            CharacterInBattle hero = Fighter(1);
+            Assert.Equal("Friend", hero.Entity.EntityGroup.Name);
+            Assert.Equal(new Vector3(-5f, 0f, 0f), hero.transform.position);
+            Assert.Equal("10001", hero.aiplayer);
+            Assert.Equal(new[] { 99101, 99102 }, hero.skilldatas.ConvertAll(s => s.Tid).ToArray());
+            Assert.Equal(3, GameEntry.Data.BattleData.SelfCrystal);
+        }
+
+        [Fact]
+        public void AnAutoFighterStartsChoosesItsSkillAndEndsItsTurn()
+        {
+            BuildBattleScene();
+            // The hero's behaviour, as its asset holds it: choose the skill, then the plain
+            // attack's branch.
+            SharedInt chosen = new SharedInt();
+            ExternalBehavior behavior = new ExternalBehavior();
+            behavior.Tasks.Add(new IsAuto { EntityId = new SharedInt { Value = 1 }, ChosenSkillIndex = chosen });
+            behavior.Tasks.Add(new IsEnergyEnough { EntityId = new SharedInt { Value = 1 }, ChosenSkillIndex = chosen, myIndex = 1 });
+            GameEntry.Event.Subscribe(UnityGameFramework.Runtime.EventId.ShowEntitySuccess, (s, e) =>
+            {
+                ShowEntitySuccessEventArgs ne = (ShowEntitySuccessEventArgs)e;
+                if (ne.Entity.Id == 1)
+                {
+                    ne.Entity.GetComponent<BehaviorTree>().ExternalBehavior = behavior;
+                }
+            });
+
+            GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
+            RunUntil(() => Received("battle.action.end") != null);
+
+            Assert.Contains("\"SkillId\":0,\"Source\":1", Received("battle.action.start"));
+            Assert.Equal(1, GameEntry.Data.ActionStartData.SourceId);
+            // Three crystals pay for the skill in slot 2; the server answers with the plain attack.
+            Assert.Contains("\"skillId\":99102,\"source\":1", Received("battle.choose.skill"));
+            Assert.Equal(99101, GameEntry.Data.ChooseSkillData.SkillId);
+            Assert.Equal(1, chosen.Value);
+            Assert.Contains("\"SkillId\":99101,\"Source\":1", Received("battle.action.end"));
+        }
+
+        [Fact]
+        public void ClearingTheLastStageEndsTheBattleWithItsResult()
+        {
+            BuildBattleScene();
+            int endEvents = 0;
+            bool won = false;
+            GameEntry.Event.Subscribe(EventId.EndBattleResponse, (s, e) =>
+            {
+                endEvents++;
+                won = (bool)((CommonEventArgs)e).objectData;
+            });
+
+            GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9902"));
+            RunUntil(() => endEvents > 0 && GameEntry.Procedure.CurrentProcedure is ProcedureMain);
+
+            // Two stages: the second is entered once the first one's monster has fallen.
+            Assert.Contains("\"SectionId\":1", Received("battle.enter.phase", 1));
+            Assert.True(m_Scene.transform.Find("stage/3").gameObject.activeSelf);
+            Assert.Contains("\"ChapterId\":99,\"PhaseId\":9902,\"TeamId\":1,\"result\":true", Received("battle.end.phase"));
+            Assert.True(won);
+            PBItemInfo reward = Assert.Single(GameEntry.Data.BattleEndData.AttachItems);
+            Assert.Equal(1, reward.Tid);
+            Assert.Equal(2, reward.Count);
+            Assert.False(GameEntry.Entity.HasEntity(1));
+            Assert.False(GameEntry.Entity.HasEntity(11));
+            Assert.True(GameEntry.UI.HasUIForm(1000, "Default"));
+        }
+    }
+}
