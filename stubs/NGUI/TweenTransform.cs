@@ -8,6 +8,14 @@ public class TweenTransform : MonoBehaviour
 
     public Transform to;
 
+    public void ResetToBeginning()
+    {
+        if (from != null)
+        {
+            transform.position = from.position;
+        }
+    }
+
     public void PlayForward()
     {
         if (to != null)

@@ -1,5 +1,5 @@
 // Stand-in for NGUI (not here): a button; a click runs its onClick list, with current set to the
-// button while it runs. A disabled button ignores clicks.
+// button while it runs. A disabled button (or one switched off) ignores clicks.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +9,22 @@ public class UIButton : UIButtonColor
 
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    public bool isEnabled = true;
+    private bool m_IsEnabled = true;
+
+    /// <summary>
+    /// Whether the button takes clicks: it is switched on and not made inactive.
+    /// </summary>
+    public bool isEnabled
+    {
+        get
+        {
+            return enabled && m_IsEnabled;
+        }
+        set
+        {
+            m_IsEnabled = value;
+        }
+    }
 
     public string normalSprite;
 

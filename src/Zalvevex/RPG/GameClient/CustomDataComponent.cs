@@ -108,6 +108,16 @@ namespace Zalvevex.RPG.GameClient
 
         public PVETeamData PVETeam { get; private set; }
 
+        /// <summary>
+        /// Whether the battle being entered is a team battle.
+        /// </summary>
+        public bool IsTeamBattle { get; set; }
+
+        /// <summary>
+        /// Whether the player started the team battle as its leader.
+        /// </summary>
+        public bool IsTeamLeader { get; set; }
+
         public PlayerAvatorData AvatorData { get; private set; }
 
         /// <summary>

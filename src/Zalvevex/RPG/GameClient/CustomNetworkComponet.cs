@@ -118,6 +118,13 @@ namespace Zalvevex.RPG.GameClient
             m_Handlers["alliance.create"] = new CreateAllianceHandler();
             m_Handlers["home.castle.tax"] = new TaxHandler();
             m_Handlers["chat.notify"] = new ChatNotifyHandler();
+            m_Handlers["team.pve.join"] = new PveTeamJoinHandler();
+            m_Handlers["team.pve.leave"] = new PveTeamLeaveHandler();
+            m_Handlers["team.pve.invite"] = new PveTeamInviteHandler();
+            m_Handlers["team.pve.update.push"] = new PveTeamUpdatePushHandler();
+            m_Handlers["team.pve.kicked.push"] = new PveTeamKickedPushHandler();
+            m_Handlers["team.pve.invite.push"] = new PveTeamInvitePushHandler();
+            m_Handlers["friend.get.online.info"] = new FriendOnlineInfoHandler();
             m_Handlers["chat.create.session"] = new CreateChatSessionHandler();
             m_Handlers["chat.black"] = new ChatBlackHandler();
             m_Handlers["task.list"] = new TaskListHandler();

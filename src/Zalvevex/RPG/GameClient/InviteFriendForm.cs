@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Zalvevex.RPG.Config;
 using GameFramework.Event;
 using UnityEngine;
 

@@ -116,7 +116,7 @@ namespace Zalvevex.RPG.GameClient
 
             // Opening without team data closes at once; everything below reads PVETeam and would
             // fail on null.
-            if (GameEntry.Data.PVETeam == null)
+            if (GameEntry.Data.PVETeam == null || string.IsNullOrEmpty(GameEntry.Data.PVETeam.Id))
             {
                 GameEntry.UI.CloseUIForm(this.UIForm);
                 return;
@@ -400,7 +400,7 @@ namespace Zalvevex.RPG.GameClient
                 HeroBagItem hbi = go.GetComponent<HeroBagItem>();
                 hbi.SetSelectType(HeroBagItem.SelectType.None);
                 hbi.SetDelegate(new HeroBagItem.HeroBagItemDelegate(AssignHero));
-                hbi.uiFormType = UIFormId.OrganizeTeamForm;
+                hbi.uiFormType = (int)UIFormId.OrganizeTeamForm;
                 hbi.heroId = data.Id;
                 count++;
 

@@ -273,11 +273,15 @@ namespace Zalvevex.RPG.GameClient
         }
 
         /// <summary>
-        /// The team chapters of a type (a GameEnum.TeamChapterType).
+        /// The team chapters of a type, in team mode.
         /// </summary>
-        public static void OpenTeamChapterForm(Enum chapterType)
+        public static void OpenTeamChapterForm(GameEnum.TeamChapterType chapterType)
         {
-            GameEntry.UI.OpenUIForm(1063, "Assets/Main/Prefabs/UI/UI_TeamChapter.prefab", "Default", chapterType);
+            GameEntry.UI.OpenUIForm(1063, "Assets/Main/Prefabs/UI/UI_TeamChapter.prefab", "Default", new TeamChapterForm.TeamChapterData
+            {
+                ChapterType = chapterType,
+                TeamBattle = true,
+            });
         }
 
         /// <summary>
@@ -302,6 +306,14 @@ namespace Zalvevex.RPG.GameClient
         public static void OpenEquipChapter(int chapterId)
         {
             GameEntry.UI.OpenUIForm(2030, "Assets/Main/Prefabs/UI/UI_EquipChapter.prefab", "Default", chapterId);
+        }
+
+        /// <summary>
+        /// The lobby of the player's team (GameEntry.Data.PVETeam).
+        /// </summary>
+        public static void OpenOrganizeTeamForm()
+        {
+            GameEntry.UI.OpenUIForm(UIFormId.OrganizeTeamForm, "Assets/Main/Prefabs/UI/UI_OrganizeTeam.prefab", "Default");
         }
 
         /// <summary>

@@ -1,0 +1,266 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using GameServer;
+using Player;
+using UnityEngine;
+using UnityGameFramework.Runtime;
+using Xunit;
+using Zalvevex;
+using Zalvevex.RPG.GameClient;
+using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
+
+namespace GameClient.Tests
+{
+    /// <summary>
+    /// The team dungeon: its chapters, a team joined, the team's lobby and invitations.
+    /// </summary>
+    public class TeamDungeonTests
+    {
+        private static GameObject Form(string path)
+        {
+            Transform found = GameEntry.UI.InstanceRoot.Find(path);
+            return found == null ? null : found.gameObject;
+        }
+
+        private static string Text(string path)
+        {
+            return Form(path).GetComponent<UILabel>().text;
+        }
+
+        private static void Click(string path)
+        {
+            Form(path).SendMessage("OnClick");
+            Engine.Frame(0f);
+        }
+
+        private static void RunFramesUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(15);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                Engine.Frame(1f / 30f);
+                System.Threading.Thread.Sleep(5);
+            }
+
+            Assert.True(done());
+        }
+
+        private static string MessageBoxText()
+        {
+            GameObject box = Form("UI_Tips/Message");
+            return box == null ? null : box.GetComponent<UILabel>().text;
+        }
+
+        /// <summary>
+        /// The player's data with one hero besides the leader, as "player.get.info" brings it.
+        /// </summary>
+        private static void SignInWithHero(TestGame game)
+        {
+            PBPlayerInfo info = new PBPlayerInfo { UserId = "10001", nick = "Aria", level = 12, country = "FR", modId = 1 };
+            info.Leader.Add(new PBHeroInfo { Id = "L1", Tid = 1, SkinId = 1, Level = 12 });
+            info.Heroes.Add(new PBHeroInfo { Id = "H1", Tid = 1, SkinId = 1, Level = 10, Star = 3 });
+            game.Reply("player.get.info", info);
+            TestGame.RunUntil(() => GameEntry.Data.User.Heroes.Count == 1);
+        }
+
+        private static PBTeamPlayer Member(string id, string name, bool leader, bool ready)
+        {
+            PBTeamPlayer player = new PBTeamPlayer { id = id, name = name, country = "FR", level = 12, modId = 1, leader = leader, sid = 1, ready = ready };
+            if (leader)
+            {
+                player.leaderCard = new PBHeroInfo { Id = "L" + id, Tid = 1, SkinId = 1, Level = 12 };
+            }
+
+            return player;
+        }
+
+        private static PBPveTeamInfo Team(params PBTeamPlayer[] players)
+        {
+            PBPveTeamInfo team = new PBPveTeamInfo { id = "7001", difficulty = 1, chapterId = 501, phaseId = 50101, minLevel = 10, maxLevel = 40, privilege = 0 };
+            team.players.AddRange(players);
+            return team;
+        }
+
+        [Fact]
+        public void AwakenChaptersListTheirChaptersAndJoiningATeamOpensItsLobby()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                // As the world map's team building opens them.
+                UIManager.OpenTeamChapterForm(GameEnum.TeamChapterType.AwakenChapter);
+
+                Transform grid = Form("UI_TeamChapter/AwakenChapter/ScrollView/Grid").transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal("D_Chapter_Name_501", grid.GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                Assert.False(Form("UI_TeamChapter/HardChapter").activeSelf);
+                Assert.Equal("D_UI_Awake_AwakeChapter", Text("UI_TeamChapter/TitleBar/Title"));
+                Assert.Equal("D_UI_TeamTitle_Team", Text("UI_TeamChapter/ModeChange/Label"));
+
+                grid.GetChild(1).gameObject.SendMessage("OnClick");
+                Assert.Equal("D_UI_Chapter_Unlockhardlevel", MessageBoxText());
+
+                GameObject row = Prefab.Build("Assets/Main/Prefabs/UI/TeamItem.prefab");
+                row.SetActive(true);
+                row.GetComponent<TeamItem>().RefreshData(Team(Member("20002", "Mia", true, true)), 3);
+                Assert.Equal("D_Chapter_Nick_501 - D_Phase_Name_50101", row.transform.Find("ChapterName").GetComponent<UILabel>().text);
+                Assert.False(row.transform.Find("Slots/2/User").gameObject.activeSelf);
+                row.transform.Find("Join").gameObject.SendMessage("OnClick");
+
+                Assert.Equal("7001", game.Request<CSPveTeamJoin>("team.pve.join").id);
+                game.Reply("team.pve.join", new SCPveTeamJoin { teamInfo = Team(Member("20002", "Mia", true, true), Member("10001", "Aria", false, false)) });
+                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+
+                Assert.Equal("7001", GameEntry.Data.PVETeam.Id);
+                Assert.Equal("Mia", Text("UI_OrganizeTeam/Members/1/Name"));
+                Assert.Equal("Aria", Text("UI_OrganizeTeam/Members/2/Name"));
+                UnityEngine.Object.DestroyImmediate(row);
+            }
+        }
+
+        [Fact]
+        public void LeaderKicksAssignsAHeroStartsAndLeaves()
+        {
+            using (TestGame game = new TestGame())
+            {
+                SignInWithHero(game);
+                game.Reply("team.pve.join", new SCPveTeamJoin { teamInfo = Team(Member("10001", "Aria", true, false), Member("20002", "Mia", false, true)) });
+                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+
+                Assert.Equal("D_Chapter_Nick_501 - D_Phase_Name_50101", Text("UI_OrganizeTeam/Target"));
+                Assert.Equal("8", Text("UI_OrganizeTeam/Cost"));
+                Assert.Equal("D_PVE_Team_StartBattle", Text("UI_OrganizeTeam/Start/Label"));
+                Assert.True(Form("UI_OrganizeTeam/Members/1/Leader").activeSelf);
+                Assert.True(Form("UI_OrganizeTeam/Members/2/Ready").activeSelf);
+                Assert.False(Form("UI_OrganizeTeam/Members/1/Kick").activeSelf);
+                Assert.True(Form("UI_OrganizeTeam/Members/2/Kick").activeSelf);
+                Assert.True(Form("UI_OrganizeTeam/Empty/3").activeSelf);
+
+                Click("UI_OrganizeTeam/Members/2/Kick");
+                Assert.Equal("20002", game.Request<CSPveTeamKick>("team.pve.kick").id);
+                game.Reply("team.pve.update.push", new SCPveTeamUpdatePush { teamInfo = Team(Member("10001", "Aria", true, false)) });
+                TestGame.RunUntil(() => !Form("UI_OrganizeTeam/Members/2").activeSelf);
+                Assert.True(Form("UI_OrganizeTeam/Empty/2").activeSelf);
+
+                Click("UI_OrganizeTeam/Heroes/ScrollView/Table/HeroCard");
+                PBHeroTeam lineup = game.Request<CSPveTeamFightConfig>("team.pve.fight.config").heroTeam;
+                Assert.Equal(1, lineup.Op);
+                Assert.Equal("H1", lineup.Team[0].id);
+                Assert.Equal(2, lineup.Team[0].pos);
+
+                Click("UI_OrganizeTeam/Start");
+                Assert.Equal("7001", game.Request<CSEnterTeamFight>("battle.enter.team.fight").TeamId);
+                Assert.True(GameEntry.Data.IsTeamLeader);
+
+                Click("UI_OrganizeTeam/Members/1/Leave");
+                game.Request<CSPveTeamLeave>("team.pve.leave");
+                game.Reply("team.pve.leave", new SCPveTeamLeave());
+                TestGame.RunUntil(() => !GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                Assert.Equal(string.Empty, GameEntry.Data.PVETeam.Id);
+            }
+        }
+
+        [Fact]
+        public void MemberWhoIsNotTheLeaderHasNoStartButReady()
+        {
+            using (TestGame game = new TestGame())
+            {
+                SignInWithHero(game);
+                game.Reply("team.pve.join", new SCPveTeamJoin { teamInfo = Team(Member("20002", "Mia", true, false), Member("10001", "Aria", false, false)) });
+                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+
+                Assert.Equal("D_PVE_Team_ReadyButton", Text("UI_OrganizeTeam/Start/Label"));
+                Assert.False(Form("UI_OrganizeTeam/Members/1/Kick").activeSelf);
+                Click("UI_OrganizeTeam/Start");
+
+                Assert.Equal(1, game.Request<CSPveTeamFightReady>("team.pve.fight.ready").status);
+                Assert.False(GameEntry.Data.IsTeamLeader);
+                game.Reply("team.pve.update.push", new SCPveTeamUpdatePush { teamInfo = Team(Member("20002", "Mia", true, false), Member("10001", "Aria", false, true)) });
+                TestGame.RunUntil(() => Text("UI_OrganizeTeam/Start/Label") == "D_PVE_Team_CancelReady");
+                Assert.True(Form("UI_OrganizeTeam/Members/2/Ready").activeSelf);
+
+                game.Reply("team.pve.kicked.push", new SCPveTeamKickedPush());
+                TestGame.RunUntil(() => !GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                Assert.Equal("D_PVE_Team_KickOutTeam", MessageBoxText());
+            }
+        }
+
+        [Fact]
+        public void LobbyOfAPlayerWithNoTeamClosesAtOnce()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                UIManager.OpenOrganizeTeamForm();
+
+                Assert.False(GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+            }
+        }
+
+        [Fact]
+        public void InvitedFriendsAndAPushedInvitationJoinATeamThroughTheGameServer()
+        {
+            string data = Directory.CreateTempSubdirectory().FullName;
+            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", data);
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string root = Path.GetDirectoryName(Application.dataPath);
+            string version = Path.Combine(data, "version.json");
+            File.WriteAllText(version, File.ReadAllText(Path.Combine(root, "stubs/GameServer/version.json"))
+                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (port + 1)));
+            VersionService versionService = new VersionService(port, version);
+            GameService gameService = new GameService(port + 1, Path.Combine(root, "stubs/GameServer/replies.json"));
+            versionService.Start();
+            gameService.Start();
+            try
+            {
+                LaunchScene.Build("http://127.0.0.1:" + port);
+                RunFramesUntil(() => GameEntry.UI.HasUIForm(1000, "Default"));
+
+                // As the lobby's invite button opens it.
+                UIManager.OpenFriendInvite();
+                RunFramesUntil(() => Form("UI_InviteFriend/ScrollView/Table").transform.childCount == 2);
+                Form("UI_InviteFriend/ScrollView/Table").transform.GetChild(0).gameObject.SendMessage("OnClick");
+                Click("UI_InviteFriend/Invite");
+                RunFramesUntil(() => GameEntry.UI.HasUIForm(1029));
+                Assert.False(GameEntry.UI.HasUIForm(UIFormId.InviteFriendForm));
+                Assert.Equal("Mia", Text("UI_PveInvitePanel/Panel/PlayerName"));
+
+                Click("UI_PveInvitePanel/Panel/Sure");
+                RunFramesUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                Assert.Equal("Aria", Text("UI_OrganizeTeam/Members/2/Name"));
+
+                Click("UI_OrganizeTeam/Start");
+                RunFramesUntil(() => Text("UI_OrganizeTeam/Start/Label") == "D_PVE_Team_CancelReady");
+                Click("UI_OrganizeTeam/Members/2/Leave");
+                RunFramesUntil(() => !GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+            }
+            finally
+            {
+                versionService.Stop();
+                gameService.Stop();
+                UnityEngine.Object.DestroyImmediate(GameObject.Find("GameFramework"));
+            }
+        }
+
+        [Fact]
+        public void InvitationClosesByItselfAfterTenSeconds()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                UIManager.OpenPveInvitePanel(new SCPveTeamInvitePush { id = "20002", teamInfo = Team(Member("20002", "Mia", true, false)) });
+                Engine.Frame(9f);
+                Assert.True(GameEntry.UI.HasUIForm(1029));
+
+                Engine.Frame(1.5f);
+                Assert.False(GameEntry.UI.HasUIForm(1029));
+            }
+        }
+    }
+}
