@@ -20,6 +20,7 @@ namespace GameClient.Tests
     {
         private readonly string m_Data = Directory.CreateTempSubdirectory().FullName;
         private readonly int m_Port;
+        private readonly int m_GamePort;
         private VersionService m_Service;
         private GameService m_GameService;
 
@@ -27,9 +28,13 @@ namespace GameClient.Tests
         {
             Environment.SetEnvironmentVariable("GAMECLIENT_DATA", m_Data);
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            TcpListener gameProbe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
+            gameProbe.Start();
             m_Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            m_GamePort = ((IPEndPoint)gameProbe.LocalEndpoint).Port;
             probe.Stop();
+            gameProbe.Stop();
         }
 
         public void Dispose()
@@ -56,7 +61,7 @@ namespace GameClient.Tests
         private void StartVersionService(bool forceUpdate)
         {
             string reply = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.dataPath), "stubs/GameServer/version.json"))
-                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (m_Port + 1))
+                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + m_GamePort)
                 .Replace("\"NEEDFORCEUPDATE\": false", "\"NEEDFORCEUPDATE\": " + (forceUpdate ? "true" : "false"));
             string file = Path.Combine(m_Data, "version.json");
             File.WriteAllText(file, reply);
@@ -93,7 +98,7 @@ namespace GameClient.Tests
             RunUntil(() => loaded);
 
             Assert.Equal("127.0.0.1", GameEntry.Network.GameServer);
-            Assert.Equal(m_Port + 1, GameEntry.Network.GameServerPort);
+            Assert.Equal(m_GamePort, GameEntry.Network.GameServerPort);
             foreach (string sheet in Directory.GetFiles(Path.Combine(Application.dataPath, "Main/DataTables"), "*.csv"))
             {
                 Assert.NotNull(GameEntry.Model.getModels<BaseModel>(Path.GetFileNameWithoutExtension(sheet)));
@@ -107,7 +112,7 @@ namespace GameClient.Tests
         public void PlayerDataFromTheGameServerOpensTheMainScreen()
         {
             StartVersionService(false);
-            m_GameService = new GameService(m_Port + 1, Path.Combine(Path.GetDirectoryName(Application.dataPath), "stubs/GameServer/replies.json"));
+            m_GameService = new GameService(m_GamePort, Path.Combine(Path.GetDirectoryName(Application.dataPath), "stubs/GameServer/replies.json"));
             m_GameService.Start();
             LaunchScene.Build("http://127.0.0.1:" + m_Port);
             int pushes = 0;

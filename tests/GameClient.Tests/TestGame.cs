@@ -85,7 +85,8 @@ namespace GameClient.Tests
             Serializer.Serialize(body, message);
             m_Peer.Write(Frame(route, body.ToArray()));
             int frames = 0;
-            RunUntil(() => ++frames > 10);
+            DateTime until = DateTime.UtcNow.AddMilliseconds(100);
+            RunUntil(() => ++frames > 10 && DateTime.UtcNow > until);
         }
 
         /// <summary>
