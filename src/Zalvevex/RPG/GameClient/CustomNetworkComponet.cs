@@ -135,6 +135,7 @@ namespace Zalvevex.RPG.GameClient
             m_Handlers["aract.event"] = new ARActEventHandler();
             m_Handlers["aract.reward"] = new ARActRewardHandler();
             m_Handlers["hero.extract"] = new HeroExtractHandler();
+            m_Handlers["battlearray.edit"] = new HeroTeamHandler();
             m_Handlers["pet.add.exp"] = new PetAddExpHandler();
             m_Handlers["battle.support.hero"] = new BattleSupportHeroHandler();
             m_Handlers["player.mod.list"] = new AvatorHandler();

@@ -66,6 +66,14 @@ namespace Zalvevex.RPG.GameClient
             OkAndCancle = 2,
         }
 
+        /// <summary>
+        /// The buttons of the box, by their count (MessageData.BtnCount).
+        /// </summary>
+        public enum MessageStyle
+        {
+            TowButton = 2,
+        }
+
         #region Private Fields
 
         private TipsCallBack m_CallBack;

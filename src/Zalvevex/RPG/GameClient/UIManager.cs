@@ -28,6 +28,14 @@ namespace Zalvevex.RPG.GameClient
         }
 
         /// <summary>
+        /// The message box with the buttons of that style.
+        /// </summary>
+        public static void ShowMessageTips(string message, MessageTips.MessageStyle style, MessageTips.TipsCallBack callBack = null)
+        {
+            ShowMessageTips(message, (int)style, callBack);
+        }
+
+        /// <summary>
         /// A short notice in the one-button message popup (MessageShownTips).
         /// </summary>
         public static void OpenShowTips(string message)

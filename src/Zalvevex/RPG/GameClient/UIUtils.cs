@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -103,6 +104,17 @@ namespace Zalvevex.RPG.GameClient
             }
 
             GameEntry.UI.makeAtlas(uiAtlas);
+        }
+
+        /// <summary>
+        /// Raises evt with arg, when anything has subscribed to it.
+        /// </summary>
+        public static void SafePostEvent<T>(Action<T> evt, T arg)
+        {
+            if (evt != null)
+            {
+                evt(arg);
+            }
         }
 
         /// <summary>

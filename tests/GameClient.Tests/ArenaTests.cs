@@ -1,0 +1,197 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using Zalvevex.RPG.GameClient;
+using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
+
+namespace GameClient.Tests
+{
+    /// <summary>
+    /// The arena and its lineup editor, opened and touched as a player does, with the game server
+    /// played by the test.
+    /// </summary>
+    public class ArenaTests
+    {
+        private static Transform Widget(string path)
+        {
+            return GameEntry.UI.InstanceRoot.Find(path);
+        }
+
+        private static void Click(string path)
+        {
+            Widget(path).gameObject.SendMessage("OnClick");
+            Engine.Frame(0f);
+        }
+
+        private static PBArenaItem Rival(string id, string name, int pos, int level, bool win)
+        {
+            return new PBArenaItem { id = id, name = name, country = "DE", level = level, modId = 2, pos = pos, extrMedal = 2, win = win };
+        }
+
+        /// <summary>
+        /// Opens the arena and answers its list with two rivals, the first already beaten.
+        /// </summary>
+        private static void OpenArena(TestGame game)
+        {
+            UIManager.OpenArenaForm();
+            game.Request<CSArenaList>("arena.list");
+            SCArenaList list = new SCArenaList { pvpPower = 4, medal = 12, rank = 35 };
+            list.items.Add(Rival("r1", "Bruno", 1, 11, true));
+            list.items.Add(Rival("r2", "Clara", 2, 14, false));
+            game.Reply("arena.list", list);
+        }
+
+        /// <summary>
+        /// Signs in with three heroes and a saved PVP defence lineup holding H2 at position 3.
+        /// </summary>
+        private static void SignIn(TestGame game)
+        {
+            PBPlayerInfo info = new PBPlayerInfo { UserId = "10001", nick = "Aria", level = 12, country = "FR", modId = 1 };
+            info.Leader.Add(new PBHeroInfo { Id = "L1", Tid = 1, SkinId = 1, Level = 12, OwnerName = string.Empty });
+            info.Heroes.Add(new PBHeroInfo { Id = "H1", Tid = 1, SkinId = 1, Level = 10, Star = 3, OwnerName = string.Empty });
+            info.Heroes.Add(new PBHeroInfo { Id = "H2", Tid = 1, SkinId = 1, Level = 8, Star = 2, OwnerName = string.Empty });
+            info.Heroes.Add(new PBHeroInfo { Id = "H3", Tid = 1, SkinId = 1, Level = 6, Star = 1, OwnerName = string.Empty });
+            PBHeroTeam defence = new PBHeroTeam { type = 3 };
+            defence.Team.Add(new HeroTeam { id = "L1", pos = 1 });
+            defence.Team.Add(new HeroTeam { id = "H2", pos = 3 });
+            info.Team.Add(defence);
+            game.Reply("player.get.info", info);
+        }
+
+        private static string[] Lineup(CSHeroTeam request)
+        {
+            List<string> lineup = new List<string>();
+            foreach (HeroTeam hero in request.team.Team)
+            {
+                lineup.Add(hero.id + "@" + hero.pos);
+            }
+
+            return lineup.ToArray();
+        }
+
+        [Fact]
+        public void ArenaShowsTheRivalsOfTheListReplyAndViewsTheOneChosen()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                OpenArena(game);
+
+                Assert.Equal("Clara", Widget("UI_Arena/Rivals/Rival2/Name").GetComponent<UILabel>().text);
+                Assert.Equal("14", Widget("UI_Arena/Rivals/Rival2/Level").GetComponent<UILabel>().text);
+                Assert.Equal("Head_2", Widget("UI_Arena/Rivals/Rival2/Avator/Icon").GetComponent<UISprite>().spriteName);
+                Assert.True(Widget("UI_Arena/Rivals/Rival2/Gains/Gain2").gameObject.activeSelf);
+                Assert.False(Widget("UI_Arena/Rivals/Rival2/Gains/Gain3").gameObject.activeSelf);
+                Assert.True(Widget("UI_Arena/Rivals/Rival1/Win").gameObject.activeSelf);
+                Assert.False(Widget("UI_Arena/Rivals/Rival2/Win").gameObject.activeSelf);
+                Assert.Equal("4/5", Widget("UI_Arena/RollCount").GetComponent<UILabel>().text);
+                Assert.Equal("12", Widget("UI_Arena/Gains").GetComponent<UILabel>().text);
+                Assert.Equal("35", Widget("UI_Arena/Rank").GetComponent<UILabel>().text);
+
+                Click("UI_Arena/Rivals/Rival2/Btn");
+                Assert.Equal("r2", game.Request<CSArenaViewPlayer>("arena.view.player").id);
+            }
+        }
+
+        [Fact]
+        public void ABeatenRivalCantBeChosenAgain()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(12);
+                OpenArena(game);
+
+                Click("UI_Arena/Rivals/Rival1/Btn");
+                Click("UI_Arena/Rivals/Rival2/Btn");
+
+                // The first request the game sends after both touches is for the rival not beaten.
+                Assert.Equal("r2", game.Request<CSArenaViewPlayer>("arena.view.player").id);
+                Assert.Equal(UIButtonColor.State.Disabled, Widget("UI_Arena/Rivals/Rival1/Btn").GetComponent<UIButton>().state);
+            }
+        }
+
+        [Fact]
+        public void TheLineupAgainstARivalSendsTheHeroesChosenAndItsReplyStartsTheFight()
+        {
+            using (TestGame game = new TestGame())
+            {
+                SignIn(game);
+                OpenArena(game);
+                Click("UI_Arena/Rivals/Rival2/Btn");
+                game.Request<CSArenaViewPlayer>("arena.view.player");
+                SCArenaViewPlayer view = new SCArenaViewPlayer { id = "r2", leaderHeroes = new PBLeaderHeroes { leader = new PBHeroInfo { Id = "L9", Tid = 1, SkinId = 1, Level = 14, OwnerName = string.Empty } } };
+                game.Reply("arena.view.player", view);
+
+                Assert.Equal("Clara", Widget("PVPbattle/Other/Name").GetComponent<UILabel>().text);
+                Assert.Equal("14", Widget("PVPbattle/Other/Leader/Head/Level").GetComponent<UILabel>().text);
+                // The list is the player's heroes by level, the highest first.
+                Click("PVPbattle/Heroes/List/2/2");
+                Click("PVPbattle/Heroes/List/0/0");
+                Assert.Equal("H3", Widget("PVPbattle/Me/Slot2").GetComponent<SelectedHeroWrapper>().HeroId);
+                List<string> fights = new List<string>();
+                GameEntry.Event.Subscribe(EventId.FightChallenge, (sender, e) => fights.Add(((CommonEventArgs)e).stringData));
+                Click("PVPbattle/Fight");
+
+                CSHeroTeam request = game.Request<CSHeroTeam>("battlearray.edit");
+                Assert.Equal(2, request.team.type);
+                Assert.Equal(new[] { "L1@1", "H3@2", "H1@3" }, Lineup(request));
+
+                PBHeroTeam saved = new PBHeroTeam { type = 2 };
+                saved.Team.AddRange(request.team.Team);
+                game.Reply("battlearray.edit", new SCHeroTeam { team = saved });
+                Assert.Equal(new[] { "PVP|1|2" }, fights);
+                Assert.Equal(3, GameEntry.Data.User.HeroTeams[2].Heros.Count);
+                Assert.False(GameEntry.UI.HasUIForm(1053));
+            }
+        }
+
+        [Fact]
+        public void TheDefenceLineupOpensWithoutARivalAndSavesTheSavedLineupChanged()
+        {
+            using (TestGame game = new TestGame())
+            {
+                SignIn(game);
+                OpenArena(game);
+                Click("UI_Arena/Defense");
+
+                Assert.Equal("H2", Widget("BattleHero/Me/Slot3").GetComponent<SelectedHeroWrapper>().HeroId);
+                Assert.Null(Widget("BattleHero/Other"));
+                Click("BattleHero/Heroes/List/0/0");
+                Click("BattleHero/Save");
+
+                CSHeroTeam request = game.Request<CSHeroTeam>("battlearray.edit");
+                Assert.Equal(3, request.team.type);
+                Assert.Equal(new[] { "L1@1", "H1@2", "H2@3" }, Lineup(request));
+                Assert.False(GameEntry.UI.HasUIForm(1053));
+                Assert.True(GameEntry.UI.HasUIForm(1052));
+            }
+        }
+
+        [Fact]
+        public void DuringTheLadderSettlementALineupIsSavedButNoFightStarts()
+        {
+            using (TestGame game = new TestGame())
+            {
+                SignIn(game);
+                game.Reply("challenge.list", new SCChallengeList { currentRank = 7, lockStart = 0, lockEnd = long.MaxValue });
+                ArenaTeamEditor.EnemyInfo rival = new ArenaTeamEditor.EnemyInfo { From = ArenaTeamEditor.EEnemyFrom.Challenge, Id = "c1", Name = "Uma", Rank = 6, Heros = new List<HeroData>() };
+                GameEntry.UI.OpenUIForm(1053, "Assets/Main/Prefabs/UI/UI_PVP/PVPbattle.prefab", "Default", rival);
+                Assert.Equal("D_UI_Challenge_Rank7", Widget("PVPbattle/Me/Rank").GetComponent<UILabel>().text);
+                List<string> fights = new List<string>();
+                GameEntry.Event.Subscribe(EventId.FightChallenge, (sender, e) => fights.Add(((CommonEventArgs)e).stringData));
+                Click("PVPbattle/Heroes/List/0/0");
+                Click("PVPbattle/Fight");
+
+                CSHeroTeam request = game.Request<CSHeroTeam>("battlearray.edit");
+                Assert.Equal(4, request.team.type);
+                PBHeroTeam saved = new PBHeroTeam { type = 4 };
+                saved.Team.AddRange(request.team.Team);
+                game.Reply("battlearray.edit", new SCHeroTeam { team = saved });
+
+                Assert.Empty(fights);
+                Assert.Equal("D_UI_Challenge_Settlement", Widget("UI_ShownTips/Message").GetComponent<UILabel>().text);
+                Assert.True(GameEntry.UI.HasUIForm(1053));
+            }
+        }
+    }
+}
