@@ -25,6 +25,15 @@ public static class NGUITools
         }
     }
 
+    /// <summary>
+    /// Destroys the object; outside the editor NGUI leaves it to the end of the frame. Null is
+    /// ignored.
+    /// </summary>
+    public static void DestroyImmediate(Object obj)
+    {
+        Object.Destroy(obj);
+    }
+
     public static void DestroyChildren(this Transform t)
     {
         foreach (Transform child in t)

@@ -32,6 +32,17 @@ namespace UnityEngine
     {
         private static string s_DataPath;
 
+        /// <summary>
+        /// The scripts run in the player, never in the editor.
+        /// </summary>
+        public static bool isPlaying
+        {
+            get
+            {
+                return true;
+            }
+        }
+
         public static string dataPath
         {
             get

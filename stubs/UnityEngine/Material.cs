@@ -8,6 +8,18 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, int> m_Ints = new Dictionary<string, int>();
 
+        public Material()
+        {
+        }
+
+        public Material(Shader shader)
+        {
+        }
+
+        public Texture mainTexture { get; set; }
+
+        public int renderQueue { get; set; }
+
         public void SetInt(string name, int value)
         {
             m_Ints[name] = value;

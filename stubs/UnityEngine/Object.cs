@@ -8,6 +8,8 @@ namespace UnityEngine
 
         internal bool IsDestroyed { get; set; }
 
+        public HideFlags hideFlags { get; set; }
+
         public virtual string name
         {
             get

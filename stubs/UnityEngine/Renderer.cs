@@ -31,6 +31,33 @@ namespace UnityEngine
                 m_Material = value;
             }
         }
+
+        /// <summary>
+        /// The material as it is, or null when there is none; it is the renderer's only one.
+        /// </summary>
+        public Material sharedMaterial
+        {
+            get
+            {
+                return m_Material;
+            }
+        }
+
+        public Material[] sharedMaterials
+        {
+            get
+            {
+                return m_Material == null ? new Material[0] : new[] { m_Material };
+            }
+        }
+
+        public Material[] materials
+        {
+            get
+            {
+                return new[] { material };
+            }
+        }
     }
 
     public class SkinnedMeshRenderer : Renderer

@@ -59,6 +59,32 @@ namespace UnityGameFramework.Runtime
             });
         }
 
+        /// <summary>
+        /// A new instance of the asset, handed to the success callback on the next Update (a
+        /// prefab's instance is active, as Unity instantiates it), or the failure callback when
+        /// there is no such asset.
+        /// </summary>
+        public void InstantiateAsset(string assetName, InstantiateAssetCallbacks instantiateAssetCallbacks, object userData = null)
+        {
+            UnityEngine.Object instance = Load(assetName);
+            m_Loaded.Enqueue(() =>
+            {
+                if (instance == null)
+                {
+                    instantiateAssetCallbacks.InstantiateAssetFailureCallback(assetName, LoadResourceStatus.NotExist, "Can not load asset '" + assetName + "'.", userData);
+                    return;
+                }
+
+                GameObject gameObject = instance as GameObject;
+                if (gameObject != null)
+                {
+                    gameObject.SetActive(true);
+                }
+
+                instantiateAssetCallbacks.InstantiateAssetSuccessCallback(assetName, instance, 0f, userData);
+            });
+        }
+
         private static UnityEngine.Object Load(string assetName)
         {
             string path = Path.Combine(Path.GetDirectoryName(Application.dataPath), assetName);

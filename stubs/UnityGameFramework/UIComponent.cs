@@ -198,6 +198,14 @@ namespace UnityGameFramework.Runtime
             texture.mainTexture = new Texture2D { name = iconName };
         }
 
+        /// <summary>
+        /// The framework closes every screen when it shuts down.
+        /// </summary>
+        private void OnDestroy()
+        {
+            CloseAllUIForm();
+        }
+
         private void Update()
         {
             foreach (UIForm uiForm in m_UIForms.ToArray())

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using GameServer;
-using Player;
 using UnityEngine;
 using Xunit;
 using Zalvevex.RPG.GameClient;
@@ -81,22 +77,7 @@ namespace GameClient.Tests
         [Fact]
         public void FromTheStartTheAlliancePushesArriveAndTheTaxRequestIsAnswered()
         {
-            string data = Directory.CreateTempSubdirectory().FullName;
-            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", data);
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string root = Path.GetDirectoryName(Application.dataPath);
-            string version = Path.Combine(data, "version.json");
-            File.WriteAllText(version, File.ReadAllText(Path.Combine(root, "stubs/GameServer/version.json"))
-                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (port + 1)));
-            VersionService versionService = new VersionService(port, version);
-            GameService gameService = new GameService(port + 1, Path.Combine(root, "stubs/GameServer/replies.json"));
-            versionService.Start();
-            gameService.Start();
-            GameObject game = LaunchScene.Build("http://127.0.0.1:" + port);
-            try
+            using (new StartedGame())
             {
                 List<CommonEventArgs> taxes = Events(EventId.HomeTaxResponse);
                 DateTime end = DateTime.UtcNow.AddSeconds(15);
@@ -114,12 +95,6 @@ namespace GameClient.Tests
                 GameEntry.Network.Send("home.castle.tax", new CSTax { type = 3, friendId = "20002" });
                 TestGame.RunUntil(() => taxes.Count == 1);
                 Assert.Equal(3, ((SCTax)taxes[0].objectData).type);
-            }
-            finally
-            {
-                UnityEngine.Object.DestroyImmediate(game);
-                versionService.Stop();
-                gameService.Stop();
             }
         }
 

@@ -1,10 +1,6 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using BehaviorDesigner.Runtime;
-using GameServer;
-using Player;
 using UnityEngine;
 using Entity = UnityGameFramework.Runtime.Entity;
 using ShowEntitySuccessEventArgs = UnityGameFramework.Runtime.ShowEntitySuccessEventArgs;
@@ -23,39 +19,22 @@ namespace GameClient.Tests
     /// </summary>
     public sealed class BattleTests : IDisposable
     {
-        private readonly string m_Data = Directory.CreateTempSubdirectory().FullName;
         private readonly TextWriter m_Out = Console.Out;
         private readonly StringWriter m_Log = new StringWriter();
-        private readonly VersionService m_VersionService;
-        private readonly GameService m_GameService;
+        private readonly StartedGame m_Game;
         private GameObject m_Scene;
 
         public BattleTests()
         {
-            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", m_Data);
             Console.SetOut(TextWriter.Synchronized(m_Log));
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string root = Path.GetDirectoryName(Application.dataPath);
-            string version = Path.Combine(m_Data, "version.json");
-            File.WriteAllText(version, File.ReadAllText(Path.Combine(root, "stubs/GameServer/version.json")).Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (port + 1)));
-            m_VersionService = new VersionService(port, version);
-            m_VersionService.Start();
-            m_GameService = new GameService(port + 1, Path.Combine(root, "stubs/GameServer/replies.json"));
-            m_GameService.Start();
-            LaunchScene.Build("http://127.0.0.1:" + port);
-            RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureMain);
+            m_Game = new StartedGame();
         }
 
         public void Dispose()
         {
             Console.SetOut(m_Out);
-            m_VersionService.Stop();
-            m_GameService.Stop();
             UnityEngine.Object.DestroyImmediate(m_Scene);
-            UnityEngine.Object.DestroyImmediate(GameObject.Find("GameFramework"));
+            m_Game.Dispose();
         }
 
         private static void RunUntil(Func<bool> done)

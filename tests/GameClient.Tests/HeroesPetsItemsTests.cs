@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using GameServer;
-using Player;
 using UnityEngine;
 using UnityGameFramework.Runtime;
 using Xunit;
@@ -20,14 +16,6 @@ namespace GameClient.Tests
     /// </summary>
     public class HeroesPetsItemsTests
     {
-        private static string Root
-        {
-            get
-            {
-                return Path.GetDirectoryName(Application.dataPath);
-            }
-        }
-
         private static Transform Form(string path)
         {
             return GameEntry.UI.InstanceRoot.Find(path);
@@ -92,60 +80,45 @@ namespace GameClient.Tests
         [Fact]
         public void SummonButtonOfTheMainScreenSendsHeroExtractAndShowsTheHero()
         {
-            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", Directory.CreateTempSubdirectory().FullName);
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string version = Path.Combine(Directory.CreateTempSubdirectory().FullName, "version.json");
-            File.WriteAllText(version, File.ReadAllText(Path.Combine(Root, "stubs/GameServer/version.json"))
-                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (port + 1)));
-            VersionService versionService = new VersionService(port, version);
-            GameService gameService = new GameService(port + 1, Path.Combine(Root, "stubs/GameServer/replies.json"));
-            versionService.Start();
-            gameService.Start();
             TextWriter console = Console.Out;
             StringWriter log = new StringWriter();
             Console.SetOut(TextWriter.Synchronized(log));
-            GameObject root = LaunchScene.Build("http://127.0.0.1:" + port);
             try
             {
-                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(1000, "Default"));
+                using (new StartedGame())
+                {
+                    Click("UI_Main/Functions/Summon");
+                    TestGame.RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.GashaponForm));
+                    Assert.IsType<ProcedureGashapon>(GameEntry.Procedure.CurrentProcedure);
+                    Assert.False(GameEntry.UI.HasUIForm(1000));
+                    Assert.Equal("D_Item_Name_1020001", Form("UI_Gashapon/Show/Type1/Name").GetComponent<UILabel>().text);
+                    Assert.Equal("1", Form("UI_Gashapon/Show/Type1/Button/Cost/Value").GetComponent<UILabel>().text);
+                    Assert.False(Form("UI_Gashapon/Show/Type3").gameObject.activeSelf);
+                    Wait(0.3f);
 
-                Click("UI_Main/Functions/Summon");
-                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.GashaponForm));
-                Assert.IsType<ProcedureGashapon>(GameEntry.Procedure.CurrentProcedure);
-                Assert.False(GameEntry.UI.HasUIForm(1000));
-                Assert.Equal("D_Item_Name_1020001", Form("UI_Gashapon/Show/Type1/Name").GetComponent<UILabel>().text);
-                Assert.Equal("1", Form("UI_Gashapon/Show/Type1/Button/Cost/Value").GetComponent<UILabel>().text);
-                Assert.False(Form("UI_Gashapon/Show/Type3").gameObject.activeSelf);
-                Wait(0.3f);
+                    Click("UI_Gashapon/Show/Type1/Button");
+                    Assert.True(GameEntry.Procedure.GetProcedure<ProcedureGashapon>().HasSummon);
+                    TestGame.RunUntil(() => Form("UI_Gashapon/Result").gameObject.activeSelf && GameEntry.Entity.HasEntity(EntityIdManager.GetGashaponEntityId()));
+                    Wait(0.1f);
 
-                Click("UI_Gashapon/Show/Type1/Button");
-                Assert.True(GameEntry.Procedure.GetProcedure<ProcedureGashapon>().HasSummon);
-                TestGame.RunUntil(() => Form("UI_Gashapon/Result").gameObject.activeSelf && GameEntry.Entity.HasEntity(EntityIdManager.GetGashaponEntityId()));
-                Wait(0.1f);
+                    Assert.Equal("D_Hero_Name_16001", Form("UI_Gashapon/Result/HeroInfo/Message/Name/Value").GetComponent<UILabel>().text);
+                    Assert.True(Form("UI_Gashapon/Result/HeroInfo/Message/Star/Star5").gameObject.activeSelf);
+                    Assert.False(Form("UI_Gashapon/Result/HeroInfo/Message/Star/Star6").gameObject.activeSelf);
+                    Assert.Equal(4, UIFunction.GetItemNumber(1020001));
+                    Transform model = GameEntry.Entity.GetEntity(EntityIdManager.GetGashaponEntityId()).transform;
+                    Assert.Equal("Hero_Model_16001_show", model.name);
+                    Assert.Same(Form("UI_Gashapon/Stage/GashaponAnimator/GameObject/HeroPos"), model.parent);
+                    Assert.Contains("Play sound 'Assets/Main/Sound/Hero/Hero_Voice_16001.wav' in 'SoundEffect'.", log.ToString());
 
-                Assert.Equal("D_Hero_Name_16001", Form("UI_Gashapon/Result/HeroInfo/Message/Name/Value").GetComponent<UILabel>().text);
-                Assert.True(Form("UI_Gashapon/Result/HeroInfo/Message/Star/Star5").gameObject.activeSelf);
-                Assert.False(Form("UI_Gashapon/Result/HeroInfo/Message/Star/Star6").gameObject.activeSelf);
-                Assert.Equal(4, UIFunction.GetItemNumber(1020001));
-                Transform model = GameEntry.Entity.GetEntity(EntityIdManager.GetGashaponEntityId()).transform;
-                Assert.Equal("Hero_Model_16001_show", model.name);
-                Assert.Same(Form("UI_Gashapon/Stage/GashaponAnimator/GameObject/HeroPos"), model.parent);
-                Assert.Contains("Play sound 'Assets/Main/Sound/Hero/Hero_Voice_16001.wav' in 'SoundEffect'.", log.ToString());
-
-                Click("UI_Gashapon/ActiveShow/Exit");
-                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(1000, "Default"));
-                Assert.IsType<ProcedureMain>(GameEntry.Procedure.CurrentProcedure);
-                Assert.False(GameEntry.UI.HasUIForm(UIFormId.GashaponForm));
+                    Click("UI_Gashapon/ActiveShow/Exit");
+                    TestGame.RunUntil(() => GameEntry.UI.HasUIForm(1000, "Default"));
+                    Assert.IsType<ProcedureMain>(GameEntry.Procedure.CurrentProcedure);
+                    Assert.False(GameEntry.UI.HasUIForm(UIFormId.GashaponForm));
+                }
             }
             finally
             {
                 Console.SetOut(console);
-                Object.DestroyImmediate(root);
-                gameService.Stop();
-                versionService.Stop();
             }
         }
         [Fact]

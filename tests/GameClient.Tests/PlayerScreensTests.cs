@@ -1,10 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using GameServer;
-using Player;
 using UnityEngine;
 using Xunit;
 using Zalvevex.RPG.GameClient;
@@ -18,43 +12,6 @@ namespace GameClient.Tests
     /// </summary>
     public class PlayerScreensTests
     {
-        /// <summary>
-        /// The game started as the player starts it, against the version service and the game
-        /// server stand-ins (with the repository's replies), up to the main screen.
-        /// </summary>
-        private sealed class StartedGame : IDisposable
-        {
-            private readonly VersionService m_Versions;
-            private readonly GameService m_Server;
-
-            public StartedGame()
-            {
-                string data = Directory.CreateTempSubdirectory().FullName;
-                Environment.SetEnvironmentVariable("GAMECLIENT_DATA", data);
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                string root = Path.GetDirectoryName(Application.dataPath);
-                string version = Path.Combine(data, "version.json");
-                File.WriteAllText(version, File.ReadAllText(Path.Combine(root, "stubs/GameServer/version.json"))
-                    .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (port + 1)));
-                m_Versions = new VersionService(port, version);
-                m_Versions.Start();
-                m_Server = new GameService(port + 1, Path.Combine(root, "stubs/GameServer/replies.json"));
-                m_Server.Start();
-                LaunchScene.Build("http://127.0.0.1:" + port);
-                TestGame.RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureMain && GameEntry.UI.HasUIForm(1000, "Default"));
-            }
-
-            public void Dispose()
-            {
-                m_Versions.Stop();
-                m_Server.Stop();
-                Object.DestroyImmediate(GameObject.Find("GameFramework"));
-            }
-        }
-
         private static GameObject Find(string path)
         {
             Transform found = GameEntry.UI.InstanceRoot.Find(path);

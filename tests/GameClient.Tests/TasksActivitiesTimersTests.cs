@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using GameServer;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -71,23 +67,8 @@ namespace GameClient.Tests
         [Fact]
         public void TrialOpensFromTheMainScreenAndItsButtonsAcceptClaimAndPreview()
         {
-            string data = Directory.CreateTempSubdirectory().FullName;
-            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", data);
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string root = Path.GetDirectoryName(Application.dataPath);
-            string version = Path.Combine(data, "version.json");
-            File.WriteAllText(version, File.ReadAllText(Path.Combine(root, "stubs/GameServer/version.json"))
-                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (port + 1)));
-            VersionService versionService = new VersionService(port, version);
-            GameService gameService = new GameService(port + 1, Path.Combine(root, "stubs/GameServer/replies.json"));
-            versionService.Start();
-            gameService.Start();
-            try
+            using (new StartedGame())
             {
-                LaunchScene.Build("http://127.0.0.1:" + port);
                 RunUntil(() => GameEntry.UI.HasUIForm(1000, "Default") && GameEntry.Data.TeachTaskData.TotleCount == 4);
 
                 // The main screen's tutorial step "T_MS_TeachTaskPress" opens the trial.
@@ -116,16 +97,6 @@ namespace GameClient.Tests
                 Assert.True(Form("UI_TeachTask/RewardInfo").gameObject.activeSelf);
                 Assert.Equal(2, Form("UI_TeachTask/RewardInfo/Scroll/Table").childCount);
                 Assert.DoesNotContain(102, GameEntry.Data.TeachTaskData.Completion);
-            }
-            finally
-            {
-                versionService.Stop();
-                gameService.Stop();
-                GameObject framework = GameObject.Find("GameFramework");
-                if (framework != null)
-                {
-                    Object.DestroyImmediate(framework);
-                }
             }
         }
 

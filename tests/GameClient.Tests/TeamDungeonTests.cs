@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using GameServer;
-using Player;
 using UnityEngine;
 using UnityGameFramework.Runtime;
 using Xunit;
@@ -203,25 +198,8 @@ namespace GameClient.Tests
         [Fact]
         public void InvitedFriendsAndAPushedInvitationJoinATeamThroughTheGameServer()
         {
-            string data = Directory.CreateTempSubdirectory().FullName;
-            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", data);
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string root = Path.GetDirectoryName(Application.dataPath);
-            string version = Path.Combine(data, "version.json");
-            File.WriteAllText(version, File.ReadAllText(Path.Combine(root, "stubs/GameServer/version.json"))
-                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + (port + 1)));
-            VersionService versionService = new VersionService(port, version);
-            GameService gameService = new GameService(port + 1, Path.Combine(root, "stubs/GameServer/replies.json"));
-            versionService.Start();
-            gameService.Start();
-            try
+            using (new StartedGame())
             {
-                LaunchScene.Build("http://127.0.0.1:" + port);
-                RunFramesUntil(() => GameEntry.UI.HasUIForm(1000, "Default"));
-
                 // As the lobby's invite button opens it.
                 UIManager.OpenFriendInvite();
                 RunFramesUntil(() => Form("UI_InviteFriend/ScrollView/Table").transform.childCount == 2);
@@ -239,12 +217,6 @@ namespace GameClient.Tests
                 RunFramesUntil(() => Text("UI_OrganizeTeam/Start/Label") == "D_PVE_Team_CancelReady");
                 Click("UI_OrganizeTeam/Members/2/Leave");
                 RunFramesUntil(() => !GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
-            }
-            finally
-            {
-                versionService.Stop();
-                gameService.Stop();
-                UnityEngine.Object.DestroyImmediate(GameObject.Find("GameFramework"));
             }
         }
 

@@ -150,6 +150,7 @@ namespace Zalvevex.RPG.GameClient
             m_Handlers["battle.choose.targets"] = new ChooseTargetHandler();
             m_Handlers["battle.ai.change"] = new AiChangeHandler();
             m_Handlers["battle.end.phase"] = new EndChapterBattleHandler();
+            m_Handlers["chapter.get.all"] = new ChapterGetAllHandler();
         }
 
         /// <summary>

@@ -72,6 +72,27 @@ namespace Zalvevex.RPG.GameClient
         }
 
         /// <summary>
+        /// Plays a story (a row of the "story" sheet): its behaviour tree runs on an object of its
+        /// own, which goes when the tree ends; then callBack is called.
+        /// </summary>
+        public static void ShowStoryDialog(int storyId, Action callBack)
+        {
+            StoryModel story = GameEntry.Model.getModel<StoryModel>("story", storyId);
+            string assetName = "Assets/Main/BahaviorTrees/StoryBehaviors/" + story.BehaviorTree + ".asset";
+            GameEntry.Resource.LoadAsset(assetName, new GameFramework.Resource.LoadAssetCallbacks((name, asset, duration, userData) =>
+            {
+                GameObject behaviorObject = new GameObject("BehaviorObject_" + name);
+                BehaviorDesigner.Runtime.BehaviorTree behaviorTree = behaviorObject.AddComponent<BehaviorDesigner.Runtime.BehaviorTree>();
+                behaviorTree.ExternalBehavior = (BehaviorDesigner.Runtime.ExternalBehavior)asset;
+                behaviorTree.OnBehaviorEnd += () =>
+                {
+                    GameObject.Destroy(behaviorObject);
+                    callBack();
+                };
+            }));
+        }
+
+        /// <summary>
         /// Builds the shared atlas from the portrait of each of the player's heroes: its skin's
         /// image, or its group's awakened or default skin's image when the skin has no row.
         /// </summary>
