@@ -36,8 +36,8 @@ namespace GameFramework.Event
         {
             for (int i = 0; i < dataKeyList.Count; i++)
             {
-                // Stored values are absolute end times in the same units as currentGlobalTime; the
-                // difference is whole seconds left. Example: end 1000, clock 940 gives 60.
+                // Stored values are absolute end times in milliseconds, as currentGlobalTime; the
+                // difference gives whole seconds left. Example: end 61000, clock 1000 gives 60.
                 leftSeconds = (dataPool[dataKeyList[i]] - (long)Zalvevex.RPG.GameClient.GameEntry.Data.Time.currentGlobalTime) / 1000;
                 if (leftSeconds > 0)
                 {
