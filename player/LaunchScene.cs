@@ -89,7 +89,7 @@ namespace Player
         /// <summary>
         /// The object at this path under parent, made where missing.
         /// </summary>
-        private static GameObject Child(GameObject parent, string path)
+        public static GameObject Child(GameObject parent, string path)
         {
             Transform current = parent.transform;
             foreach (string part in path.Split('/'))

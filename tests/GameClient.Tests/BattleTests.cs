@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using BehaviorDesigner.Runtime;
+using Player;
 using UnityEngine;
 using Entity = UnityGameFramework.Runtime.Entity;
 using ShowEntitySuccessEventArgs = UnityGameFramework.Runtime.ShowEntitySuccessEventArgs;
@@ -74,7 +75,7 @@ namespace GameClient.Tests
             m_Scene = new GameObject("BattleScene");
             foreach (string path in new[] { "stage/1", "stage/2", "stage/3", "stance", "StancePos", "Own_01", "Enemy_01", "CameraPos", "Camera/MainCamera", "ScreenBlack" })
             {
-                Child(m_Scene, path);
+                LaunchScene.Child(m_Scene, path);
             }
 
             GameObject.Find("Own_01").transform.position = new Vector3(-5f, 0f, 0f);
@@ -85,24 +86,6 @@ namespace GameClient.Tests
             GameObject.Find("Camera").AddComponent<CameraController>();
             GameObject.Find("ScreenBlack").AddComponent<ScreenBlackPage>();
             new GameObject("selfBar").transform.SetParent(GameEntry.UI.InstanceRoot);
-        }
-
-        private static GameObject Child(GameObject root, string path)
-        {
-            Transform current = root.transform;
-            foreach (string part in path.Split('/'))
-            {
-                Transform next = current.Find(part);
-                if (next == null)
-                {
-                    next = new GameObject(part).transform;
-                    next.SetParent(current);
-                }
-
-                current = next;
-            }
-
-            return current.gameObject;
         }
 
         private static CharacterInBattle Fighter(int entityId)

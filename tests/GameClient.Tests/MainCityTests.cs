@@ -9,6 +9,8 @@ using EventId = Zalvevex.RPG.GameClient.EventId;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 using Object = UnityEngine.Object;
 
+using static GameClient.Tests.TestGame;
+
 namespace GameClient.Tests
 {
     /// <summary>
@@ -17,23 +19,6 @@ namespace GameClient.Tests
     /// </summary>
     public class MainCityTests
     {
-        private static GameObject Find(string path)
-        {
-            Transform found = GameEntry.UI.InstanceRoot.Find(path);
-            return found == null ? null : found.gameObject;
-        }
-
-        private static void Click(string path)
-        {
-            Find(path).SendMessage("OnClick");
-            Engine.Frame(0f);
-        }
-
-        private static string Text(string path)
-        {
-            return Find(path).GetComponent<UILabel>().text;
-        }
-
         /// <summary>
         /// Runs frames for that much game time.
         /// </summary>
@@ -41,24 +26,6 @@ namespace GameClient.Tests
         {
             float end = Time.time + seconds;
             TestGame.RunUntil(() => Time.time >= end);
-        }
-
-        private static GameObject Child(GameObject root, string path)
-        {
-            Transform current = root.transform;
-            foreach (string part in path.Split('/'))
-            {
-                Transform next = current.Find(part);
-                if (next == null)
-                {
-                    next = new GameObject(part).transform;
-                    next.SetParent(current);
-                }
-
-                current = next;
-            }
-
-            return current.gameObject;
         }
 
         /// <summary>
@@ -73,25 +40,25 @@ namespace GameClient.Tests
             GameObject dec = GameEntry.Entity.GetEntity(EntityIdManager.GetWorldSceneDec()).gameObject;
             for (int chapter = 1; chapter <= 2; chapter++)
             {
-                GameObject building = Child(dec, "Build/Worldmap_0" + chapter);
+                GameObject building = LaunchScene.Child(dec, "Build/Worldmap_0" + chapter);
                 building.transform.position = new Vector3(30 * chapter, 5, 40);
                 building.AddComponent<UIIntKey>().Key = chapter;
                 building.AddComponent<UIEventTrigger>();
             }
 
-            GameObject awaken = Child(dec, "Build/Worldmap_Awaken");
+            GameObject awaken = LaunchScene.Child(dec, "Build/Worldmap_Awaken");
             awaken.AddComponent<UIIntKey>().Key = 100;
             awaken.AddComponent<UIEventTrigger>();
 
             GameObject clouds = new GameObject("Clouds");
-            Child(clouds, "01/Piece");
-            Child(clouds, "02/Piece");
+            LaunchScene.Child(clouds, "01/Piece");
+            LaunchScene.Child(clouds, "02/Piece");
             clouds.transform.Find("01").gameObject.SetActive(false);
             clouds.transform.Find("02").gameObject.SetActive(false);
 
             GameObject map = new GameObject("WorldMap");
             map.SetActive(false);
-            Child(map, "WorldMapCamera").AddComponent<UICamera>();
+            LaunchScene.Child(map, "WorldMapCamera").AddComponent<UICamera>();
             map.AddComponent<ChapterMap>();
             map.SetActive(true);
             return map;
@@ -170,10 +137,10 @@ namespace GameClient.Tests
                 game.SignIn(12);
                 GameObject city = new GameObject("MainCity");
                 city.SetActive(false);
-                Child(city, "Stance/Protagonist_Pos");
-                Child(city, "Stance/StoryNPC_Pos");
-                Child(city, "NPC/" + MainSceneController.FunctionNPC_Arena + "/LablePos");
-                Child(city, "NPC/" + MainSceneController.FunctionNPC_Arena).AddComponent<GameObjectClickEvent>();
+                LaunchScene.Child(city, "Stance/Protagonist_Pos");
+                LaunchScene.Child(city, "Stance/StoryNPC_Pos");
+                LaunchScene.Child(city, "NPC/" + MainSceneController.FunctionNPC_Arena + "/LablePos");
+                LaunchScene.Child(city, "NPC/" + MainSceneController.FunctionNPC_Arena).AddComponent<GameObjectClickEvent>();
                 city.AddComponent<MainSceneController>();
                 city.SetActive(true);
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Player;
 using UnityEngine;
 using Xunit;
 using Zalvevex.RPG.GameClient;
@@ -17,37 +18,19 @@ namespace GameClient.Tests
             city.SetActive(false);
             foreach (string path in new[] { "Stance/Protagonist_Pos", "Stance/StoryNPC_Pos" })
             {
-                Child(city, path);
+                LaunchScene.Child(city, path);
             }
 
             foreach (string npc in new[] { MainSceneController.FunctionNPC_Summon, MainSceneController.FunctionNPC_Arena, MainSceneController.FunctionNPC_Help, MainSceneController.FunctionNPC_Rune })
             {
-                Child(city, "NPC/" + npc + "/LablePos");
-                Child(city, "NPC/" + npc).AddComponent<GameObjectClickEvent>();
+                LaunchScene.Child(city, "NPC/" + npc + "/LablePos");
+                LaunchScene.Child(city, "NPC/" + npc).AddComponent<GameObjectClickEvent>();
             }
 
-            Child(city, "Stance/StoryNPC_Pos").AddComponent<GameObjectClickEvent>();
+            LaunchScene.Child(city, "Stance/StoryNPC_Pos").AddComponent<GameObjectClickEvent>();
             city.AddComponent<MainSceneController>();
             city.SetActive(true);
             return city;
-        }
-
-        private static GameObject Child(GameObject root, string path)
-        {
-            Transform current = root.transform;
-            foreach (string part in path.Split('/'))
-            {
-                Transform next = current.Find(part);
-                if (next == null)
-                {
-                    next = new GameObject(part).transform;
-                    next.SetParent(current);
-                }
-
-                current = next;
-            }
-
-            return current.gameObject;
         }
 
         private static void Tap(GameObject city, string path)

@@ -1,9 +1,12 @@
 using System.Collections.Generic;
+using Player;
 using UnityEngine;
 using Xunit;
 using Zalvevex.RPG.GameClient;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 using Object = UnityEngine.Object;
+
+using static GameClient.Tests.TestGame;
 
 namespace GameClient.Tests
 {
@@ -12,23 +15,6 @@ namespace GameClient.Tests
     /// </summary>
     public class PlayerScreensTests
     {
-        private static GameObject Find(string path)
-        {
-            Transform found = GameEntry.UI.InstanceRoot.Find(path);
-            return found == null ? null : found.gameObject;
-        }
-
-        private static void Click(string path)
-        {
-            Find(path).SendMessage("OnClick");
-            Engine.Frame(0f);
-        }
-
-        private static string Text(string path)
-        {
-            return Find(path).GetComponent<UILabel>().text;
-        }
-
         [Fact]
         public void SettingsShowThePlayerAndFiveAgreementTapsStartANewGame()
         {

@@ -64,6 +64,29 @@ namespace GameClient.Tests
             }
         }
 
+        /// <summary>
+        /// The object at this path among the open screens, or null.
+        /// </summary>
+        public static GameObject Find(string path)
+        {
+            Transform found = GameEntry.UI.InstanceRoot.Find(path);
+            return found == null ? null : found.gameObject;
+        }
+
+        /// <summary>
+        /// Touches the widget at this path, as the player's click does, and runs a frame.
+        /// </summary>
+        public static void Click(string path)
+        {
+            Find(path).SendMessage("OnClick");
+            Engine.Frame(0f);
+        }
+
+        public static string Text(string path)
+        {
+            return Find(path).GetComponent<UILabel>().text;
+        }
+
         public static byte[] Frame(string route, byte[] body)
         {
             byte[] routeBytes = Encoding.UTF8.GetBytes(route);
