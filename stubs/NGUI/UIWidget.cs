@@ -6,6 +6,7 @@ public class UIWidget : UIRect
 {
     public bool fillGeometry = true;
 
+    [System.NonSerialized]
     public UIDrawCall drawCall;
 
     public int width { get; set; }
