@@ -57,6 +57,7 @@ namespace Player
             Set(loading.GetComponent<BackgroundManager>(), "characterName", Label(loading, "CharacterName", null));
             Set(loading.GetComponent<BackgroundManager>(), "characterIntro", Label(loading, "CharacterIntro", null));
             Set(Add<LoadingComponent>(root, "Loading"), "m_TipsLabel", Label(loading, "Tips", null));
+            Set(root.transform.Find("Loading").GetComponent<LoadingComponent>(), "m_Loading", loading);
 
             GameObject tips = Child(root, "UI Root/MessageTipsLocal");
             tips.SetActive(false);

@@ -1,10 +1,12 @@
 // The Unity host's part (Unity is not here): builds the launch scene, runs the frame loop, and
 // takes the player's hands and eyes from standard input: show, click <path>, type <path> <text>,
-// quit. Paths are below "UI Root", as `show` prints them.
+// open <form id> <prefab asset path> [text], quit. Paths are below "UI Root", as `show` prints
+// them. An exception thrown by a command's script is logged, as Unity logs it, and the game goes on.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using UnityEngine;
+using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 
 namespace Player
 {
@@ -49,14 +51,30 @@ namespace Player
             return 0;
         }
 
-        private static bool Run(Transform uiRoot, string command)
+        /// <summary>
+        /// Runs one command; false when it is quit.
+        /// </summary>
+        public static bool Run(Transform uiRoot, string command)
         {
-            string[] parts = command.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = command.Split(new[] { ' ' }, command.StartsWith("open ") ? 4 : 3, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0)
             {
                 return true;
             }
 
+            try
+            {
+                return Run(uiRoot, parts);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+                return true;
+            }
+        }
+
+        private static bool Run(Transform uiRoot, string[] parts)
+        {
             switch (parts[0])
             {
                 case "quit":
@@ -97,8 +115,22 @@ namespace Player
                     }
 
                     break;
+                case "open":
+                    // What the opener of a screen that src doesn't reach does: opens it with the
+                    // text as its user data.
+                    int formId;
+                    if (parts.Length < 3 || !int.TryParse(parts[1], out formId))
+                    {
+                        Console.WriteLine("open <form id> <prefab asset path> [text]");
+                    }
+                    else
+                    {
+                        GameEntry.UI.OpenUIForm(formId, parts[2], "Default", parts.Length > 3 ? parts[3] : null);
+                    }
+
+                    break;
                 default:
-                    Console.WriteLine("commands: show, click <path>, type <path> <text>, quit");
+                    Console.WriteLine("commands: show, click <path>, type <path> <text>, open <form id> <prefab asset path> [text], quit");
                     break;
             }
 

@@ -20,6 +20,12 @@ namespace GameServer
     {
         private const int MaxFrameLength = 16 * 1024 * 1024;
 
+        /// <summary>
+        /// The route of the frame that answers a request with an error; its body is the request's
+        /// route in UTF-8.
+        /// </summary>
+        private const string ErrorRoute = "error";
+
         private readonly int m_Port;
         private readonly string m_RepliesPath;
         private TcpListener m_Listener = null;
@@ -165,6 +171,13 @@ namespace GameServer
         {
             foreach (ReplyTable.Reply reply in entry.Replies)
             {
+                if (reply.IsError)
+                {
+                    WriteFrame(stream, ErrorRoute, Encoding.UTF8.GetBytes(reply.Route));
+                    Program.WriteLine("send " + ErrorRoute + " " + reply.Route);
+                    continue;
+                }
+
                 Type type = MessageCodec.FindType(reply.Type);
                 if (type == null)
                 {

@@ -38,11 +38,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Makes the message from its JSON (an empty one when body is null) and serialises it with protobuf-net.
+        /// Makes the message from its JSON (an empty one when body is null; "$now" is the server's time
+        /// in milliseconds since 1970) and serialises it with protobuf-net.
         /// </summary>
         internal static byte[] Encode(Type type, JsonElement? body)
         {
-            object message = body.HasValue ? body.Value.Deserialize(type, s_Options) : null;
+            string now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
+            object message = body.HasValue ? JsonSerializer.Deserialize(body.Value.GetRawText().Replace("\"$now\"", now), type, s_Options) : null;
             if (message == null)
             {
                 message = Activator.CreateInstance(type);

@@ -11,7 +11,8 @@ namespace GameServer
     /// The replies file: a JSON object whose keys are request routes, or "connect" for the frames
     /// pushed right after a client connects. Each value is
     /// { "request": "&lt;request type&gt;", "replies": [ { "route": "...", "type": "...", "body": { ... } } ] };
-    /// "request" and "body" may be left out.
+    /// "request" and "body" may be left out. A reply { "route": "...", "error": true } answers that
+    /// route with an error. A body value "$now" is the server's time in milliseconds since 1970.
     /// </summary>
     internal sealed class ReplyTable
     {
@@ -82,7 +83,9 @@ namespace GameServer
                     string where = "\"" + key + "\".replies[" + index++ + "]";
                     Expect(item, JsonValueKind.Object, where);
                     string route = ReadString(item, "route", where, true);
-                    string type = ReadString(item, "type", where, true);
+                    JsonElement error;
+                    bool isError = item.TryGetProperty("error", out error) && error.ValueKind == JsonValueKind.True;
+                    string type = ReadString(item, "type", where, !isError);
                     JsonElement body;
                     JsonElement? copy = null;
                     if (item.TryGetProperty("body", out body) && body.ValueKind != JsonValueKind.Null)
@@ -91,7 +94,7 @@ namespace GameServer
                         copy = body.Clone();
                     }
 
-                    replies.Add(new Reply(route, type, copy));
+                    replies.Add(new Reply(route, type, copy, isError));
                 }
             }
 
@@ -155,19 +158,30 @@ namespace GameServer
         }
 
         /// <summary>
-        /// One frame to send: its route, message type name and body JSON (null for an empty message).
+        /// One frame to send: its route, message type name and body JSON (null for an empty message),
+        /// or an error for the route.
         /// </summary>
         internal sealed class Reply
         {
             private readonly string m_Route;
             private readonly string m_Type;
             private readonly JsonElement? m_Body;
+            private readonly bool m_IsError;
 
-            internal Reply(string route, string type, JsonElement? body)
+            internal Reply(string route, string type, JsonElement? body, bool isError)
             {
                 m_Route = route;
                 m_Type = type;
                 m_Body = body;
+                m_IsError = isError;
+            }
+
+            internal bool IsError
+            {
+                get
+                {
+                    return m_IsError;
+                }
             }
 
             internal string Route

@@ -1,5 +1,6 @@
 // Stand-in for NGUI (not here): moves its object between two transforms. Nothing is animated, so
-// playing puts it at the end at once.
+// playing puts it at the end at once, and the tween's onFinished list runs then.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class TweenTransform : MonoBehaviour
@@ -7,6 +8,8 @@ public class TweenTransform : MonoBehaviour
     public Transform from;
 
     public Transform to;
+
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     public void ResetToBeginning()
     {
@@ -22,6 +25,8 @@ public class TweenTransform : MonoBehaviour
         {
             transform.position = to.position;
         }
+
+        EventDelegate.Execute(onFinished);
     }
 
     public void PlayReverse()
@@ -30,5 +35,7 @@ public class TweenTransform : MonoBehaviour
         {
             transform.position = from.position;
         }
+
+        EventDelegate.Execute(onFinished);
     }
 }

@@ -272,7 +272,14 @@ namespace UnityEngine
 
                 if (method != null)
                 {
-                    method.Invoke(component, method.GetParameters().Length == 0 ? null : new object[] { value });
+                    try
+                    {
+                        method.Invoke(component, method.GetParameters().Length == 0 ? null : new object[] { value });
+                    }
+                    catch (TargetInvocationException e)
+                    {
+                        Debug.LogException(e.InnerException);
+                    }
                 }
             }
         }

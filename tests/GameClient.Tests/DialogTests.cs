@@ -1,9 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Player;
 using UnityEngine;
 using Xunit;
 using Zalvevex.RPG.GameClient;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
+using Object = UnityEngine.Object;
 
 namespace GameClient.Tests
 {
@@ -12,6 +15,29 @@ namespace GameClient.Tests
         private static GameObject Form(string path)
         {
             return GameEntry.UI.InstanceRoot.Find(path).gameObject;
+        }
+
+        [Fact]
+        public void ThePlayersOpenCommandGivesTheScreenItsTextAndAnExceptionOfItsScriptIsLogged()
+        {
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            using (new TestGame())
+            {
+                Console.SetOut(log);
+                try
+                {
+                    Assert.True(Program.Run(GameEntry.UI.InstanceRoot, "open 1010 Assets/Main/Prefabs/UI/UI_ItemReward.prefab 1020001;3"));
+                    Assert.Equal("3", TestGame.Text("UI_ItemReward/Reward/GridSmall/Prop/Count"));
+
+                    Assert.True(Program.Run(GameEntry.UI.InstanceRoot, "open 1010 Assets/Main/Prefabs/UI/UI_ItemReward.prefab"));
+                    Assert.Contains("[Exception] System.NullReferenceException", log.ToString());
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                }
+            }
         }
 
         [Fact]

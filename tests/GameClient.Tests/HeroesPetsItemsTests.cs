@@ -147,6 +147,27 @@ namespace GameClient.Tests
         }
 
         [Fact]
+        public void ASummonRefusedByTheServerResetsTheSummonScreen()
+        {
+            using (TestGame game = new TestGame())
+            {
+                PBPlayerInfo info = new PBPlayerInfo { UserId = "10001", level = 12 };
+                info.Leader.Add(new PBHeroInfo { Id = "L1", Tid = 1, SkinId = 1, Level = 12 });
+                info.Items.Add(new PBItemInfo { Tid = 1020001, Count = 3 });
+                game.Reply("player.get.info", info);
+                GameEntry.UI.OpenUIForm(UIFormId.GashaponForm, "Assets/Main/Prefabs/UI/UI_Gashapon.prefab", "Default");
+                Wait(0.3f);
+
+                Click("UI_Gashapon/Show/Type1/Button");
+                Assert.Equal(1, game.Request<CSHeroExtract>("hero.extract").Type);
+                Assert.False(Form("UI_Gashapon/ActiveShow").gameObject.activeSelf);
+                game.ReplyError("hero.extract");
+                Assert.True(Form("UI_Gashapon/ActiveShow").gameObject.activeSelf);
+                Assert.False(Form("UI_Gashapon/Result").gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
         public void FeedingEquipmentToThePetPreviewsTheLevelAndSendsPetAddExp()
         {
             using (TestGame game = new TestGame())

@@ -106,6 +106,12 @@ namespace GameClient.Tests
                 Assert.Equal("Head_1", Find("UI_Main/Header/Avator/Icon").GetComponent<UISprite>().spriteName);
                 Assert.True(Find("UI_Main/Functions/Summon/RedDot").activeSelf);
                 Assert.True(Find("UI_Main/Adventure/Tips").activeSelf);
+                Assert.False(Find("UI_Main/Functions/OpenDragonHead").activeSelf);
+                Click("UI_Main/Functions/CloseDragonHead");
+                Assert.True(Find("UI_Main/Functions/OpenDragonHead").activeSelf);
+                Click("UI_Main/Functions/OpenDragonHead");
+                Assert.True(Find("UI_Main/Functions/CloseDragonHead").activeSelf);
+                Assert.False(Find("UI_Main/Functions/OpenDragonHead").activeSelf);
 
                 Click("UI_Main/Chat");
                 Assert.True(GameEntry.UI.HasUIForm(UIFormId.ChatForm, "Default"));

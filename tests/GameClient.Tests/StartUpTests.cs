@@ -116,14 +116,19 @@ namespace GameClient.Tests
             m_GameService.Start();
             LaunchScene.Build("http://127.0.0.1:" + m_Port);
             int pushes = 0;
+            int loaded = 0;
             GameEntry.Event.Subscribe(EventId.ARActivityDataRefresh, (s, e) => pushes++);
+            GameEntry.Event.Subscribe(EventId.LoadingComplete, (s, e) => loaded++);
 
-            RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureMain && GameEntry.UI.HasUIForm(1000, "Default"));
+            RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureMain && GameEntry.UI.HasUIForm(1000, "Default") && loaded == 1);
 
             Assert.Equal("Aria", GameEntry.UI.InstanceRoot.Find("UI_Main/Header/Name").GetComponent<UILabel>().text);
             Assert.Equal("Lv.12", GameEntry.UI.InstanceRoot.Find("UI_Main/Header/Level").GetComponent<UILabel>().text);
             Assert.Equal(3, GameEntry.Data.User.ARActivityTimes);
             Assert.Equal(1, pushes);
+            Assert.False(GameEntry.UI.InstanceRoot.Find("Loading").gameObject.activeSelf);
+            DateTime today = DateTime.UtcNow;
+            Assert.Equal(today.Year + "-" + today.Month + "-" + today.Day, CommonUtils.GetLocalData("psk.notice.day", string.Empty));
         }
 
         [Fact]

@@ -106,7 +106,20 @@ namespace GameClient.Tests
         {
             MemoryStream body = new MemoryStream();
             Serializer.Serialize(body, message);
-            m_Peer.Write(Frame(route, body.ToArray()));
+            Send(Frame(route, body.ToArray()));
+        }
+
+        /// <summary>
+        /// Answers the request of that route with an error, as the server would.
+        /// </summary>
+        public void ReplyError(string route)
+        {
+            Send(Frame("error", Encoding.UTF8.GetBytes(route)));
+        }
+
+        private void Send(byte[] frame)
+        {
+            m_Peer.Write(frame);
             int frames = 0;
             DateTime until = DateTime.UtcNow.AddMilliseconds(100);
             RunUntil(() => ++frames > 10 && DateTime.UtcNow > until);

@@ -21,6 +21,12 @@ namespace Zalvevex.RPG.GameClient
     /// </summary>
     public class CustomNetworkComponet : GameFrameworkComponent
     {
+        /// <summary>
+        /// The route of the frame by which the game server answers a request with an error; its
+        /// body is the request's route in UTF-8.
+        /// </summary>
+        private const string ErrorRoute = "error";
+
         [SerializeField]
         private string m_ResourceUrl = "http://127.0.0.1:8080";
 
@@ -226,6 +232,7 @@ namespace Zalvevex.RPG.GameClient
             if (!m_Connected)
             {
                 Log.Warning("Send '{0}' while not connected.", route);
+                FireResponseError(route);
                 return;
             }
 
@@ -237,12 +244,29 @@ namespace Zalvevex.RPG.GameClient
             frame.Write(new[] { (byte)(length >> 24), (byte)(length >> 16), (byte)(length >> 8), (byte)length, (byte)(routeBytes.Length >> 8), (byte)routeBytes.Length }, 0, 6);
             frame.Write(routeBytes, 0, routeBytes.Length);
             body.WriteTo(frame);
-            lock (this)
+            try
             {
-                m_Stream.Write(frame.GetBuffer(), 0, (int)frame.Length);
+                lock (this)
+                {
+                    m_Stream.Write(frame.GetBuffer(), 0, (int)frame.Length);
+                }
+            }
+            catch (IOException e)
+            {
+                Log.Error("Send '{0}' failed: {1}", route, e.Message);
+                FireResponseError(route);
+                return;
             }
 
             Log.Info("Send '{0}'.", route);
+        }
+
+        /// <summary>
+        /// Raises NetworkResponseError with the route of the request that failed.
+        /// </summary>
+        private void FireResponseError(string route)
+        {
+            GameEntry.Event.Fire(this, new CommonEventArgs((int)EventId.NetworkResponseError, route));
         }
 
         private void Update()
@@ -257,6 +281,14 @@ namespace Zalvevex.RPG.GameClient
             KeyValuePair<string, byte[]> frame;
             while (m_Received.TryDequeue(out frame))
             {
+                if (frame.Key == ErrorRoute)
+                {
+                    string failed = Encoding.UTF8.GetString(frame.Value);
+                    Log.Warning("The game server answered '{0}' with an error.", failed);
+                    FireResponseError(failed);
+                    continue;
+                }
+
                 BasePacketHandler handler;
                 if (!m_Handlers.TryGetValue(frame.Key, out handler))
                 {

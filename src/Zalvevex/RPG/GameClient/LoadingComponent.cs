@@ -9,6 +9,9 @@ namespace Zalvevex.RPG.GameClient
     public class LoadingComponent : GameFrameworkComponent
     {
         [SerializeField]
+        private GameObject m_Loading;
+
+        [SerializeField]
         private UILabel m_TipsLabel;
 
         /// <summary>
@@ -35,9 +38,22 @@ namespace Zalvevex.RPG.GameClient
             m_Mute = mute;
         }
 
+        /// <summary>
+        /// Once the bar is full the next load starts from an empty bar, and a loading screen that
+        /// shows ends: it hides and LoadingComplete is raised.
+        /// </summary>
         public void AddMaxProgress(float progress)
         {
             m_MaxProgress = Mathf.Clamp(m_MaxProgress + progress, 0f, 1f);
+            if (m_MaxProgress >= 1f)
+            {
+                m_MaxProgress = 0f;
+                if (m_Loading.activeSelf)
+                {
+                    m_Loading.SetActive(false);
+                    GameEntry.Event.Fire(this, new CommonEventArgs((int)EventId.LoadingComplete));
+                }
+            }
         }
     }
 }

@@ -706,6 +706,23 @@ namespace Zalvevex.RPG.GameClient
 			}
 		}
 
+		private long? _serverTime;
+		/// <summary>
+		/// The server's time, in milliseconds since 1970.
+		/// </summary>
+		[ProtoBuf.ProtoMember(27, IsRequired=false, Name="serverTime", DataFormat=DataFormat.TwosComplement)]
+		public long serverTime
+		{
+			get
+			{
+				return this._serverTime ?? default(long);
+			}
+			set
+			{
+				this._serverTime = new long?(value);
+			}
+		}
+
 		private global::ProtoBuf.IExtension extensionObject;
 	}
 }

@@ -1,8 +1,8 @@
 namespace Zalvevex.RPG.GameClient
 {
     /// <summary>
-    /// The player's data, the reply to "player.get.info": it fills GameEntry.Data.User and
-    /// raises UpdatePlayerData.
+    /// The player's data, the reply to "player.get.info": it fills GameEntry.Data.User and the
+    /// server's time, and raises UpdatePlayerData.
     /// </summary>
     public class PlayerInfoHandler : BasePacketHandler
     {
@@ -10,6 +10,7 @@ namespace Zalvevex.RPG.GameClient
         {
             PBPlayerInfo t = Deserialize<PBPlayerInfo>(data);
             GameEntry.Data.User.Update(t);
+            GameEntry.Data.Time.serverTime = t.serverTime;
             GameEntry.Data.LocalData.InitLocalData();
             GameEntry.Event.Fire(EventId.UpdatePlayerData, new CommonEventArgs((int)EventId.UpdatePlayerData, t));
         }

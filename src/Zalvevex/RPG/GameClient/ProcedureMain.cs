@@ -30,6 +30,7 @@ namespace Zalvevex.RPG.GameClient
             }
 
             GameEntry.UI.OpenUIForm(1000, "Assets/Main/Prefabs/UI/UI_Main.prefab", "Default");
+            GameEntry.Loading.AddMaxProgress(1f);
         }
 
         protected internal override void OnLeave(IFsm<IProcedureManager> procedureOwner, bool isShutdown)
