@@ -6,6 +6,8 @@ using Xunit;
 using Zalvevex.RPG.GameClient;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 
+using static GameClient.Tests.TestGame;
+
 namespace GameClient.Tests
 {
     /// <summary>
@@ -75,7 +77,7 @@ namespace GameClient.Tests
         }
 
         [Fact]
-        public void FromTheStartTheAlliancePushesArriveAndTheTaxRequestIsAnswered()
+        public void FromTheStartTheAlliancePushesArriveAndTheCastleAfterATaxClearsTheHomeDot()
         {
             using (new StartedGame())
             {
@@ -91,10 +93,13 @@ namespace GameClient.Tests
                 Assert.Equal(3, GameEntry.Data.AllianceData.Members.Count);
                 Assert.Single(GameEntry.Data.AllianceData.ApplyData);
                 Assert.Equal("A1", Sdk("AllianceId"));
+                RunUntil(() => GameEntry.Data.Home.HomeCastles.Level == 2 && GameEntry.Data.Home.HomeQuestBuildingLevel == 1);
+                Assert.True(Find("UI_Main/Home/RedDot").activeSelf);
 
                 GameEntry.Network.Send("home.castle.tax", new CSTax { type = 3, friendId = "20002" });
-                TestGame.RunUntil(() => taxes.Count == 1);
+                RunUntil(() => taxes.Count == 1 && !Find("UI_Main/Home/RedDot").activeSelf);
                 Assert.Equal(3, ((SCTax)taxes[0].objectData).type);
+                Assert.Equal(1, GameEntry.Data.Home.HomeCastles.tradeCount);
             }
         }
 
@@ -341,7 +346,7 @@ namespace GameClient.Tests
                 game.Reply("alliance.info", new SCAllianceInfo { result = 1, info = alliance });
                 SCCastle castle = new SCCastle { level = 1 };
                 castle.tradeFriends.Add("30003");
-                GameEntry.Data.Home.Update(castle);
+                game.Reply("home.castle", castle);
                 List<CommonEventArgs> taxes = Events(EventId.HomeTaxResponse);
 
                 GameEntry.UI.OpenUIForm(2099, "Assets/Main/Prefabs/UI/UI_HomeFriend.prefab", "Default");
@@ -370,9 +375,9 @@ namespace GameClient.Tests
             }
         }
 
-        private static void Castle(int level, long taxTime, int baseCount = 0)
+        private static void Castle(TestGame game, int level, long taxTime, int baseCount = 0)
         {
-            GameEntry.Data.Home.Update(new SCCastle { level = level, @base = baseCount, baseTime = taxTime, luxuriesTime = taxTime, tradeTime = taxTime });
+            game.Reply("home.castle", new SCCastle { level = level, @base = baseCount, baseTime = taxTime, luxuriesTime = taxTime, tradeTime = taxTime });
         }
 
         [Fact]
@@ -382,11 +387,11 @@ namespace GameClient.Tests
             {
                 SignIn(game, string.Empty, 9);
                 GameEntry.Data.Time.serverTime = 1000000;
-                GameEntry.Data.Home.Update(new SCAssembly { level = 1 });
-                Castle(1, 2000000);
+                game.Reply("home.assembly", new SCAssembly { level = 1 });
+                Castle(game, 1, 2000000);
                 Assert.False(UIHomeRedFlag.checkAllHomeFlag());
 
-                Castle(1, 500000);
+                Castle(game, 1, 500000);
                 Assert.True(UIHomeRedFlag.checkBuildingTax());
                 Assert.True(UIHomeRedFlag.checkAllHomeFlag());
             }
@@ -413,8 +418,8 @@ namespace GameClient.Tests
             using (TestGame game = new TestGame())
             {
                 GameEntry.Data.Time.serverTime = 1000000;
-                GameEntry.Data.Home.Update(new SCAssembly { level = 1 });
-                Castle(1, 2000000);
+                game.Reply("home.assembly", new SCAssembly { level = 1 });
+                Castle(game, 1, 2000000);
                 SignIn(game, string.Empty, 12, "4999");
                 Assert.False(UIHomeRedFlag.checkAllHomeFlag());
 

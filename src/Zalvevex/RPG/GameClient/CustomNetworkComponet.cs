@@ -117,6 +117,8 @@ namespace Zalvevex.RPG.GameClient
             m_Handlers["alliance.apply.join"] = new ApplyJoinHandler();
             m_Handlers["alliance.create"] = new CreateAllianceHandler();
             m_Handlers["home.castle.tax"] = new TaxHandler();
+            m_Handlers["home.castle"] = new CastleHandler();
+            m_Handlers["home.assembly"] = new AssemblyHandler();
             m_Handlers["chat.notify"] = new ChatNotifyHandler();
             m_Handlers["team.pve.join"] = new PveTeamJoinHandler();
             m_Handlers["team.pve.leave"] = new PveTeamLeaveHandler();

@@ -369,6 +369,8 @@ namespace Zalvevex.RPG.GameClient
 
             bool showActivity = GameEntry.Data.User.Tips.Contains(int.Parse("1018"));
             m_ActivityTips.SetActive(showActivity);
+
+            m_HomeRedDot.SetActive(UIHomeRedFlag.checkAllHomeFlag());
         }
 
         private void UpdatePower()
