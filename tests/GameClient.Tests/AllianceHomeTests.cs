@@ -350,15 +350,16 @@ namespace GameClient.Tests
                 List<CommonEventArgs> taxes = Events(EventId.HomeTaxResponse);
 
                 GameEntry.UI.OpenUIForm(2099, "Assets/Main/Prefabs/UI/UI_HomeFriend.prefab", "Default");
-                Transform grid = GameEntry.UI.InstanceRoot.Find("UI_HomeFriend/List/Grid");
-                Assert.Equal("Bors", grid.Find("0/Name").GetComponent<UILabel>().text);
-                Assert.Equal("30", grid.Find("0/Level").GetComponent<UILabel>().text);
-                Assert.Null(grid.Find("1"));
+                Click("UI_HomeFriend/Tabs/Friend");
+                Assert.False(Find("UI_HomeFriend/List/Grid/0").activeSelf);
+                Click("UI_HomeFriend/Tabs/Alliance");
+                Assert.Equal("Bors", Text("UI_HomeFriend/List/Grid/0/Name"));
+                Assert.Equal("30", Text("UI_HomeFriend/List/Grid/0/Level"));
+                Assert.Null(Find("UI_HomeFriend/List/Grid/1"));
 
-                grid.Find("0").gameObject.SendMessage("OnItemClick");
-                Assert.Equal("D_UI_Homestead_TradingTip", GameEntry.UI.InstanceRoot.Find("UI_Tips/Message").GetComponent<UILabel>().text);
-                GameEntry.UI.InstanceRoot.Find("UI_Tips/TwoButton/Sure").gameObject.SendMessage("OnClick");
-                Engine.Frame(0f);
+                Click("UI_HomeFriend/List/Grid/0");
+                Assert.Equal("D_UI_Homestead_TradingTip", Text("UI_Tips/Message"));
+                Click("UI_Tips/TwoButton/Sure");
 
                 CSTax sent = game.Request<CSTax>("home.castle.tax");
                 Assert.Equal(3, sent.type);
