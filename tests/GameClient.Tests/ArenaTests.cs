@@ -120,10 +120,14 @@ namespace GameClient.Tests
                 Click("UI_Arena/Rivals/Rival2/Btn");
                 game.Request<CSArenaViewPlayer>("arena.view.player");
                 SCArenaViewPlayer view = new SCArenaViewPlayer { id = "r2", leaderHeroes = new PBLeaderHeroes { leader = new PBHeroInfo { Id = "L9", Tid = 1, SkinId = 1, Level = 14, OwnerName = string.Empty } } };
+                view.leaderHeroes.heroes.Add(new PBHeroInfo { Id = "H91", Tid = 16001, SkinId = 16001, Level = 13, Star = 3, OwnerName = string.Empty });
+                view.leaderHeroes.heroes.Add(new PBHeroInfo { Id = "H92", Tid = 16002, SkinId = 16002, Level = 11, Star = 2, OwnerName = string.Empty });
                 game.Reply("arena.view.player", view);
 
                 Assert.Equal("Clara", Widget("PVPbattle/Other/Name").GetComponent<UILabel>().text);
                 Assert.Equal("14", Widget("PVPbattle/Other/Leader/Head/Level").GetComponent<UILabel>().text);
+                Assert.Equal("13", TestGame.Text("PVPbattle/Other/Pos2/Head/Level"));
+                Assert.Equal("11", TestGame.Text("PVPbattle/Other/Pos3/Head/Level"));
                 // The list is the player's heroes by level, the highest first.
                 Click("PVPbattle/Heroes/List/2/2");
                 Click("PVPbattle/Heroes/List/0/0");

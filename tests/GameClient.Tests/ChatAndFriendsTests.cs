@@ -63,10 +63,10 @@ namespace GameClient.Tests
         /// <summary>
         /// A message from another player, as the chat service gives it to the window.
         /// </summary>
-        private static void Receive(string id, string language, string message)
+        private static void Receive(string id, string language, string message, string level = "9")
         {
             ChatController.Instance.OnRefreshChatList(
-                "[{\"ID\":\"" + id + "\",\"Name\":\"Bea\",\"Level\":\"9\",\"ModId\":\"1\",\"CountryFlag\":\"FR\",\"Language\":\"" + language
+                "[{\"ID\":\"" + id + "\",\"Name\":\"Bea\",\"Level\":\"" + level + "\",\"ModId\":\"1\",\"CountryFlag\":\"FR\",\"Language\":\"" + language
                 + "\",\"Message\":\"" + message + "\",\"MessageId\":\"m-" + id + "\"}]", true, GameEnum.ChatType.World);
         }
 
@@ -157,6 +157,30 @@ namespace GameClient.Tests
             }
         }
 
+        [Fact]
+        public void ARowOfAnUnknownPlayerFillsWhenThePlayersDataArrivesAndItsHeadAsksForThePlayer()
+        {
+            using (TestGame game = OpenChat())
+            {
+                Receive("20007", "English", "hi", "0");
+                Assert.Equal(new[] { "20007" }, game.Request<CSViewPlayerInfo>("player.view.infos").userIds);
+                SCViewPlayerInfos reply = new SCViewPlayerInfos();
+                reply.players.Add(new PBPlayerInfo { UserId = "20007", nick = "Lou", level = 21, modId = 2 });
+                game.Reply("player.view.infos", reply);
+                ChatItem row = Find("UI_Chat/ScrollView/Table").GetComponentsInChildren<ChatItem>().Last();
+                Assert.Equal("Lou", row.nameLabel.text);
+                Assert.Equal("21", row.levelLabel.text);
+
+                row.Avator.gameObject.SendMessage("OnClick");
+                Assert.Equal(new[] { "20007" }, game.Request<CSViewPlayerInfo>("player.view.info").userIds);
+                string shown = null;
+                GameEntry.Event.Subscribe(EventId.GetPlayerInfoResponse, (sender, e) => shown = ((CommonEventArgs)e).stringData);
+                game.Reply("player.view.info", new PBPlayerInfo { UserId = "20007", nick = "Lou", allianceId = "A7" });
+                Assert.Equal("20007", shown);
+                Assert.Equal("A7", GameEntry.Data.DataCache.GetUserDataById("20007").AllianceId);
+            }
+        }
+
         /// <summary>
         /// A row of the friend screen (whose form is not in the client), built from its prefab.
         /// </summary>
@@ -204,7 +228,7 @@ namespace GameClient.Tests
                 applyItem.SetDelegate((id, operation) => operations.Add(id + " " + operation));
 
                 FriendData online = new FriendData();
-                online.Update(new PBFriendInfo { id = "20002" });
+                online.Update(new PBFriendInfo { id = "20002", online = true });
                 friendItem.UpdateItem(online, false);
                 Assert.Equal("D_UI_Friends_Online", Text(friendRow, "Time"));
                 Assert.True(friendRow.transform.Find("Apply").gameObject.activeSelf);

@@ -195,6 +195,29 @@ namespace GameClient.Tests
         }
 
         [Fact]
+        public void ThePetAndEquipmentOfTheGameServerFillThePetUpgradeAndPetAddExpChangesThePet()
+        {
+            using (new StartedGame())
+            {
+                TestGame.RunUntil(() => GameEntry.Data.User.PetList != null && GameEntry.Data.User.Equips.Count == 4);
+                // As the pet screen (not in the client) opens it.
+                GameEntry.UI.OpenUIForm(1077, "Assets/Main/Prefabs/UI/UI_PetUpgrade.prefab", "Default");
+                Engine.Frame(0f);
+                Assert.Equal(2, GameEntry.Data.User.PetList.Count);
+                Assert.Equal("D_Pet_Name_3000", TestGame.Text("UI_PetUpgrade/Pet/Name"));
+                Assert.Equal("20/100", TestGame.Text("UI_PetUpgrade/Pet/Exp/Label"));
+                Assert.Equal(3, TestGame.Find("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>().Length);
+
+                TestGame.Click("UI_PetUpgrade/List/Grid/0/0");
+                TestGame.Click("UI_PetUpgrade/Pet/Upgrade");
+                TestGame.RunUntil(() => TestGame.Find("UI_PetUpgrade/LevelupTips").activeSelf);
+                Assert.Equal("2", TestGame.Text("UI_PetUpgrade/LevelupTips/CloseEvent/Level/New"));
+                Assert.Equal("30/200", TestGame.Text("UI_PetUpgrade/Pet/Exp/Label"));
+                Assert.Equal(2, TestGame.Find("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>().Length);
+            }
+        }
+
+        [Fact]
         public void APetAtTheLevelCapTakesNoFoodAndThePreviewStopsAtTheCap()
         {
             using (TestGame game = new TestGame())

@@ -203,6 +203,8 @@ namespace GameClient.Tests
                 // As the lobby's invite button opens it.
                 UIManager.OpenFriendInvite();
                 RunFramesUntil(() => Form("UI_InviteFriend/ScrollView/Table").transform.childCount == 2);
+                Assert.Equal("Noah", Text("UI_InviteFriend/ScrollView/Table/FriendInviteItem/Name"));
+                Assert.Equal("15", Text("UI_InviteFriend/ScrollView/Table/FriendInviteItem/Level"));
                 Form("UI_InviteFriend/ScrollView/Table").transform.GetChild(0).gameObject.SendMessage("OnClick");
                 Click("UI_InviteFriend/Invite");
                 RunFramesUntil(() => GameEntry.UI.HasUIForm(1029));

@@ -49,9 +49,9 @@ namespace Zalvevex.RPG.GameClient
         }
 
         /// <summary>
-        /// Fills the leader of the listed rival whose Id equals data.id, in place, so a row already
-        /// handed to the screen sees it. A reply for a rival not in the list, or without
-        /// leaderHeroes, changes nothing.
+        /// Fills the leader and heroes of the listed rival whose Id equals data.id, in place, so a
+        /// row already handed to the screen sees them. A reply for a rival not in the list, or
+        /// without leaderHeroes, changes nothing.
         /// </summary>
         public void Update(SCArenaViewPlayer data)
         {
@@ -68,7 +68,7 @@ namespace Zalvevex.RPG.GameClient
     }
 
     /// <summary>
-    /// One arena rival. Leader stays null until the rival is viewed.
+    /// One arena rival. Leader stays null and Heros empty until the rival is viewed.
     /// </summary>
     public class ArenaDataItem : IDataContainer
     {
@@ -122,11 +122,17 @@ namespace Zalvevex.RPG.GameClient
         }
 
         /// <summary>
-        /// A message without a leader leaves Leader null. PBLeaderHeroes carries only the leader, so
-        /// Heros stays empty.
+        /// Heros is replaced by the message's heroes; a message without a leader leaves Leader null.
         /// </summary>
         public void Update(PBLeaderHeroes data)
         {
+            Heros.Clear();
+            for (int i = 0; i < data.heroes.Count; i++)
+            {
+                HeroData hero = new HeroData();
+                hero.Update(data.heroes[i]);
+                Heros.Add(hero);
+            }
             if (data.leader == null)
             {
                 Leader = null;

@@ -88,6 +88,8 @@ namespace Zalvevex.RPG.GameClient
         private void RegisterHandlers()
         {
             m_Handlers["player.get.info"] = new PlayerInfoHandler();
+            m_Handlers["player.view.infos"] = new ViewPlayerInfosHandler();
+            m_Handlers["player.view.info"] = new ViewPlayerInfoHandler();
             m_Handlers["aract.times"] = new ARActivityHandler();
             m_Handlers["arena.list"] = m_Handlers["arena.refresh"] = new ArenaHandler();
             m_Handlers["arena.view.player"] = new ArenaItemHandler();
@@ -137,6 +139,8 @@ namespace Zalvevex.RPG.GameClient
             m_Handlers["hero.extract"] = new HeroExtractHandler();
             m_Handlers["battlearray.edit"] = new HeroTeamHandler();
             m_Handlers["pet.add.exp"] = new PetAddExpHandler();
+            m_Handlers["pet.list"] = new PetListHandler();
+            m_Handlers["equip.list"] = new EquipListHandler();
             m_Handlers["battle.support.hero"] = new BattleSupportHeroHandler();
             m_Handlers["player.mod.list"] = new AvatorHandler();
             m_Handlers["player.alter.mod"] = new AvatorChangeHandler();

@@ -29,5 +29,15 @@ namespace Zalvevex.RPG.GameClient
             }
             return null;
         }
+
+        /// <summary>
+        /// Keeps another player's data under their user id, in place of what was kept before.
+        /// </summary>
+        public void UpdateUserData(PBPlayerInfo data)
+        {
+            UserData userData = new UserData();
+            userData.Update(data);
+            m_Users[data.UserId] = userData;
+        }
     }
 }

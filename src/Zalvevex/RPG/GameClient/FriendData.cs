@@ -41,14 +41,19 @@ namespace Zalvevex.RPG.GameClient
         public long LoginDate { get; private set; }
 
         /// <summary>
-        /// PBFriendInfo comes in the online member lists (SCFriendGetInfo.allianceOnlineMembers)
-        /// and carries only the id, so the user is marked online and the other fields keep their
-        /// values; such a user is not a friend.
+        /// Takes every field of the message; a field it leaves out reads as empty, 0 or false.
         /// </summary>
         public void Update(PBFriendInfo data)
         {
             Id = data.id;
-            Online = true;
+            Name = data.name;
+            Level = data.level;
+            Mod = data.modId;
+            Country = data.country;
+            ApplyInfo = data.applyInfo;
+            IsFriend = data.isFriend;
+            Online = data.online;
+            LoginDate = data.loginDate;
         }
     }
 }

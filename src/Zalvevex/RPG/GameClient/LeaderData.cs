@@ -26,7 +26,7 @@ namespace Zalvevex.RPG.GameClient
         public int Exp { get; private set; }
 
         /// <summary>
-        /// The leader's pet; null until one is given. Update keeps it.
+        /// The leader's pet, from the leader's card; null when the card carries none.
         /// </summary>
         public PBPetInfo Pet { get; private set; }
 
@@ -37,6 +37,7 @@ namespace Zalvevex.RPG.GameClient
             SkinId = data.SkinId;
             Level = data.Level;
             Exp = data.Exp;
+            Pet = data.Pet;
         }
 
         public void UpdatePetData(PBPetInfo data)

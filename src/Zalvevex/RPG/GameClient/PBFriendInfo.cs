@@ -5,7 +5,8 @@ using ProtoBuf;
 namespace Zalvevex.RPG.GameClient
 {
 	/// <summary>
-	/// One online alliance member, identified by user id.
+	/// One user as the friend lists show them: id, name, level, avatar model, country, the message
+	/// of a friend request, whether a friend, whether online and the last login (server time).
 	/// </summary>
 	[ProtoBuf.ProtoContract(Name="PBFriendInfo")]
 	[Serializable]
@@ -31,6 +32,118 @@ namespace Zalvevex.RPG.GameClient
 			set
 			{
 				this._id = value;
+			}
+		}
+
+		private string _name;
+		[ProtoBuf.ProtoMember(2, IsRequired=false, Name="name", DataFormat=DataFormat.Default)]
+		public string name
+		{
+			get
+			{
+				return this._name ?? "";
+			}
+			set
+			{
+				this._name = value;
+			}
+		}
+
+		private int _level;
+		[ProtoBuf.ProtoMember(3, IsRequired=false, Name="level", DataFormat=DataFormat.TwosComplement)]
+		public int level
+		{
+			get
+			{
+				return this._level;
+			}
+			set
+			{
+				this._level = value;
+			}
+		}
+
+		private int _modId;
+		[ProtoBuf.ProtoMember(4, IsRequired=false, Name="modId", DataFormat=DataFormat.TwosComplement)]
+		public int modId
+		{
+			get
+			{
+				return this._modId;
+			}
+			set
+			{
+				this._modId = value;
+			}
+		}
+
+		private string _country;
+		[ProtoBuf.ProtoMember(5, IsRequired=false, Name="country", DataFormat=DataFormat.Default)]
+		public string country
+		{
+			get
+			{
+				return this._country ?? "";
+			}
+			set
+			{
+				this._country = value;
+			}
+		}
+
+		private string _applyInfo;
+		[ProtoBuf.ProtoMember(6, IsRequired=false, Name="applyInfo", DataFormat=DataFormat.Default)]
+		public string applyInfo
+		{
+			get
+			{
+				return this._applyInfo ?? "";
+			}
+			set
+			{
+				this._applyInfo = value;
+			}
+		}
+
+		private bool _isFriend;
+		[ProtoBuf.ProtoMember(7, IsRequired=false, Name="isFriend", DataFormat=DataFormat.Default)]
+		public bool isFriend
+		{
+			get
+			{
+				return this._isFriend;
+			}
+			set
+			{
+				this._isFriend = value;
+			}
+		}
+
+		private bool _online;
+		[ProtoBuf.ProtoMember(8, IsRequired=false, Name="online", DataFormat=DataFormat.Default)]
+		public bool online
+		{
+			get
+			{
+				return this._online;
+			}
+			set
+			{
+				this._online = value;
+			}
+		}
+
+		private long _loginDate;
+		[ProtoBuf.ProtoMember(9, IsRequired=false, Name="loginDate", DataFormat=DataFormat.TwosComplement)]
+		public long loginDate
+		{
+			get
+			{
+				return this._loginDate;
+			}
+			set
+			{
+				this._loginDate = value;
 			}
 		}
 

@@ -222,6 +222,24 @@ namespace Zalvevex.RPG.GameClient
 			}
 		}
 
+		/// <summary>
+		/// A leader card's pet; null when the card has none.
+		/// </summary>
+		private PBPetInfo _Pet;
+		[DefaultValue(null)]
+		[ProtoBuf.ProtoMember(14, IsRequired=false, Name="Pet", DataFormat=DataFormat.Default)]
+		public PBPetInfo Pet
+		{
+			get
+			{
+				return this._Pet;
+			}
+			set
+			{
+				this._Pet = value;
+			}
+		}
+
 		private global::ProtoBuf.IExtension extensionObject;
 	}
 }

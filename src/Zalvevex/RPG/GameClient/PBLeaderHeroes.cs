@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using ProtoBuf;
@@ -6,7 +7,7 @@ using ProtoBuf;
 namespace Zalvevex.RPG.GameClient
 {
 	/// <summary>
-	/// The leader card of a player viewed in the arena.
+	/// The leader card and the hero cards of a player viewed in the arena.
 	/// </summary>
 	[ProtoBuf.ProtoContract(Name="PBLeaderHeroes")]
 	[Serializable]
@@ -33,6 +34,16 @@ namespace Zalvevex.RPG.GameClient
 			set
 			{
 				this._leader = value;
+			}
+		}
+
+		private readonly List<PBHeroInfo> _heroes = new List<PBHeroInfo>();
+		[ProtoBuf.ProtoMember(2, Name="heroes", DataFormat=DataFormat.Default)]
+		public List<PBHeroInfo> heroes
+		{
+			get
+			{
+				return this._heroes;
 			}
 		}
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameFramework;
 
 namespace Zalvevex.RPG.GameClient
 {
@@ -283,9 +282,8 @@ namespace Zalvevex.RPG.GameClient
         #region Other players
 
         /// <summary>
-        /// Asks the server for the data of the chat's players whose level is unknown, so their
-        /// rows can be filled when it arrives (GetPlayerInfosResponse). No request message for
-        /// other players' data is in the client yet, so the ids are only logged.
+        /// Asks the server ("player.view.infos") for the data of the chat's players whose level is
+        /// unknown, so their rows can be filled when it arrives (GetPlayerInfosResponse).
         /// </summary>
         public static void getChatEmptyUserData(List<string> userIds)
         {
@@ -294,13 +292,14 @@ namespace Zalvevex.RPG.GameClient
                 return;
             }
 
-            Log.Warning("No request for other players' data yet; {0} player(s) left unknown: {1}", userIds.Count, string.Join(",", userIds.ToArray()));
+            CSViewPlayerInfo request = new CSViewPlayerInfo();
+            request.userIds.AddRange(userIds);
+            GameEntry.Network.Send("player.view.infos", request);
         }
 
         /// <summary>
-        /// Asks the server for one player's data, to show in the player tips when it arrives
-        /// (GetPlayerInfoResponse). No request message for other players' data is in the client
-        /// yet, so the id is only logged.
+        /// Asks the server ("player.view.info") for one player's data, to show in the player tips
+        /// when it arrives (GetPlayerInfoResponse).
         /// </summary>
         public static void getPlayerInfoData(string userId)
         {
@@ -309,7 +308,9 @@ namespace Zalvevex.RPG.GameClient
                 return;
             }
 
-            Log.Warning("No request for other players' data yet; player '{0}' not asked for.", userId);
+            CSViewPlayerInfo request = new CSViewPlayerInfo();
+            request.userIds.Add(userId);
+            GameEntry.Network.Send("player.view.info", request);
         }
 
         #endregion
