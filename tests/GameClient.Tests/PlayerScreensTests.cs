@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -79,12 +81,18 @@ namespace GameClient.Tests
         }
 
         [Fact]
-        public void ChangeNameReplyReachesTheNameLabel()
+        public void ChangeNameOpensItsBoxAndTheReplyReachesTheNameLabel()
         {
             using (TestGame game = new TestGame())
             {
                 game.SignIn(12);
                 UIManager.OpenSetting();
+                TextWriter console = Console.Out;
+                StringWriter log = new StringWriter();
+                Console.SetOut(log);
+                Click("UI_Setting/Info/ChangeName");
+                Console.SetOut(console);
+                Assert.Contains("Open UI form '2016' failure", log.ToString());
 
                 game.Reply("player.change.name", new SCChangeName { PlayerInfo = new PBPlayerInfo { UserId = "10001", nick = "Bryn", level = 12 } });
 
@@ -154,6 +162,7 @@ namespace GameClient.Tests
 
                 game.Reply("player.marking", new SCMarking { marking = 1 });
                 Assert.False(GameEntry.UI.HasUIForm(UIFormId.GameGradingForm));
+                Assert.Equal(1, GameEntry.Data.User.Marking);
                 Assert.Equal("D_IF_ContactService", Text("UI_Tips/Message"));
                 Click("UI_Tips/TwoButton/Sure");
 
@@ -197,13 +206,15 @@ namespace GameClient.Tests
                 Assert.Equal("D_UI_Item_Getinfo\nD_Item_Getinfo_31002", Text("UI_ItemSmallMessageTips/BackGround/Source"));
                 Assert.Equal(new Vector3(-101f, 28f, 0f), Find("UI_ItemSmallMessageTips/BackGround").transform.localPosition);
                 Object.DestroyImmediate(pressed);
+                Click("UI_ItemSmallMessageTips/Exit");
+                Assert.False(GameEntry.UI.HasUIForm(1050));
 
                 int closed = 0;
                 GameEntry.Event.Subscribe(EventId.RewardFormClose, (s, e) => closed++);
-                UIManager.OpenItemReward(new[] { new PBItemInfo { Tid = 31001 }, new PBItemInfo { Tid = 31002 } });
+                UIManager.OpenItemReward(new[] { new PBItemInfo { Tid = 31001, Count = 1 }, new PBItemInfo { Tid = 31002, Count = 3 } });
                 Transform grid = Find("UI_ItemReward/Reward/GridSmall").transform;
                 Assert.Equal(2, grid.childCount);
-                Assert.Equal("1", grid.GetChild(1).Find("Count").GetComponent<UILabel>().text);
+                Assert.Equal("3", grid.GetChild(1).Find("Count").GetComponent<UILabel>().text);
                 Assert.Null(grid.GetChild(0).Find("QualityEffect"));
                 Assert.NotNull(grid.GetChild(1).Find("QualityEffect").GetComponent<RenderQueueManager>().Target);
                 Click("UI_ItemReward/Exit");

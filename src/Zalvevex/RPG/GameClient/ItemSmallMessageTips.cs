@@ -65,8 +65,7 @@ namespace Zalvevex.RPG.GameClient
 
         public void OnExitClick()
         {
-            // This closes form id 1013, while this tooltip builds its icon with id 1050.
-            GameEntry.UI.CloseUIForm(1013, "Default", true);
+            GameEntry.UI.CloseUIForm(1050, "Default", true);
         }
     }
 }

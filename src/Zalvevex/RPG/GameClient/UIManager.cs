@@ -73,12 +73,12 @@ namespace Zalvevex.RPG.GameClient
         }
 
         /// <summary>
-        /// The rewards window, one of each item listed (PBItemInfo carries no count).
+        /// The rewards window, each item listed with its count.
         /// </summary>
         public static void OpenItemReward(IEnumerable<PBItemInfo> rewards)
         {
             GameEntry.UI.OpenUIForm(1010, "Assets/Main/Prefabs/UI/UI_ItemReward.prefab", "Window",
-                string.Join("|", rewards.Select(reward => reward.Tid + ";1")));
+                string.Join("|", rewards.Select(reward => reward.Tid + ";" + reward.Count)));
         }
 
         /// <summary>

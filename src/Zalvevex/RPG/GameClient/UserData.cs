@@ -886,6 +886,10 @@ namespace Zalvevex.RPG.GameClient
         {
             LordList = data;
         }
+        public void UpdateMarking(SCMarking data)
+        {
+            Marking = data.marking;
+        }
         public void UpdatePetList(SCPetList data)
         {
             // Replaces the whole pet list; the first call creates it.
