@@ -95,6 +95,7 @@ namespace GameClient.Tests
                     Assert.Equal("1", Form("UI_Gashapon/Show/Type1/Button/Cost/Value").GetComponent<UILabel>().text);
                     Assert.False(Form("UI_Gashapon/Show/Type3").gameObject.activeSelf);
                     Wait(0.3f);
+                    Assert.Equal("56", Form("UI_Gashapon/PublicTitle/TitleBar/Currencies/Energy/Count").GetComponent<UILabel>().text);
 
                     Click("UI_Gashapon/Show/Type1/Button");
                     Assert.True(GameEntry.Procedure.GetProcedure<ProcedureGashapon>().HasSummon);

@@ -104,6 +104,10 @@ namespace GameClient.Tests
                 Assert.Equal("Lv.12", Text("UI_Main/Header/Level"));
                 Assert.Equal(0.4f, Find("UI_Main/Header/Exp").GetComponent<UIProgressBar>().value);
                 Assert.Equal("Head_1", Find("UI_Main/Header/Avator/Icon").GetComponent<UISprite>().spriteName);
+                TestGame.RunUntil(() => Find("UI_Main/PublicTitle/TitleBar") != null);
+                Assert.Equal("56", Text("UI_Main/PublicTitle/TitleBar/Currencies/Energy/Count"));
+                Assert.Equal("15000", Text("UI_Main/PublicTitle/TitleBar/Currencies/Gold/Count"));
+                Assert.Equal("320", Text("UI_Main/PublicTitle/TitleBar/Currencies/Diamond/Count"));
                 Assert.True(Find("UI_Main/Functions/Summon/RedDot").activeSelf);
                 Assert.True(Find("UI_Main/Adventure/Tips").activeSelf);
 
