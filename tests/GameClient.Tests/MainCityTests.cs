@@ -104,6 +104,7 @@ namespace GameClient.Tests
                 Assert.Equal("Lv.12", Text("UI_Main/Header/Level"));
                 Assert.Equal(0.4f, Find("UI_Main/Header/Exp").GetComponent<UIProgressBar>().value);
                 Assert.Equal("Head_1", Find("UI_Main/Header/Avator/Icon").GetComponent<UISprite>().spriteName);
+                Assert.Equal("Flag_FR", Find("UI_Main/Header/Country/Icon").GetComponent<UISprite>().spriteName);
                 TestGame.RunUntil(() => Find("UI_Main/PublicTitle/TitleBar") != null);
                 Assert.Equal("56", Text("UI_Main/PublicTitle/TitleBar/Currencies/Energy/Count"));
                 Assert.Equal("15000", Text("UI_Main/PublicTitle/TitleBar/Currencies/Gold/Count"));
