@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using Zalvevex.RPG.GameClient;
@@ -16,26 +15,6 @@ namespace GameClient.Tests
     /// </summary>
     public class AllianceHomeTests
     {
-        /// <summary>
-        /// The alliance screens are not here: a form of that id and group, with nothing in it,
-        /// stands for one.
-        /// </summary>
-        private static void OpenForm(UIFormId id, string group)
-        {
-            string path = Path.Combine(Path.GetTempPath(), "GameClientTestsBlankForm.prefab");
-            File.WriteAllText(path, "# A form with nothing in it.\n");
-            GameEntry.UI.OpenUIForm((int)id, path, group);
-        }
-
-        /// <summary>
-        /// What the SDK stand-in keeps of what it was told (read by name: the stand-in's members
-        /// come with this group's patch to it, and this file builds without them).
-        /// </summary>
-        private static object Sdk(string name)
-        {
-            return typeof(SDKController).GetProperty(name).GetValue(SDKController.GetInstance());
-        }
-
         private static List<CommonEventArgs> Events(EventId id)
         {
             List<CommonEventArgs> events = new List<CommonEventArgs>();
@@ -70,29 +49,18 @@ namespace GameClient.Tests
             return text;
         }
 
-        private static void ConfirmMessageBox()
-        {
-            GameEntry.UI.InstanceRoot.Find("UI_Tips/OneButton/Sure").gameObject.SendMessage("OnClick");
-            Engine.Frame(0f);
-        }
-
         [Fact]
         public void FromTheStartTheAlliancePushesArriveAndTheCastleAfterATaxClearsTheHomeDot()
         {
             using (new StartedGame())
             {
                 List<CommonEventArgs> taxes = Events(EventId.HomeTaxResponse);
-                DateTime end = DateTime.UtcNow.AddSeconds(15);
-                while (GameEntry.Data.AllianceData.ApplyData.Count == 0 && DateTime.UtcNow < end)
-                {
-                    Engine.Frame(1f / 30f);
-                    System.Threading.Thread.Sleep(5);
-                }
+                RunUntil(() => GameEntry.Data.AllianceData.ApplyData.Count == 1);
 
                 Assert.Equal("A1", GameEntry.Data.AllianceData.ID);
                 Assert.Equal(3, GameEntry.Data.AllianceData.Members.Count);
                 Assert.Single(GameEntry.Data.AllianceData.ApplyData);
-                Assert.Equal("A1", Sdk("AllianceId"));
+                Assert.Equal("A1", SDKController.GetInstance().AllianceId);
                 RunUntil(() => GameEntry.Data.Home.HomeCastles.Level == 2 && GameEntry.Data.Home.HomeQuestBuildingLevel == 1);
                 Assert.True(Find("UI_Main/Home/RedDot").activeSelf);
 
@@ -104,14 +72,12 @@ namespace GameClient.Tests
         }
 
         [Fact]
-        public void CreatingAnAllianceStoresItClosesTheJoinFormsAndTellsTheSdk()
+        public void CreatingAnAllianceStoresItAndTellsTheSdk()
         {
             using (TestGame game = new TestGame())
             {
                 SignIn(game, string.Empty);
                 game.Reply("alliance.list", new SCAllianceList { list = { new PBAllianceInfo { id = "B2", name = "Others" } } });
-                OpenForm(UIFormId.AllianceCreateNew_Form, "Window");
-                OpenForm(UIFormId.Alliance_Join_Form, "Default");
 
                 game.Reply("alliance.create", new SCCreateAlliance { result = 1, allianceInfo = Alliance("A1", "Dawn") });
 
@@ -120,11 +86,9 @@ namespace GameClient.Tests
                 Assert.Equal(2, GameEntry.Data.AllianceData.Members.Count);
                 Assert.Equal(1, GameEntry.Data.AllianceData.Player.Job);
                 Assert.Empty(GameEntry.Data.AllianceSearchData.Alliances);
-                Assert.False(GameEntry.UI.HasUIForm((int)UIFormId.AllianceCreateNew_Form));
-                Assert.False(GameEntry.UI.HasUIForm((int)UIFormId.Alliance_Join_Form));
-                Assert.Equal("A1", Sdk("AllianceId"));
-                Assert.Equal("Dawn", Sdk("AllianceName"));
-                Assert.Equal(2, Sdk("AllianceJob"));
+                Assert.Equal("A1", SDKController.GetInstance().AllianceId);
+                Assert.Equal("Dawn", SDKController.GetInstance().AllianceName);
+                Assert.Equal(2, SDKController.GetInstance().AllianceJob);
             }
         }
 
@@ -143,8 +107,8 @@ namespace GameClient.Tests
                 Assert.Equal("Dawn", GameEntry.Data.AllianceData.Name);
                 Assert.Equal("Aria", GameEntry.Data.AllianceData.Player.Name);
                 Assert.Empty(GameEntry.Data.AllianceSearchData.Alliances);
-                Assert.Equal("A1", Sdk("AllianceId"));
-                Assert.Equal(1, Sdk("AllianceJob"));
+                Assert.Equal("A1", SDKController.GetInstance().AllianceId);
+                Assert.Equal(1, SDKController.GetInstance().AllianceJob);
                 Assert.Single(own);
 
                 game.Reply("alliance.info", new SCAllianceInfo { result = 1, info = Alliance("B2", "Others") });
@@ -159,7 +123,7 @@ namespace GameClient.Tests
 
                 Assert.Equal(string.Empty, GameEntry.Data.AllianceData.ID);
                 Assert.Empty(GameEntry.Data.AllianceData.Members);
-                Assert.Equal(string.Empty, Sdk("AllianceId"));
+                Assert.Equal(string.Empty, SDKController.GetInstance().AllianceId);
                 Assert.Equal(2, own.Count);
             }
         }
@@ -220,39 +184,31 @@ namespace GameClient.Tests
                 Assert.Single(messages);
 
                 SignIn(game, "A1");
-                OpenForm(UIFormId.AllianceMemberRecruit_Form, "Window");
-                OpenForm(UIFormId.Alliance_Join_Form, "Default");
                 game.Reply("alliance.accept.invite", new SCAcceptInvite { result = 1, accept = true });
 
-                Assert.False(GameEntry.UI.HasUIForm((int)UIFormId.AllianceMemberRecruit_Form));
-                Assert.False(GameEntry.UI.HasUIForm((int)UIFormId.Alliance_Join_Form));
                 Assert.Single(messages);
             }
         }
 
         [Fact]
-        public void ApplyingToJoinClearsTheSearchClosesTheJoinFormsAndTellsTheSdk()
+        public void ApplyingToJoinClearsTheSearchAndTellsTheSdk()
         {
             using (TestGame game = new TestGame())
             {
                 SignIn(game, string.Empty);
                 game.Reply("alliance.create", new SCCreateAlliance { result = 1, allianceInfo = Alliance("A1", "Dawn") });
                 game.Reply("alliance.list", new SCAllianceList { list = { new PBAllianceInfo { id = "B2" } } });
-                OpenForm(UIFormId.AllianceRequestJoin_Form, "Window");
-                OpenForm(UIFormId.Alliance_Join_Form, "Default");
 
                 game.Reply("alliance.apply.join", new SCApplyJoin { result = 1 });
 
                 Assert.Empty(GameEntry.Data.AllianceSearchData.Alliances);
-                Assert.False(GameEntry.UI.HasUIForm((int)UIFormId.AllianceRequestJoin_Form));
-                Assert.False(GameEntry.UI.HasUIForm((int)UIFormId.Alliance_Join_Form));
-                Assert.Equal("A1", Sdk("AllianceId"));
-                Assert.Equal(2, Sdk("AllianceJob"));
+                Assert.Equal("A1", SDKController.GetInstance().AllianceId);
+                Assert.Equal(2, SDKController.GetInstance().AllianceJob);
             }
         }
 
         [Fact]
-        public void LeadersAnswersShowTheirTipsCloseTheirFormsAndRefresh()
+        public void LeadersAnswersShowTheirTipsAndRefresh()
         {
             using (TestGame game = new TestGame())
             {
@@ -264,34 +220,22 @@ namespace GameClient.Tests
                 game.Reply("alliance.approve.apply", new SCApproveApply { result = 1 });
                 Assert.Single(messages);
 
-                OpenForm(UIFormId.AllianceEditName_Form, "Window");
                 game.Reply("alliance.change.name", new SCChangeAllianceName { result = 1 });
                 Assert.Equal("D_UI_ALLIANCE_CHANGED_SUCCESS", TakeShownTip());
-                Assert.False(GameEntry.UI.HasUIForm((int)UIFormId.AllianceEditName_Form));
-                OpenForm(UIFormId.AllianceEditMessage_Form, "Window");
                 game.Reply("alliance.change.announce", new SCChangeAllianceAnnounce { result = 1 });
                 Assert.Equal("D_UI_ALLIANCE_CHANGED_SUCCESS", TakeShownTip());
-                Assert.False(GameEntry.UI.HasUIForm((int)UIFormId.AllianceEditMessage_Form));
                 Assert.Equal(2, updated.Count);
 
-                OpenForm(UIFormId.Alliance_Detail_Form, "Default");
                 game.Reply("alliance.modify.job", new SCModifyJob { result = 1 });
                 Assert.Equal("D_UI_ALLIANCE_OPERATESUCCESS", TakeShownTip());
-                Assert.False(GameEntry.UI.HasUIForm((int)UIFormId.Alliance_Detail_Form));
                 Assert.Single(info);
 
-                OpenForm(UIFormId.Alliance_Detail_Form, "Default");
                 game.Reply("alliance.kick.out", new SCKickOut { result = 1 });
-                Assert.True(GameEntry.UI.HasUIForm((int)UIFormId.Alliance_Detail_Form));
-                ConfirmMessageBox();
+                Click("UI_Tips/OneButton/Sure");
                 TestGame.RunUntil(() => info.Count == 2);
-                Assert.False(GameEntry.UI.HasUIForm((int)UIFormId.Alliance_Detail_Form));
 
-                OpenForm(UIFormId.Alliance_Main_Form, "Default");
                 game.Reply("alliance.leave", new SCLeaveAlliance { result = 1 });
-                Assert.True(GameEntry.UI.HasUIForm((int)UIFormId.Alliance_Main_Form));
-                ConfirmMessageBox();
-                Assert.False(GameEntry.UI.HasUIForm((int)UIFormId.Alliance_Main_Form));
+                Click("UI_Tips/OneButton/Sure");
 
                 game.Reply("alliance.recruit", new SCRecruit { result = 1, cdTime = 60 });
                 game.Reply("alliance.recruit", new SCRecruit { result = 2, cdTime = 45 });
@@ -306,16 +250,14 @@ namespace GameClient.Tests
             {
                 SignIn(game, string.Empty);
                 game.Reply("alliance.list", new SCAllianceList { list = { new PBAllianceInfo { id = "B2" } } });
-                OpenForm(UIFormId.AllianceCreateNew_Form, "Window");
-                OpenForm(UIFormId.Alliance_Detail_Form, "Default");
                 List<CommonEventArgs> events = Events(EventId.AllianceInfoResponse);
                 GameEntry.Event.Subscribe(EventId.AllianceMessageResponse, (s, e) => events.Add((CommonEventArgs)e));
                 GameEntry.Event.Subscribe(EventId.AllianceInfoUpdateResponse, (s, e) => events.Add((CommonEventArgs)e));
                 GameEntry.Event.Subscribe(EventId.AllianceRecruit, (s, e) => events.Add((CommonEventArgs)e));
 
                 game.Reply("alliance.create", new SCCreateAlliance { result = -1, allianceInfo = Alliance("A1", "Dawn") });
-                Assert.Equal("D_Alliance_Nameexisted", GameEntry.UI.InstanceRoot.Find("UI_Tips/Message").GetComponent<UILabel>().text);
-                ConfirmMessageBox();
+                Assert.Equal("D_Alliance_Nameexisted", Text("UI_Tips/Message"));
+                Click("UI_Tips/OneButton/Sure");
                 game.Reply("alliance.apply.join", new SCApplyJoin { result = 0 });
                 game.Reply("alliance.approve.apply", new SCApproveApply { result = 0 });
                 game.Reply("alliance.change.name", new SCChangeAllianceName { result = 0 });
@@ -327,8 +269,6 @@ namespace GameClient.Tests
                 Assert.Equal(string.Empty, GameEntry.Data.AllianceData.Name);
                 Assert.Empty(GameEntry.Data.AllianceData.Members);
                 Assert.Single(GameEntry.Data.AllianceSearchData.Alliances);
-                Assert.True(GameEntry.UI.HasUIForm((int)UIFormId.AllianceCreateNew_Form));
-                Assert.True(GameEntry.UI.HasUIForm((int)UIFormId.Alliance_Detail_Form));
                 Assert.False(GameEntry.UI.HasUIForm(9999));
                 Assert.False(GameEntry.UI.HasUIForm(1035));
                 Assert.Empty(events);

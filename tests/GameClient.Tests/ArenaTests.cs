@@ -4,6 +4,8 @@ using Xunit;
 using Zalvevex.RPG.GameClient;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 
+using static GameClient.Tests.TestGame;
+
 namespace GameClient.Tests
 {
     /// <summary>
@@ -12,17 +14,6 @@ namespace GameClient.Tests
     /// </summary>
     public class ArenaTests
     {
-        private static Transform Widget(string path)
-        {
-            return GameEntry.UI.InstanceRoot.Find(path);
-        }
-
-        private static void Click(string path)
-        {
-            Widget(path).gameObject.SendMessage("OnClick");
-            Engine.Frame(0f);
-        }
-
         private static PBArenaItem Rival(string id, string name, int pos, int level, bool win)
         {
             return new PBArenaItem { id = id, name = name, country = "DE", level = level, modId = 2, pos = pos, extrMedal = 2, win = win };
@@ -77,16 +68,16 @@ namespace GameClient.Tests
                 game.SignIn(12);
                 OpenArena(game);
 
-                Assert.Equal("Clara", Widget("UI_Arena/Rivals/Rival2/Name").GetComponent<UILabel>().text);
-                Assert.Equal("14", Widget("UI_Arena/Rivals/Rival2/Level").GetComponent<UILabel>().text);
-                Assert.Equal("Head_2", Widget("UI_Arena/Rivals/Rival2/Avator/Icon").GetComponent<UISprite>().spriteName);
-                Assert.True(Widget("UI_Arena/Rivals/Rival2/Gains/Gain2").gameObject.activeSelf);
-                Assert.False(Widget("UI_Arena/Rivals/Rival2/Gains/Gain3").gameObject.activeSelf);
-                Assert.True(Widget("UI_Arena/Rivals/Rival1/Win").gameObject.activeSelf);
-                Assert.False(Widget("UI_Arena/Rivals/Rival2/Win").gameObject.activeSelf);
-                Assert.Equal("4/5", Widget("UI_Arena/RollCount").GetComponent<UILabel>().text);
-                Assert.Equal("12", Widget("UI_Arena/Gains").GetComponent<UILabel>().text);
-                Assert.Equal("35", Widget("UI_Arena/Rank").GetComponent<UILabel>().text);
+                Assert.Equal("Clara", Text("UI_Arena/Rivals/Rival2/Name"));
+                Assert.Equal("14", Text("UI_Arena/Rivals/Rival2/Level"));
+                Assert.Equal("Head_2", Find("UI_Arena/Rivals/Rival2/Avator/Icon").GetComponent<UISprite>().spriteName);
+                Assert.True(Find("UI_Arena/Rivals/Rival2/Gains/Gain2").activeSelf);
+                Assert.False(Find("UI_Arena/Rivals/Rival2/Gains/Gain3").activeSelf);
+                Assert.True(Find("UI_Arena/Rivals/Rival1/Win").activeSelf);
+                Assert.False(Find("UI_Arena/Rivals/Rival2/Win").activeSelf);
+                Assert.Equal("4/5", Text("UI_Arena/RollCount"));
+                Assert.Equal("12", Text("UI_Arena/Gains"));
+                Assert.Equal("35", Text("UI_Arena/Rank"));
 
                 Click("UI_Arena/Rivals/Rival2/Btn");
                 Assert.Equal("r2", game.Request<CSArenaViewPlayer>("arena.view.player").id);
@@ -106,7 +97,7 @@ namespace GameClient.Tests
 
                 // The first request the game sends after both touches is for the rival not beaten.
                 Assert.Equal("r2", game.Request<CSArenaViewPlayer>("arena.view.player").id);
-                Assert.Equal(UIButtonColor.State.Disabled, Widget("UI_Arena/Rivals/Rival1/Btn").GetComponent<UIButton>().state);
+                Assert.Equal(UIButtonColor.State.Disabled, Find("UI_Arena/Rivals/Rival1/Btn").GetComponent<UIButton>().state);
             }
         }
 
@@ -124,14 +115,14 @@ namespace GameClient.Tests
                 view.leaderHeroes.heroes.Add(new PBHeroInfo { Id = "H92", Tid = 16002, SkinId = 16002, Level = 11, Star = 2, OwnerName = string.Empty });
                 game.Reply("arena.view.player", view);
 
-                Assert.Equal("Clara", Widget("PVPbattle/Other/Name").GetComponent<UILabel>().text);
-                Assert.Equal("14", Widget("PVPbattle/Other/Leader/Head/Level").GetComponent<UILabel>().text);
-                Assert.Equal("13", TestGame.Text("PVPbattle/Other/Pos2/Head/Level"));
-                Assert.Equal("11", TestGame.Text("PVPbattle/Other/Pos3/Head/Level"));
+                Assert.Equal("Clara", Text("PVPbattle/Other/Name"));
+                Assert.Equal("14", Text("PVPbattle/Other/Leader/Head/Level"));
+                Assert.Equal("13", Text("PVPbattle/Other/Pos2/Head/Level"));
+                Assert.Equal("11", Text("PVPbattle/Other/Pos3/Head/Level"));
                 // The list is the player's heroes by level, the highest first.
                 Click("PVPbattle/Heroes/List/2/2");
                 Click("PVPbattle/Heroes/List/0/0");
-                Assert.Equal("H3", Widget("PVPbattle/Me/Slot2").GetComponent<SelectedHeroWrapper>().HeroId);
+                Assert.Equal("H3", Find("PVPbattle/Me/Slot2").GetComponent<SelectedHeroWrapper>().HeroId);
                 List<string> fights = new List<string>();
                 GameEntry.Event.Subscribe(EventId.FightChallenge, (sender, e) => fights.Add(((CommonEventArgs)e).stringData));
                 Click("PVPbattle/Fight");
@@ -158,8 +149,8 @@ namespace GameClient.Tests
                 OpenArena(game);
                 Click("UI_Arena/Defense");
 
-                Assert.Equal("H2", Widget("BattleHero/Me/Slot3").GetComponent<SelectedHeroWrapper>().HeroId);
-                Assert.Null(Widget("BattleHero/Other"));
+                Assert.Equal("H2", Find("BattleHero/Me/Slot3").GetComponent<SelectedHeroWrapper>().HeroId);
+                Assert.Null(Find("BattleHero/Other"));
                 Click("BattleHero/Heroes/List/0/0");
                 Click("BattleHero/Save");
 
@@ -180,7 +171,7 @@ namespace GameClient.Tests
                 game.Reply("challenge.list", new SCChallengeList { currentRank = 7, lockStart = 0, lockEnd = long.MaxValue });
                 ArenaTeamEditor.EnemyInfo rival = new ArenaTeamEditor.EnemyInfo { From = ArenaTeamEditor.EEnemyFrom.Challenge, Id = "c1", Name = "Uma", Rank = 6, Heros = new List<HeroData>() };
                 GameEntry.UI.OpenUIForm(1053, "Assets/Main/Prefabs/UI/UI_PVP/PVPbattle.prefab", "Default", rival);
-                Assert.Equal("D_UI_Challenge_Rank7", Widget("PVPbattle/Me/Rank").GetComponent<UILabel>().text);
+                Assert.Equal("D_UI_Challenge_Rank7", Text("PVPbattle/Me/Rank"));
                 List<string> fights = new List<string>();
                 GameEntry.Event.Subscribe(EventId.FightChallenge, (sender, e) => fights.Add(((CommonEventArgs)e).stringData));
                 Click("PVPbattle/Heroes/List/0/0");
@@ -193,7 +184,7 @@ namespace GameClient.Tests
                 game.Reply("battlearray.edit", new SCHeroTeam { team = saved });
 
                 Assert.Empty(fights);
-                Assert.Equal("D_UI_Challenge_Settlement", Widget("UI_ShownTips/Message").GetComponent<UILabel>().text);
+                Assert.Equal("D_UI_Challenge_Settlement", Text("UI_ShownTips/Message"));
                 Assert.True(GameEntry.UI.HasUIForm(1053));
             }
         }

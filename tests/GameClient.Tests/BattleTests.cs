@@ -38,18 +38,6 @@ namespace GameClient.Tests
             m_Game.Dispose();
         }
 
-        private static void RunUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(15);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                Engine.Frame(1f / 30f);
-                System.Threading.Thread.Sleep(2);
-            }
-
-            Assert.True(done());
-        }
-
         /// <summary>
         /// The game server's log line for the request sent on route, or null.
         /// </summary>
@@ -100,7 +88,7 @@ namespace GameClient.Tests
             BuildBattleScene();
 
             GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
-            RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureBattleUseSkill);
+            TestGame.RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureBattleUseSkill);
 
             Assert.Contains("\"ChapterId\":99,\"PhaseId\":9901,\"SectionId\":0,\"TeamId\":1", Received("battle.enter.phase"));
             Assert.True(m_Scene.transform.Find("stage/2").gameObject.activeSelf);
@@ -141,7 +129,7 @@ namespace GameClient.Tests
             });
 
             GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
-            RunUntil(() => Received("battle.action.end") != null);
+            TestGame.RunUntil(() => Received("battle.action.end") != null);
 
             Assert.Contains("\"SkillId\":0,\"Source\":1", Received("battle.action.start"));
             Assert.Equal(1, GameEntry.Data.ActionStartData.SourceId);
@@ -165,7 +153,7 @@ namespace GameClient.Tests
             });
 
             GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9902"));
-            RunUntil(() => endEvents > 0 && GameEntry.Procedure.CurrentProcedure is ProcedureMain);
+            TestGame.RunUntil(() => endEvents > 0 && GameEntry.Procedure.CurrentProcedure is ProcedureMain);
 
             // Two stages: the second is entered once the first one's monster has fallen.
             Assert.Contains("\"SectionId\":1", Received("battle.enter.phase", 1));

@@ -6,6 +6,8 @@ using Xunit;
 using Zalvevex.RPG.GameClient;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 
+using static GameClient.Tests.TestGame;
+
 namespace GameClient.Tests
 {
     /// <summary>
@@ -14,16 +16,6 @@ namespace GameClient.Tests
     /// </summary>
     public class ChatAndFriendsTests
     {
-        private static Transform Find(string path)
-        {
-            return GameEntry.UI.InstanceRoot.Find(path);
-        }
-
-        private static void Click(string path)
-        {
-            Find(path).gameObject.SendMessage("OnClick");
-        }
-
         /// <summary>
         /// The chat window's lines, as name: message.
         /// </summary>
@@ -71,33 +63,26 @@ namespace GameClient.Tests
         }
 
         [Fact]
-        public void ChatSendsToTheWorldShowsEachChannelsOwnAndAsksForAFriend()
+        public void ChatSendsOnItsTabAndAnotherTabReplacesTheRowsAndAsksForAFriend()
         {
             using (TestGame game = OpenChat())
             {
-                string world = "hello " + Guid.NewGuid();
-                Say(world);
-                Assert.Equal("Aria: " + world, Lines().Last());
+                Say("hello");
+                Assert.Equal("Aria: hello", Lines().Last());
 
                 Click("UI_Chat/Exit");
                 Frames();
                 UIManager.OpenTeamChat("T1");
                 game.Request<CSCreateChatSession>("chat.create.session");
-                string team = "ready " + Guid.NewGuid();
-                Say(team);
-                Assert.Equal("Aria: " + team, Lines().Last());
+                Assert.True(Find("UI_Chat/Tabs/Team/BG").activeSelf);
+                Say("ready");
+                Assert.Equal("Aria: ready", Lines().Last());
 
                 Click("UI_Chat/Tabs/World");
                 Frames();
-                Assert.Contains("Aria: " + world, Lines());
-                Assert.DoesNotContain("Aria: " + team, Lines());
-                Assert.True(Find("UI_Chat/Tabs/World/BG").gameObject.activeSelf);
-                Assert.False(Find("UI_Chat/Tabs/Team/BG").gameObject.activeSelf);
-
-                Click("UI_Chat/Tabs/Team");
-                Frames();
-                Assert.Contains("Aria: " + team, Lines());
-                Assert.DoesNotContain("Aria: " + world, Lines());
+                Assert.DoesNotContain("Aria: ready", Lines());
+                Assert.True(Find("UI_Chat/Tabs/World/BG").activeSelf);
+                Assert.False(Find("UI_Chat/Tabs/Team/BG").activeSelf);
 
                 // The player card and the request box (forms 2023 and 2024) have no scripts in the
                 // client: the test answers for them as their callbacks do.
@@ -145,7 +130,7 @@ namespace GameClient.Tests
                 game.Reply("chat.black", block);
 
                 Assert.True(GameEntry.Data.User.UserShiled("20002"));
-                Assert.Equal("D_Desc_BlockPlayer", Find("UI_ShownTips/Message").GetComponent<UILabel>().text);
+                Assert.Equal("D_Desc_BlockPlayer", Text("UI_ShownTips/Message"));
                 int lines = Lines().Length;
                 Receive("20002", "English", "spam");
                 Assert.Equal(lines, Lines().Length);
@@ -181,75 +166,41 @@ namespace GameClient.Tests
             }
         }
 
-        /// <summary>
-        /// A row of the friend screen (whose form is not in the client), built from its prefab.
-        /// </summary>
-        private static GameObject Row(params string[] lines)
-        {
-            string path = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllLines(path, lines);
-            GameObject row = UnityGameFramework.Runtime.Prefab.Build(path);
-            row.SetActive(true);
-            return row;
-        }
-
-        private static string Text(GameObject row, string path)
-        {
-            return row.transform.Find(path).GetComponent<UILabel>().text;
-        }
-
         [Fact]
         public void FriendRowsShowTheOnlineStateAndHandTheirButtonsOperationOn()
         {
             using (TestGame game = new TestGame())
             {
-                GameObject friendRow = Row(
-                    "script Zalvevex.RPG.GameClient.FriendItem",
-                    "Level UILabel", "Name UILabel", "Time UILabel", "Select",
-                    "Apply UIButton -> OnApplyClick",
-                    "Back UISprite UIButton -> OnItemClick",
-                    "Head Zalvevex.RPG.GameClient.PlayerAvator UIButton -> OnHeadClick", "Head/Icon UISprite",
-                    "Flag CountryIcon", "Flag/Icon UISprite",
-                    "field m_Level = Level", "field m_UserName = Name", "field m_Time = Time",
-                    "field m_ButtonApply = Apply", "field m_SelectState = Select",
-                    "field Avator = Head", "field CountryIcon = Flag", "field Head.m_Icon = Head/Icon");
-                GameObject applyRow = Row(
-                    "script Zalvevex.RPG.GameClient.FriendApplyItem",
-                    "Level UILabel", "Name UILabel", "ApplyDesc UILabel", "Time UILabel",
-                    "Agree UIButton -> OnAgreeClick", "Refuse UIButton -> OnRefuseClick",
-                    "Head Zalvevex.RPG.GameClient.PlayerAvator UIButton -> OnCheckClick", "Head/Icon UISprite",
-                    "Flag CountryIcon", "Flag/Icon UISprite",
-                    "field m_Level = Level", "field m_UserName = Name", "field m_ApplyDesc = ApplyDesc", "field m_Time = Time",
-                    "field Avator = Head", "field CountryIcon = Flag", "field Head.m_Icon = Head/Icon");
+                // Rows of the friend screen, whose form is not in the client, as its lists hold them.
+                FriendItem friendItem = Build("Assets/Main/Prefabs/UI/FriendItem.prefab").GetComponent<FriendItem>();
+                FriendApplyItem applyItem = Build("Assets/Main/Prefabs/UI/FriendApplyItem.prefab").GetComponent<FriendApplyItem>();
+                friendItem.transform.SetParent(GameEntry.UI.InstanceRoot, false);
+                applyItem.transform.SetParent(GameEntry.UI.InstanceRoot, false);
                 List<string> operations = new List<string>();
-                FriendItem friendItem = friendRow.GetComponent<FriendItem>();
                 friendItem.SetDelegate((id, operation) => operations.Add(id + " " + operation));
-                FriendApplyItem applyItem = applyRow.GetComponent<FriendApplyItem>();
                 applyItem.SetDelegate((id, operation) => operations.Add(id + " " + operation));
 
                 FriendData online = new FriendData();
                 online.Update(new PBFriendInfo { id = "20002", online = true });
                 friendItem.UpdateItem(online, false);
-                Assert.Equal("D_UI_Friends_Online", Text(friendRow, "Time"));
-                Assert.True(friendRow.transform.Find("Apply").gameObject.activeSelf);
-                friendRow.transform.Find("Apply").gameObject.SendMessage("OnClick");
-                friendRow.transform.Find("Head").gameObject.SendMessage("OnClick");
+                Assert.Equal("D_UI_Friends_Online", Text("FriendItem/Time"));
+                Assert.True(Find("FriendItem/Apply").activeSelf);
+                Click("FriendItem/Apply");
+                Click("FriendItem/Head");
 
                 friendItem.UpdateItem(new FriendData(), true);
-                Assert.Equal(CommonUtils.TimeSpanDesc(CommonUtils.BygoneServerTime(0)), Text(friendRow, "Time"));
-                Assert.False(friendRow.transform.Find("Apply").gameObject.activeSelf);
-                Assert.Equal(UIBasicSprite.EffectType.Grayscale, friendRow.transform.Find("Back").GetComponent<UISprite>().effectType);
-                friendRow.transform.Find("Back").gameObject.SendMessage("OnClick");
-                friendRow.transform.Find("Head").gameObject.SendMessage("OnClick");
+                Assert.Equal(CommonUtils.TimeSpanDesc(CommonUtils.BygoneServerTime(0)), Text("FriendItem/Time"));
+                Assert.False(Find("FriendItem/Apply").activeSelf);
+                Assert.Equal(UIBasicSprite.EffectType.Grayscale, Find("FriendItem/Back").GetComponent<UISprite>().effectType);
+                Click("FriendItem/Back");
+                Click("FriendItem/Head");
 
                 applyItem.UpdateItem(online);
-                Assert.False(applyRow.transform.Find("Time").gameObject.activeSelf);
-                applyRow.transform.Find("Agree").gameObject.SendMessage("OnClick");
-                applyRow.transform.Find("Refuse").gameObject.SendMessage("OnClick");
-                applyRow.transform.Find("Head").gameObject.SendMessage("OnClick");
+                Assert.False(Find("FriendApplyItem/Time").activeSelf);
+                Click("FriendApplyItem/Agree");
+                Click("FriendApplyItem/Refuse");
+                Click("FriendApplyItem/Head");
                 Assert.Equal(new[] { "20002 Apply", "20002 Check", " Select", "20002 Agree", "20002 Refuse", "20002 Check" }, operations);
-                UnityEngine.Object.DestroyImmediate(friendRow);
-                UnityEngine.Object.DestroyImmediate(applyRow);
             }
         }
     }

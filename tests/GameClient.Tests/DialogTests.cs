@@ -8,15 +8,12 @@ using Zalvevex.RPG.GameClient;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 using Object = UnityEngine.Object;
 
+using static GameClient.Tests.TestGame;
+
 namespace GameClient.Tests
 {
     public class DialogTests
     {
-        private static GameObject Form(string path)
-        {
-            return GameEntry.UI.InstanceRoot.Find(path).gameObject;
-        }
-
         [Fact]
         public void ThePlayersOpenCommandGivesTheScreenItsTextAndAnExceptionOfItsScriptIsLogged()
         {
@@ -28,7 +25,7 @@ namespace GameClient.Tests
                 try
                 {
                     Assert.True(Program.Run(GameEntry.UI.InstanceRoot, "open 1010 Assets/Main/Prefabs/UI/UI_ItemReward.prefab 1020001;3"));
-                    Assert.Equal("3", TestGame.Text("UI_ItemReward/Reward/GridSmall/Prop/Count"));
+                    Assert.Equal("3", Text("UI_ItemReward/Reward/GridSmall/Prop/Count"));
 
                     Assert.True(Program.Run(GameEntry.UI.InstanceRoot, "open 1010 Assets/Main/Prefabs/UI/UI_ItemReward.prefab"));
                     Assert.Contains("[Exception] System.NullReferenceException", log.ToString());
@@ -49,10 +46,10 @@ namespace GameClient.Tests
                 List<bool> answers = new List<bool>();
                 UIManager.ShowMessageTips("D_Message_UnFunction", 1, answers.Add);
 
-                Assert.Equal("D_Message_UnFunction", Form("UI_Tips/Message").GetComponent<UILabel>().text);
-                Assert.True(Form("UI_Tips/OneButton").activeSelf);
-                Assert.False(Form("UI_Tips/TwoButton").activeSelf);
-                Form("UI_Tips/OneButton/Sure").SendMessage("OnClick");
+                Assert.Equal("D_Message_UnFunction", Text("UI_Tips/Message"));
+                Assert.True(Find("UI_Tips/OneButton").activeSelf);
+                Assert.False(Find("UI_Tips/TwoButton").activeSelf);
+                Click("UI_Tips/OneButton/Sure");
 
                 Assert.Equal(new[] { true }, answers);
                 Assert.False(GameEntry.UI.HasUIForm(9999, "Window"));
@@ -72,7 +69,7 @@ namespace GameClient.Tests
                 List<bool> answers = new List<bool>();
                 GameEntry.UI.OpenUIForm(1035, "Assets/Main/Prefabs/UI/UI_ShownTips.prefab", "Default",
                     new MessageShownTips.MessageData { Message = "m", BtnCount = 2, CloseEnable = false, CallBack = answers.Add });
-                Form("UI_ShownTips/TwoButton/Cancel").SendMessage("OnClick");
+                Click("UI_ShownTips/TwoButton/Cancel");
                 Assert.Empty(answers);
                 Assert.True(GameEntry.UI.HasUIForm(1035, "Default"));
                 GameEntry.UI.CloseUIForm(1035, "Default", true);
@@ -80,7 +77,7 @@ namespace GameClient.Tests
 
                 GameEntry.UI.OpenUIForm(1035, "Assets/Main/Prefabs/UI/UI_ShownTips.prefab", "Default",
                     new MessageShownTips.MessageData { Message = "m", BtnCount = 2, CallBack = answers.Add });
-                Form("UI_ShownTips/TwoButton/Cancel").SendMessage("OnClick");
+                Click("UI_ShownTips/TwoButton/Cancel");
 
                 Assert.Equal(new[] { false }, answers);
                 Assert.False(GameEntry.UI.HasUIForm(1035));

@@ -9,6 +9,8 @@ using EventId = Zalvevex.RPG.GameClient.EventId;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 using Object = UnityEngine.Object;
 
+using static GameClient.Tests.TestGame;
+
 namespace GameClient.Tests
 {
     /// <summary>
@@ -16,57 +18,6 @@ namespace GameClient.Tests
     /// </summary>
     public class HeroesPetsItemsTests
     {
-        private static Transform Form(string path)
-        {
-            return GameEntry.UI.InstanceRoot.Find(path);
-        }
-
-        private static void Click(string path)
-        {
-            Form(path).gameObject.SendMessage("OnClick");
-        }
-
-        /// <summary>
-        /// Runs frames for that much game time.
-        /// </summary>
-        private static void Wait(float seconds)
-        {
-            float end = Time.time + seconds;
-            TestGame.RunUntil(() => Time.time >= end);
-        }
-
-        /// <summary>
-        /// Builds objects from prefab text, as the resource stand-in builds a screen, and wakes
-        /// them.
-        /// </summary>
-        private static GameObject Build(string prefab)
-        {
-            string path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Test.prefab");
-            File.WriteAllText(path, prefab);
-            GameObject gameObject = Prefab.Build(path);
-            gameObject.SetActive(true);
-            return gameObject;
-        }
-
-        /// <summary>
-        /// A list whose entries are copies of Template (a script of that type) showing copies of
-        /// the hero card Card.
-        /// </summary>
-        private static UIScrollViewRecycle HeroList(string itemType)
-        {
-            return Build("script UIScrollViewRecycle\n"
-                + "Template " + itemType + "\n"
-                + "Card Zalvevex.RPG.GameClient.HeroBagItem UISprite UIButton -> OnItemClick\n"
-                + "Card/Head IconSpriteBase\n"
-                + "Card/Stars/Star1 UISprite\nCard/Stars/Star2 UISprite\nCard/Stars/Star3 UISprite\nCard/Stars/Star4 UISprite\nCard/Stars/Star5 UISprite\n"
-                + "Card/Circle\nCard/Correct\nCard/InBattle\nCard/TeamBattle\n"
-                + "field itemTemplate = Template\n"
-                + "field Template.heroBagItem = Card\n"
-                + "field Card.m_HeroHead = Card/Head\n"
-                + "field Card.m_StarList = Card/Stars/Star1, Card/Stars/Star2, Card/Stars/Star3, Card/Stars/Star4, Card/Stars/Star5\n"
-                + "field Card.m_SelectState = Card/Circle, Card/Correct, Card/InBattle, Card/TeamBattle\n").GetComponent<UIScrollViewRecycle>();
-        }
-
         private static PBHeroInfo Hero(string id, int tid, int level, int star)
         {
             return new PBHeroInfo { Id = id, Tid = tid, Level = level, Star = star, SkinId = tid, OwnerName = string.Empty };
@@ -88,31 +39,31 @@ namespace GameClient.Tests
                 using (new StartedGame())
                 {
                     Click("UI_Main/Functions/Summon");
-                    TestGame.RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.GashaponForm));
+                    RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.GashaponForm));
                     Assert.IsType<ProcedureGashapon>(GameEntry.Procedure.CurrentProcedure);
                     Assert.False(GameEntry.UI.HasUIForm(1000));
-                    Assert.Equal("D_Item_Name_1020001", Form("UI_Gashapon/Show/Type1/Name").GetComponent<UILabel>().text);
-                    Assert.Equal("1", Form("UI_Gashapon/Show/Type1/Button/Cost/Value").GetComponent<UILabel>().text);
-                    Assert.False(Form("UI_Gashapon/Show/Type3").gameObject.activeSelf);
+                    Assert.Equal("D_Item_Name_1020001", Text("UI_Gashapon/Show/Type1/Name"));
+                    Assert.Equal("1", Text("UI_Gashapon/Show/Type1/Button/Cost/Value"));
+                    Assert.False(Find("UI_Gashapon/Show/Type3").activeSelf);
                     Wait(0.3f);
-                    Assert.Equal("56", Form("UI_Gashapon/PublicTitle/TitleBar/Currencies/Energy/Count").GetComponent<UILabel>().text);
+                    Assert.Equal("56", Text("UI_Gashapon/PublicTitle/TitleBar/Currencies/Energy/Count"));
 
                     Click("UI_Gashapon/Show/Type1/Button");
                     Assert.True(GameEntry.Procedure.GetProcedure<ProcedureGashapon>().HasSummon);
-                    TestGame.RunUntil(() => Form("UI_Gashapon/Result").gameObject.activeSelf && GameEntry.Entity.HasEntity(EntityIdManager.GetGashaponEntityId()));
+                    RunUntil(() => Find("UI_Gashapon/Result").activeSelf && GameEntry.Entity.HasEntity(EntityIdManager.GetGashaponEntityId()));
                     Wait(0.1f);
 
-                    Assert.Equal("D_Hero_Name_16001", Form("UI_Gashapon/Result/HeroInfo/Message/Name/Value").GetComponent<UILabel>().text);
-                    Assert.True(Form("UI_Gashapon/Result/HeroInfo/Message/Star/Star5").gameObject.activeSelf);
-                    Assert.False(Form("UI_Gashapon/Result/HeroInfo/Message/Star/Star6").gameObject.activeSelf);
+                    Assert.Equal("D_Hero_Name_16001", Text("UI_Gashapon/Result/HeroInfo/Message/Name/Value"));
+                    Assert.True(Find("UI_Gashapon/Result/HeroInfo/Message/Star/Star5").activeSelf);
+                    Assert.False(Find("UI_Gashapon/Result/HeroInfo/Message/Star/Star6").activeSelf);
                     Assert.Equal(4, UIFunction.GetItemNumber(1020001));
                     Transform model = GameEntry.Entity.GetEntity(EntityIdManager.GetGashaponEntityId()).transform;
                     Assert.Equal("Hero_Model_16001_show", model.name);
-                    Assert.Same(Form("UI_Gashapon/Stage/GashaponAnimator/GameObject/HeroPos"), model.parent);
+                    Assert.Same(Find("UI_Gashapon/Stage/GashaponAnimator/GameObject/HeroPos").transform, model.parent);
                     Assert.Contains("Play sound 'Assets/Main/Sound/Hero/Hero_Voice_16001.wav' in 'SoundEffect'.", log.ToString());
 
                     Click("UI_Gashapon/ActiveShow/Exit");
-                    TestGame.RunUntil(() => GameEntry.UI.HasUIForm(1000, "Default"));
+                    RunUntil(() => GameEntry.UI.HasUIForm(1000, "Default"));
                     Assert.IsType<ProcedureMain>(GameEntry.Procedure.CurrentProcedure);
                     Assert.False(GameEntry.UI.HasUIForm(UIFormId.GashaponForm));
                 }
@@ -161,10 +112,10 @@ namespace GameClient.Tests
 
                 Click("UI_Gashapon/Show/Type1/Button");
                 Assert.Equal(1, game.Request<CSHeroExtract>("hero.extract").Type);
-                Assert.False(Form("UI_Gashapon/ActiveShow").gameObject.activeSelf);
+                Assert.False(Find("UI_Gashapon/ActiveShow").activeSelf);
                 game.ReplyError("hero.extract");
-                Assert.True(Form("UI_Gashapon/ActiveShow").gameObject.activeSelf);
-                Assert.False(Form("UI_Gashapon/Result").gameObject.activeSelf);
+                Assert.True(Find("UI_Gashapon/ActiveShow").activeSelf);
+                Assert.False(Find("UI_Gashapon/Result").activeSelf);
             }
         }
 
@@ -179,40 +130,40 @@ namespace GameClient.Tests
                 GameEntry.UI.OpenUIForm(1077, "Assets/Main/Prefabs/UI/UI_PetUpgrade.prefab", "Default");
                 Engine.Frame(0f);
 
-                Assert.Equal("D_Pet_Name_3000", Form("UI_PetUpgrade/Pet/Name").GetComponent<UILabel>().text);
-                Assert.Equal("20/100", Form("UI_PetUpgrade/Pet/Exp/Label").GetComponent<UILabel>().text);
-                Assert.Same(Form("UI_PetUpgrade/Pet/ModelCamera"), GameEntry.Entity.GetEntity(EntityIdManager.GetUIPetEntityID()).transform.parent);
-                Assert.Equal("E2", Form("UI_PetUpgrade/List/Grid/0/0").GetComponent<EquipItem>().equipId);
-                Assert.Equal("E1", Form("UI_PetUpgrade/List/Grid/1/1").GetComponent<EquipItem>().equipId);
-                Assert.Equal(2, Form("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>().Length);
+                Assert.Equal("D_Pet_Name_3000", Text("UI_PetUpgrade/Pet/Name"));
+                Assert.Equal("20/100", Text("UI_PetUpgrade/Pet/Exp/Label"));
+                Assert.Same(Find("UI_PetUpgrade/Pet/ModelCamera").transform, GameEntry.Entity.GetEntity(EntityIdManager.GetUIPetEntityID()).transform.parent);
+                Assert.Equal("E2", Find("UI_PetUpgrade/List/Grid/0/0").GetComponent<EquipItem>().equipId);
+                Assert.Equal("E1", Find("UI_PetUpgrade/List/Grid/1/1").GetComponent<EquipItem>().equipId);
+                Assert.Equal(2, Find("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>().Length);
 
                 Click("UI_PetUpgrade/List/Grid/1/1");
-                Assert.Equal("70/100", Form("UI_PetUpgrade/Pet/Exp/Label").GetComponent<UILabel>().text);
-                Assert.True(Form("UI_PetUpgrade/List/Grid/1/1/Select").gameObject.activeSelf);
-                Assert.True(Form("UI_PetUpgrade/Tips").gameObject.activeSelf);
+                Assert.Equal("70/100", Text("UI_PetUpgrade/Pet/Exp/Label"));
+                Assert.True(Find("UI_PetUpgrade/List/Grid/1/1/Select").activeSelf);
+                Assert.True(Find("UI_PetUpgrade/Tips").activeSelf);
                 Click("UI_PetUpgrade/List/Grid/0/0");
-                Assert.Equal("2", Form("UI_PetUpgrade/Pet/NewLevel").GetComponent<UILabel>().text);
-                Assert.Equal("80/200", Form("UI_PetUpgrade/Pet/Exp/Label").GetComponent<UILabel>().text);
+                Assert.Equal("2", Text("UI_PetUpgrade/Pet/NewLevel"));
+                Assert.Equal("80/200", Text("UI_PetUpgrade/Pet/Exp/Label"));
 
                 Click("UI_PetUpgrade/Pet/Upgrade");
                 CSPetAddExp request = game.Request<CSPetAddExp>("pet.add.exp");
                 Assert.Equal("P1", request.petId);
                 Assert.Equal(new[] { "E1", "E2" }, request.equipIds);
-                Assert.True(GameEntry.UI.InstanceRoot.Find("SunFlowerPage/Flower").gameObject.activeSelf);
+                Assert.True(Find("SunFlowerPage/Flower").activeSelf);
 
                 SCPetAddExp reply = new SCPetAddExp { pet = new PBPetInfo { id = "P1", tid = 3002, level = 2, exp = 80 } };
                 reply.equips.Add(Equip("E1", 19001, "0", 1, 1));
                 reply.equips.Add(Equip("E2", 19002, "0", 2, 2));
                 game.Reply("pet.add.exp", reply);
 
-                Assert.False(GameEntry.UI.InstanceRoot.Find("SunFlowerPage/Flower").gameObject.activeSelf);
-                Assert.Empty(Form("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>());
-                Assert.True(Form("UI_PetUpgrade/LevelupTips").gameObject.activeSelf);
-                Assert.Equal("1", Form("UI_PetUpgrade/LevelupTips/CloseEvent/Level/Old").GetComponent<UILabel>().text);
-                Assert.Equal("2", Form("UI_PetUpgrade/LevelupTips/CloseEvent/Level/New").GetComponent<UILabel>().text);
-                Assert.Equal("25%", Form("UI_PetUpgrade/LevelupTips/CloseEvent/Value1/Old").GetComponent<UILabel>().text);
-                Assert.Equal("50%", Form("UI_PetUpgrade/LevelupTips/CloseEvent/Value1/New").GetComponent<UILabel>().text);
-                Assert.Equal("80/200", Form("UI_PetUpgrade/Pet/Exp/Label").GetComponent<UILabel>().text);
+                Assert.False(Find("SunFlowerPage/Flower").activeSelf);
+                Assert.Empty(Find("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>());
+                Assert.True(Find("UI_PetUpgrade/LevelupTips").activeSelf);
+                Assert.Equal("1", Text("UI_PetUpgrade/LevelupTips/CloseEvent/Level/Old"));
+                Assert.Equal("2", Text("UI_PetUpgrade/LevelupTips/CloseEvent/Level/New"));
+                Assert.Equal("25%", Text("UI_PetUpgrade/LevelupTips/CloseEvent/Value1/Old"));
+                Assert.Equal("50%", Text("UI_PetUpgrade/LevelupTips/CloseEvent/Value1/New"));
+                Assert.Equal("80/200", Text("UI_PetUpgrade/Pet/Exp/Label"));
             }
         }
 
@@ -221,21 +172,21 @@ namespace GameClient.Tests
         {
             using (new StartedGame())
             {
-                TestGame.RunUntil(() => GameEntry.Data.User.PetList != null && GameEntry.Data.User.Equips.Count == 4);
+                RunUntil(() => GameEntry.Data.User.PetList != null && GameEntry.Data.User.Equips.Count == 4);
                 // As the pet screen (not in the client) opens it.
                 GameEntry.UI.OpenUIForm(1077, "Assets/Main/Prefabs/UI/UI_PetUpgrade.prefab", "Default");
                 Engine.Frame(0f);
                 Assert.Equal(2, GameEntry.Data.User.PetList.Count);
-                Assert.Equal("D_Pet_Name_3000", TestGame.Text("UI_PetUpgrade/Pet/Name"));
-                Assert.Equal("20/100", TestGame.Text("UI_PetUpgrade/Pet/Exp/Label"));
-                Assert.Equal(3, TestGame.Find("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>().Length);
+                Assert.Equal("D_Pet_Name_3000", Text("UI_PetUpgrade/Pet/Name"));
+                Assert.Equal("20/100", Text("UI_PetUpgrade/Pet/Exp/Label"));
+                Assert.Equal(3, Find("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>().Length);
 
-                TestGame.Click("UI_PetUpgrade/List/Grid/0/0");
-                TestGame.Click("UI_PetUpgrade/Pet/Upgrade");
-                TestGame.RunUntil(() => TestGame.Find("UI_PetUpgrade/LevelupTips").activeSelf);
-                Assert.Equal("2", TestGame.Text("UI_PetUpgrade/LevelupTips/CloseEvent/Level/New"));
-                Assert.Equal("30/200", TestGame.Text("UI_PetUpgrade/Pet/Exp/Label"));
-                Assert.Equal(2, TestGame.Find("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>().Length);
+                Click("UI_PetUpgrade/List/Grid/0/0");
+                Click("UI_PetUpgrade/Pet/Upgrade");
+                RunUntil(() => Find("UI_PetUpgrade/LevelupTips").activeSelf);
+                Assert.Equal("2", Text("UI_PetUpgrade/LevelupTips/CloseEvent/Level/New"));
+                Assert.Equal("30/200", Text("UI_PetUpgrade/Pet/Exp/Label"));
+                Assert.Equal(2, Find("UI_PetUpgrade/List/Grid").GetComponentsInChildren<PetUpgradeScrollViewItem>().Length);
             }
         }
 
@@ -250,17 +201,17 @@ namespace GameClient.Tests
                 GameEntry.UI.OpenUIForm(1077, "Assets/Main/Prefabs/UI/UI_PetUpgrade.prefab", "Default");
 
                 Click("UI_PetUpgrade/List/Grid/0/0");
-                Assert.Equal("3", Form("UI_PetUpgrade/Pet/NewLevel").GetComponent<UILabel>().text);
-                Assert.Equal(1f, Form("UI_PetUpgrade/Pet/Exp").GetComponent<UISlider>().value);
-                Assert.Equal(string.Empty, Form("UI_PetUpgrade/Pet/Exp/Label").GetComponent<UILabel>().text);
+                Assert.Equal("3", Text("UI_PetUpgrade/Pet/NewLevel"));
+                Assert.Equal(1f, Find("UI_PetUpgrade/Pet/Exp").GetComponent<UISlider>().value);
+                Assert.Equal(string.Empty, Text("UI_PetUpgrade/Pet/Exp/Label"));
                 GameEntry.UI.CloseUIForm(1077, "Default", true);
                 Engine.Frame(0f);
 
                 GameEntry.Data.User.UpdateLeaderPetInfo(new PBPetInfo { id = "P1", tid = 3003, level = 3, exp = 0 });
                 GameEntry.UI.OpenUIForm(1077, "Assets/Main/Prefabs/UI/UI_PetUpgrade.prefab", "Default");
                 Click("UI_PetUpgrade/List/Grid/0/0");
-                Assert.False(Form("UI_PetUpgrade/List/Grid/0/0/Select").gameObject.activeSelf);
-                Assert.Equal("3", Form("UI_PetUpgrade/Pet/NewLevel").GetComponent<UILabel>().text);
+                Assert.False(Find("UI_PetUpgrade/List/Grid/0/0/Select").activeSelf);
+                Assert.Equal("3", Text("UI_PetUpgrade/Pet/NewLevel"));
             }
         }
         [Fact]
@@ -276,7 +227,7 @@ namespace GameClient.Tests
                     new UILordChange.LordData { model = GameEntry.Model.getModel<ModModel>("Mod", 1) },
                     new UILordChange.LordData { model = GameEntry.Model.getModel<ModModel>("Mod", 2), isLock = true },
                 };
-                UIScrollViewRecycle lordList = Build("script UIScrollViewRecycle\nTemplate LordPortraitScrollViewItem\nfield itemTemplate = Template\n").GetComponent<UIScrollViewRecycle>();
+                UIScrollViewRecycle lordList = Build("Assets/Main/Prefabs/UI/LordPortraitList.prefab").GetComponent<UIScrollViewRecycle>();
                 lordList.onItemInstantiate = item => ((LordPortraitScrollViewItem)item).SetDelegate(i => lords[i], clicks.Add, (name, set) => set(new Texture2D { name = name }));
                 lordList.itemCount = 2;
 
@@ -293,7 +244,7 @@ namespace GameClient.Tests
                     new UIPetChange.PetData { model = GameEntry.Model.getModel<PetModel>("PetMod", 3000), data = GameEntry.Data.User.getUserLeaderPet() },
                     new UIPetChange.PetData { model = GameEntry.Model.getModel<PetModel>("PetMod", 3100), isLock = true },
                 };
-                UIScrollViewRecycle petList = Build("script UIScrollViewRecycle\nTemplate PetPortraitScrollViewItem\nfield itemTemplate = Template\n").GetComponent<UIScrollViewRecycle>();
+                UIScrollViewRecycle petList = Build("Assets/Main/Prefabs/UI/PetPortraitList.prefab").GetComponent<UIScrollViewRecycle>();
                 petList.onItemInstantiate = item => ((PetPortraitScrollViewItem)item).SetDelegate(i => pets[i], clicks.Add, (name, set) => set(new Texture2D { name = name }));
                 petList.itemCount = 2;
 
@@ -320,7 +271,7 @@ namespace GameClient.Tests
                 SelectHeroData[] rows = { new SelectHeroData(GameEntry.Data.User.getHeroById("H1")) { isSelected = true }, new SelectHeroData(GameEntry.Data.User.getHeroById("H2")) };
                 List<string> shown = new List<string>();
                 List<string> clicks = new List<string>();
-                UIScrollViewRecycle list = HeroList("HeroBagScrollViewItem");
+                UIScrollViewRecycle list = Build("Assets/Main/Prefabs/UI/HeroBagList.prefab").GetComponent<UIScrollViewRecycle>();
                 list.onItemInstantiate = item =>
                 {
                     HeroBagScrollViewItem entry = (HeroBagScrollViewItem)item;
@@ -367,7 +318,7 @@ namespace GameClient.Tests
                 Assert.Equal(1, responses);
 
                 SelectHeroData[] friendRows = { new SelectHeroData(GameEntry.Data.User.FriendHeros[0]), new SelectHeroData(null) };
-                UIScrollViewRecycle friendList = HeroList("TeamEditFriendScrollViewItem");
+                UIScrollViewRecycle friendList = Build("Assets/Main/Prefabs/UI/TeamEditFriendList.prefab").GetComponent<UIScrollViewRecycle>();
                 friendList.onItemInstantiate = item =>
                 {
                     ((TeamEditFriendScrollViewItem)item).OnChildInit();
@@ -383,7 +334,7 @@ namespace GameClient.Tests
                 Assert.Equal("D_UI_FriendBattle_EmptyFriend", friendList.transform.Find("1/1/m_OwnerName").GetComponent<UILabel>().text);
 
                 SelectHeroData[] heroRows = { new SelectHeroData(GameEntry.Data.User.getHeroById("H1")) { isSelected = true, isRecommended = true } };
-                UIScrollViewRecycle heroList = HeroList("TeamEditHeroScrollViewItem");
+                UIScrollViewRecycle heroList = Build("Assets/Main/Prefabs/UI/TeamEditHeroList.prefab").GetComponent<UIScrollViewRecycle>();
                 heroList.onItemInstantiate = item =>
                 {
                     ((TeamEditHeroScrollViewItem)item).OnChildInit();
@@ -413,9 +364,7 @@ namespace GameClient.Tests
                     new RecruitScrollViewItem.RecruitData { heroId = 16001, itemId = 1020001, count = 15, needCount = 60 },
                     new RecruitScrollViewItem.RecruitData { heroId = 16002, itemId = 1020002, count = 60, needCount = 60 },
                 };
-                UIScrollViewRecycle list = Build("script UIScrollViewRecycle\nTemplate RecruitScrollViewItem UIButton\nTemplate/headIcon IconSpriteBase\n"
-                    + "Template/progressBar UIProgressBar\nTemplate/progressBar/countLabel UILabel\nTemplate/selectedPic\nTemplate/enoughPic\nTemplate/questionPic\n"
-                    + "field itemTemplate = Template\n").GetComponent<UIScrollViewRecycle>();
+                UIScrollViewRecycle list = Build("Assets/Main/Prefabs/UI/RecruitList.prefab").GetComponent<UIScrollViewRecycle>();
                 list.onItemInstantiate = item => ((RecruitScrollViewItem)item).SetDelegate(i => rows[i], () => 16002);
                 list.itemCount = 2;
 
@@ -430,8 +379,8 @@ namespace GameClient.Tests
                 List<string> heroes = new List<string>();
                 GameEntry.Event.Subscribe(EventId.TeamEditHeroClick, (sender, e) => { ids.Add(e.Id); heroes.Add(((CommonEventArgs)e).stringData); });
                 GameEntry.Event.Subscribe(EventId.TeamEditHeroHeadClick, (sender, e) => { ids.Add(e.Id); heroes.Add(((CommonEventArgs)e).stringData); });
-                GameObject picker = Build("script Zalvevex.RPG.GameClient.TEHeroItem\nscript UISprite\nfield m_StarList = Star1, Star2, Star3, Star4, Star5\n");
-                GameObject head = Build("script Zalvevex.RPG.GameClient.TEHeroHeadItem\nscript UISprite\n");
+                GameObject picker = Build("Assets/Main/Prefabs/UI/TEHeroItem.prefab");
+                GameObject head = Build("Assets/Main/Prefabs/UI/TEHeroHeadItem.prefab");
                 TEHeroItem heroItem = picker.GetComponent<TEHeroItem>();
                 heroItem.UpdateHeroItem("H1", true);
                 head.GetComponent<TEHeroHeadItem>().UpdateHeroItem("H1");
@@ -461,7 +410,7 @@ namespace GameClient.Tests
                 GameEntry.Data.User.UpdateEquips(new List<PBEquipInfo> { Equip("E2", 19002, "0", 2, 2), Equip("E3", 19001, "H1", 2, 2) });
                 GameEntry.Data.User.UpdateEquip(Equip("E1", 19001, "0", 1, 1), true);
                 List<int> groups = new List<int>();
-                GameObject group = Build("script Zalvevex.RPG.GameClient.EquipGroupItem\nm_Effect2/Label UILabel\nm_Effect4/Label UILabel\n");
+                GameObject group = Build("Assets/Main/Prefabs/UI/EquipGroupItem.prefab");
                 group.GetComponent<EquipGroupItem>().UpdateItem(1901, item => groups.Add(item.getGroupId()));
 
                 Assert.Equal("2", group.transform.Find("m_EquipNumber").GetComponent<UILabel>().text);
@@ -477,8 +426,7 @@ namespace GameClient.Tests
                     new EquipUpgradeScroll { EquipData = GameEntry.Data.User.getEquipById("E2"), SelectList = picked },
                 };
                 List<string> clicks = new List<string>();
-                UIScrollViewRecycle list = Build("script UIScrollViewRecycle\nTemplate EquipScrollViewItem\nTemplate/Card Zalvevex.RPG.GameClient.EquipItem UIButton -> OnItemClick\n"
-                    + "field itemTemplate = Template\nfield Template.EquipItem = Template/Card\n").GetComponent<UIScrollViewRecycle>();
+                UIScrollViewRecycle list = Build("Assets/Main/Prefabs/UI/EquipList.prefab").GetComponent<UIScrollViewRecycle>();
                 list.onItemInstantiate = item => ((EquipScrollViewItem)item).SetDelegate(i => rows[i], (index, card) => clicks.Add(index + ":" + card.equipId));
                 list.itemCount = 2;
 

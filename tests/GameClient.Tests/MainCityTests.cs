@@ -20,36 +20,13 @@ namespace GameClient.Tests
     public class MainCityTests
     {
         /// <summary>
-        /// Runs frames for that much game time.
-        /// </summary>
-        private static void Wait(float seconds)
-        {
-            float end = Time.time + seconds;
-            TestGame.RunUntil(() => Time.time >= end);
-        }
-
-        /// <summary>
-        /// The world map's scene: the map's decoration (entity GetWorldSceneDec) with a building
-        /// per chapter under "Build" (child index = chapter id - 1, key = chapter id) and the
-        /// awaken team chapters' building (key 100), the clouds over the chapters ("01", "02"),
-        /// and the map's root with its camera and ChapterMap.
+        /// The world map's scene: the map's decoration (entity GetWorldSceneDec, from its
+        /// prefab), the clouds over the chapters ("01", "02"), and the map's root with its
+        /// camera and ChapterMap.
         /// </summary>
         private static GameObject BuildWorldMap()
         {
             GameEntry.Entity.ShowEntity<Empty>(EntityIdManager.GetWorldSceneDec(), "Assets/Main/Prefabs/WorldMap/WorldMapDec.prefab", "Default");
-            GameObject dec = GameEntry.Entity.GetEntity(EntityIdManager.GetWorldSceneDec()).gameObject;
-            for (int chapter = 1; chapter <= 2; chapter++)
-            {
-                GameObject building = LaunchScene.Child(dec, "Build/Worldmap_0" + chapter);
-                building.transform.position = new Vector3(30 * chapter, 5, 40);
-                building.AddComponent<UIIntKey>().Key = chapter;
-                building.AddComponent<UIEventTrigger>();
-            }
-
-            GameObject awaken = LaunchScene.Child(dec, "Build/Worldmap_Awaken");
-            awaken.AddComponent<UIIntKey>().Key = 100;
-            awaken.AddComponent<UIEventTrigger>();
-
             GameObject clouds = new GameObject("Clouds");
             LaunchScene.Child(clouds, "01/Piece");
             LaunchScene.Child(clouds, "02/Piece");
@@ -105,7 +82,7 @@ namespace GameClient.Tests
                 Assert.Equal(0.4f, Find("UI_Main/Header/Exp").GetComponent<UIProgressBar>().value);
                 Assert.Equal("Head_1", Find("UI_Main/Header/Avator/Icon").GetComponent<UISprite>().spriteName);
                 Assert.Equal("Flag_FR", Find("UI_Main/Header/Country/Icon").GetComponent<UISprite>().spriteName);
-                TestGame.RunUntil(() => Find("UI_Main/PublicTitle/TitleBar") != null);
+                RunUntil(() => Find("UI_Main/PublicTitle/TitleBar") != null);
                 Assert.Equal("56", Text("UI_Main/PublicTitle/TitleBar/Currencies/Energy/Count"));
                 Assert.Equal("15000", Text("UI_Main/PublicTitle/TitleBar/Currencies/Gold/Count"));
                 Assert.Equal("320", Text("UI_Main/PublicTitle/TitleBar/Currencies/Diamond/Count"));
@@ -266,21 +243,15 @@ namespace GameClient.Tests
         {
             using (TestGame game = new TestGame())
             {
-                string prefab = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Entry.prefab");
-                File.WriteAllText(prefab, "script CountryIcon\nIcon UISprite\nfield Icon = Icon\n");
-                GameObject entry = Prefab.Build(prefab);
-                entry.SetActive(true);
+                GameObject entry = Build("Assets/Main/Prefabs/UI/CountryIcon.prefab");
                 CountryIcon country = entry.GetComponent<CountryIcon>();
                 UISprite icon = entry.transform.Find("Icon").GetComponent<UISprite>();
-                icon.atlas = GameEntry.UI.createUIAtlas(new GameObject("Flags"));
-                GameEntry.UI.AddAtlasIcon(icon.atlas, "Flag_FR");
 
                 country.SetCountry("FR");
                 Assert.Equal("Flag_FR", icon.spriteName);
 
                 country.SetCountry("US");
                 Assert.Equal("Flag_UN", icon.spriteName);
-                Object.DestroyImmediate(icon.atlas.gameObject);
                 Object.DestroyImmediate(entry);
             }
         }

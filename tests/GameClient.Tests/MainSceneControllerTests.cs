@@ -39,12 +39,6 @@ namespace GameClient.Tests
             Engine.Frame(0f);
         }
 
-        private static string MessageBoxText()
-        {
-            Transform box = GameEntry.UI.InstanceRoot.Find("UI_Tips/Message");
-            return box == null ? null : box.GetComponent<UILabel>().text;
-        }
-
         [Fact]
         public void StoryCharacterPlaysItsStoryAndTellsTheServer()
         {
@@ -77,11 +71,11 @@ namespace GameClient.Tests
                 Assert.Equal(new[] { (int)EventId.ToGashapon }, events);
 
                 Tap(city, "NPC/" + MainSceneController.FunctionNPC_Arena);
-                Assert.Equal("D_Function_Close_1023", MessageBoxText());
+                Assert.Equal("D_Function_Close_1023", TestGame.Text("UI_Tips/Message"));
                 GameEntry.UI.CloseUIForm(9999, null, "Window");
 
                 Tap(city, "NPC/" + MainSceneController.FunctionNPC_Help);
-                GameEntry.UI.InstanceRoot.Find("UI_Tips/TwoButton/Sure").gameObject.SendMessage("OnClick");
+                TestGame.Click("UI_Tips/TwoButton/Sure");
                 game.Request<CSElvaRead>("elva.read");
                 Assert.Equal(0, GameEntry.Data.ElvaData.Count);
                 Object.DestroyImmediate(city);

@@ -7,13 +7,15 @@ namespace GameClient.Tests
     public class NetworkTests
     {
         [Fact]
-        public void SendWritesOneFrameWithRouteAndBody()
+        public void TheExploreButtonsRequestIsAnsweredByTheGameServerWhoseEventItsHandlerEnters()
         {
-            using (TestGame game = new TestGame())
+            using (new StartedGame())
             {
-                GameEntry.Network.Send("aract.event", new SCArActTimes { times = 7 });
+                int entered = 0;
+                GameEntry.Event.Subscribe(EventId.AccelerationEnter, (s, e) => entered++);
+                TestGame.Click("UI_Main/Explore");
 
-                Assert.Equal(7, game.Request<SCArActTimes>("aract.event").times);
+                TestGame.RunUntil(() => entered == 1);
             }
         }
 

@@ -10,6 +10,8 @@ using Xunit;
 using Zalvevex.RPG.GameClient;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 
+using static GameClient.Tests.TestGame;
+
 namespace GameClient.Tests
 {
     /// <summary>
@@ -69,24 +71,6 @@ namespace GameClient.Tests
             m_Service.Start();
         }
 
-        private static void RunUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(15);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                Engine.Frame(1f / 30f);
-                System.Threading.Thread.Sleep(5);
-            }
-
-            Assert.True(done());
-        }
-
-        private static string MessageBoxText()
-        {
-            GameObject box = GameObject.Find("GameFramework/UI Root/MessageTipsLocal");
-            return box == null ? null : box.transform.Find("Message").GetComponent<UILabel>().text;
-        }
-
         [Fact]
         public void VersionCheckThenEverySheetLoads()
         {
@@ -105,7 +89,7 @@ namespace GameClient.Tests
             }
 
             Assert.Equal(2, GameEntry.Model.getModels<LoadingTipsModel>("loadingtips").Count);
-            Assert.Null(MessageBoxText());
+            Assert.False(Find("MessageTipsLocal").activeSelf);
         }
 
         [Fact]
@@ -122,11 +106,11 @@ namespace GameClient.Tests
 
             RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureMain && GameEntry.UI.HasUIForm(1000, "Default") && loaded == 1);
 
-            Assert.Equal("Aria", GameEntry.UI.InstanceRoot.Find("UI_Main/Header/Name").GetComponent<UILabel>().text);
-            Assert.Equal("Lv.12", GameEntry.UI.InstanceRoot.Find("UI_Main/Header/Level").GetComponent<UILabel>().text);
+            Assert.Equal("Aria", Text("UI_Main/Header/Name"));
+            Assert.Equal("Lv.12", Text("UI_Main/Header/Level"));
             Assert.Equal(3, GameEntry.Data.User.ARActivityTimes);
             Assert.Equal(1, pushes);
-            Assert.False(GameEntry.UI.InstanceRoot.Find("Loading").gameObject.activeSelf);
+            Assert.False(Find("Loading").activeSelf);
             DateTime today = DateTime.UtcNow;
             Assert.Equal(today.Year + "-" + today.Month + "-" + today.Day, CommonUtils.GetLocalData("psk.notice.day", string.Empty));
         }
@@ -137,9 +121,9 @@ namespace GameClient.Tests
             StartVersionService(true);
             LaunchScene.Build("http://127.0.0.1:" + m_Port);
 
-            RunUntil(() => MessageBoxText() != null);
+            RunUntil(() => Find("MessageTipsLocal").activeSelf);
 
-            Assert.Equal("D_UI_Need_Force_Update", MessageBoxText());
+            Assert.Equal("D_UI_Need_Force_Update", Text("MessageTipsLocal/Message"));
             Assert.IsType<ProcedureCheckVersion>(GameEntry.Procedure.CurrentProcedure);
             Assert.Null(GameEntry.Resource.UpdatePrefixUri);
         }
@@ -155,14 +139,13 @@ namespace GameClient.Tests
             };
             Engine.LaunchScene();
 
-            RunUntil(() => MessageBoxText() != null);
-            Assert.Equal("D_UI_Net_Wrong", MessageBoxText());
+            RunUntil(() => Find("MessageTipsLocal").activeSelf);
+            Assert.Equal("D_UI_Net_Wrong", Text("MessageTipsLocal/Message"));
 
-            GameObject.Find("GameFramework/UI Root/MessageTipsLocal/OneButton/Sure").SendMessage("OnClick");
-            Engine.Frame(0f);
+            Click("MessageTipsLocal/OneButton/Sure");
 
             Assert.Equal(2, builds);
-            Assert.Null(MessageBoxText());
+            Assert.False(Find("MessageTipsLocal").activeSelf);
             Engine.LaunchScene = null;
         }
     }

@@ -7,6 +7,8 @@ using Zalvevex.RPG.GameClient;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 using Object = UnityEngine.Object;
 
+using static GameClient.Tests.TestGame;
+
 namespace GameClient.Tests
 {
     /// <summary>
@@ -20,40 +22,18 @@ namespace GameClient.Tests
             return new PBTaskInfo { taskId = id, status = status, progress = progress };
         }
 
-        private static Transform Form(string path)
-        {
-            return GameEntry.UI.InstanceRoot.Find(path);
-        }
-
-        private static void Click(Transform widget)
-        {
-            widget.gameObject.SendMessage("OnClick");
-        }
-
-        private static void RunUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(15);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                Engine.Frame(1f / 30f);
-                System.Threading.Thread.Sleep(5);
-            }
-
-            Assert.True(done());
-        }
-
         /// <summary>
         /// The trial entry whose widget at that path is showing.
         /// </summary>
         private static Transform TaskItemShowing(string widget)
         {
-            Transform grid = Form("UI_TeachTask/Tasks/Grid");
+            GameObject grid = Find("UI_TeachTask/Tasks/Grid");
             if (grid == null)
             {
                 return null;
             }
 
-            foreach (Transform item in grid)
+            foreach (Transform item in grid.transform)
             {
                 if (item.gameObject.activeSelf && item.Find(widget).gameObject.activeSelf)
                 {
@@ -79,23 +59,23 @@ namespace GameClient.Tests
 
                 Assert.Equal("D_Task_Name_3001", TaskItemShowing("Reward").Find("Name").GetComponent<UILabel>().text);
                 Assert.Equal("D_Task_Name_3002", TaskItemShowing("Progress").Find("Name").GetComponent<UILabel>().text);
-                Assert.Equal("D_Trial_Subtitle1", Form("UI_TeachTask/Progress/Title").GetComponent<UILabel>().text);
-                Assert.Equal(0.25f, Form("UI_TeachTask/Progress/Bar").GetComponent<UIProgressBar>().value);
+                Assert.Equal("D_Trial_Subtitle1", Text("UI_TeachTask/Progress/Title"));
+                Assert.Equal(0.25f, Find("UI_TeachTask/Progress/Bar").GetComponent<UIProgressBar>().value);
 
-                Click(TaskItemShowing("Accept").Find("Accept"));
+                TaskItemShowing("Accept").Find("Accept").gameObject.SendMessage("OnClick");
                 RunUntil(() => GameEntry.Data.TeachTaskData.Doing.Contains(3003) && TaskItemShowing("Accept") == null);
 
-                Click(TaskItemShowing("Reward").Find("Reward"));
+                TaskItemShowing("Reward").Find("Reward").gameObject.SendMessage("OnClick");
                 RunUntil(() => GameEntry.Data.TeachTaskData.Rewarded.Contains(3001) && TaskItemShowing("Finished") != null);
                 Assert.Equal("D_Task_Name_3001", TaskItemShowing("Finished").Find("Name").GetComponent<UILabel>().text);
 
-                Click(Form("UI_TeachTask/Progress/Reward1"));
-                Assert.Equal(UIBasicSprite.EffectType.Grayscale, Form("UI_TeachTask/Progress/Reward1").GetComponent<UISprite>().effectType);
+                Click("UI_TeachTask/Progress/Reward1");
+                Assert.Equal(UIBasicSprite.EffectType.Grayscale, Find("UI_TeachTask/Progress/Reward1").GetComponent<UISprite>().effectType);
                 RunUntil(() => GameEntry.Data.TeachTaskData.Completion.Contains(101));
 
-                Click(Form("UI_TeachTask/Progress/Reward2"));
-                Assert.True(Form("UI_TeachTask/RewardInfo").gameObject.activeSelf);
-                Assert.Equal(2, Form("UI_TeachTask/RewardInfo/Scroll/Table").childCount);
+                Click("UI_TeachTask/Progress/Reward2");
+                Assert.True(Find("UI_TeachTask/RewardInfo").activeSelf);
+                Assert.Equal(2, Find("UI_TeachTask/RewardInfo/Scroll/Table").transform.childCount);
                 Assert.DoesNotContain(102, GameEntry.Data.TeachTaskData.Completion);
             }
         }

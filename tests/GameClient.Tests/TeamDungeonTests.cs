@@ -7,6 +7,8 @@ using Zalvevex;
 using Zalvevex.RPG.GameClient;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 
+using static GameClient.Tests.TestGame;
+
 namespace GameClient.Tests
 {
     /// <summary>
@@ -14,41 +16,6 @@ namespace GameClient.Tests
     /// </summary>
     public class TeamDungeonTests
     {
-        private static GameObject Form(string path)
-        {
-            Transform found = GameEntry.UI.InstanceRoot.Find(path);
-            return found == null ? null : found.gameObject;
-        }
-
-        private static string Text(string path)
-        {
-            return Form(path).GetComponent<UILabel>().text;
-        }
-
-        private static void Click(string path)
-        {
-            Form(path).SendMessage("OnClick");
-            Engine.Frame(0f);
-        }
-
-        private static void RunFramesUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(15);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                Engine.Frame(1f / 30f);
-                System.Threading.Thread.Sleep(5);
-            }
-
-            Assert.True(done());
-        }
-
-        private static string MessageBoxText()
-        {
-            GameObject box = Form("UI_Tips/Message");
-            return box == null ? null : box.GetComponent<UILabel>().text;
-        }
-
         /// <summary>
         /// The player's data with one hero besides the leader, as "player.get.info" brings it.
         /// </summary>
@@ -58,7 +25,7 @@ namespace GameClient.Tests
             info.Leader.Add(new PBHeroInfo { Id = "L1", Tid = 1, SkinId = 1, Level = 12 });
             info.Heroes.Add(new PBHeroInfo { Id = "H1", Tid = 1, SkinId = 1, Level = 10, Star = 3 });
             game.Reply("player.get.info", info);
-            TestGame.RunUntil(() => GameEntry.Data.User.Heroes.Count == 1);
+            RunUntil(() => GameEntry.Data.User.Heroes.Count == 1);
         }
 
         private static PBTeamPlayer Member(string id, string name, bool leader, bool ready)
@@ -88,18 +55,17 @@ namespace GameClient.Tests
                 // As the world map's team building opens them.
                 UIManager.OpenTeamChapterForm(GameEnum.TeamChapterType.AwakenChapter);
 
-                Transform grid = Form("UI_TeamChapter/AwakenChapter/ScrollView/Grid").transform;
+                Transform grid = Find("UI_TeamChapter/AwakenChapter/ScrollView/Grid").transform;
                 Assert.Equal(2, grid.childCount);
                 Assert.Equal("D_Chapter_Name_501", grid.GetChild(0).Find("Name").GetComponent<UILabel>().text);
-                Assert.False(Form("UI_TeamChapter/HardChapter").activeSelf);
+                Assert.False(Find("UI_TeamChapter/HardChapter").activeSelf);
                 Assert.Equal("D_UI_Awake_AwakeChapter", Text("UI_TeamChapter/TitleBar/Title"));
                 Assert.Equal("D_UI_TeamTitle_Team", Text("UI_TeamChapter/ModeChange/Label"));
 
                 grid.GetChild(1).gameObject.SendMessage("OnClick");
-                Assert.Equal("D_UI_Chapter_Unlockhardlevel", MessageBoxText());
+                Assert.Equal("D_UI_Chapter_Unlockhardlevel", Text("UI_Tips/Message"));
 
-                GameObject row = Prefab.Build("Assets/Main/Prefabs/UI/TeamItem.prefab");
-                row.SetActive(true);
+                GameObject row = Build("Assets/Main/Prefabs/UI/TeamItem.prefab");
                 row.GetComponent<TeamItem>().RefreshData(Team(Member("20002", "Mia", true, true)), 3);
                 Assert.Equal("D_Chapter_Nick_501 - D_Phase_Name_50101", row.transform.Find("ChapterName").GetComponent<UILabel>().text);
                 Assert.False(row.transform.Find("Slots/2/User").gameObject.activeSelf);
@@ -107,7 +73,7 @@ namespace GameClient.Tests
 
                 Assert.Equal("7001", game.Request<CSPveTeamJoin>("team.pve.join").id);
                 game.Reply("team.pve.join", new SCPveTeamJoin { teamInfo = Team(Member("20002", "Mia", true, true), Member("10001", "Aria", false, false)) });
-                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
 
                 Assert.Equal("7001", GameEntry.Data.PVETeam.Id);
                 Assert.Equal("Mia", Text("UI_OrganizeTeam/Members/1/Name"));
@@ -123,22 +89,22 @@ namespace GameClient.Tests
             {
                 SignInWithHero(game);
                 game.Reply("team.pve.join", new SCPveTeamJoin { teamInfo = Team(Member("10001", "Aria", true, false), Member("20002", "Mia", false, true)) });
-                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
 
                 Assert.Equal("D_Chapter_Nick_501 - D_Phase_Name_50101", Text("UI_OrganizeTeam/Target"));
                 Assert.Equal("8", Text("UI_OrganizeTeam/Cost"));
                 Assert.Equal("D_PVE_Team_StartBattle", Text("UI_OrganizeTeam/Start/Label"));
-                Assert.True(Form("UI_OrganizeTeam/Members/1/Leader").activeSelf);
-                Assert.True(Form("UI_OrganizeTeam/Members/2/Ready").activeSelf);
-                Assert.False(Form("UI_OrganizeTeam/Members/1/Kick").activeSelf);
-                Assert.True(Form("UI_OrganizeTeam/Members/2/Kick").activeSelf);
-                Assert.True(Form("UI_OrganizeTeam/Empty/3").activeSelf);
+                Assert.True(Find("UI_OrganizeTeam/Members/1/Leader").activeSelf);
+                Assert.True(Find("UI_OrganizeTeam/Members/2/Ready").activeSelf);
+                Assert.False(Find("UI_OrganizeTeam/Members/1/Kick").activeSelf);
+                Assert.True(Find("UI_OrganizeTeam/Members/2/Kick").activeSelf);
+                Assert.True(Find("UI_OrganizeTeam/Empty/3").activeSelf);
 
                 Click("UI_OrganizeTeam/Members/2/Kick");
                 Assert.Equal("20002", game.Request<CSPveTeamKick>("team.pve.kick").id);
                 game.Reply("team.pve.update.push", new SCPveTeamUpdatePush { teamInfo = Team(Member("10001", "Aria", true, false)) });
-                TestGame.RunUntil(() => !Form("UI_OrganizeTeam/Members/2").activeSelf);
-                Assert.True(Form("UI_OrganizeTeam/Empty/2").activeSelf);
+                RunUntil(() => !Find("UI_OrganizeTeam/Members/2").activeSelf);
+                Assert.True(Find("UI_OrganizeTeam/Empty/2").activeSelf);
 
                 Click("UI_OrganizeTeam/Heroes/ScrollView/Table/HeroCard");
                 PBHeroTeam lineup = game.Request<CSPveTeamFightConfig>("team.pve.fight.config").heroTeam;
@@ -153,7 +119,7 @@ namespace GameClient.Tests
                 Click("UI_OrganizeTeam/Members/1/Leave");
                 game.Request<CSPveTeamLeave>("team.pve.leave");
                 game.Reply("team.pve.leave", new SCPveTeamLeave());
-                TestGame.RunUntil(() => !GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                RunUntil(() => !GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
                 Assert.Equal(string.Empty, GameEntry.Data.PVETeam.Id);
             }
         }
@@ -165,21 +131,21 @@ namespace GameClient.Tests
             {
                 SignInWithHero(game);
                 game.Reply("team.pve.join", new SCPveTeamJoin { teamInfo = Team(Member("20002", "Mia", true, false), Member("10001", "Aria", false, false)) });
-                TestGame.RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
 
                 Assert.Equal("D_PVE_Team_ReadyButton", Text("UI_OrganizeTeam/Start/Label"));
-                Assert.False(Form("UI_OrganizeTeam/Members/1/Kick").activeSelf);
+                Assert.False(Find("UI_OrganizeTeam/Members/1/Kick").activeSelf);
                 Click("UI_OrganizeTeam/Start");
 
                 Assert.Equal(1, game.Request<CSPveTeamFightReady>("team.pve.fight.ready").status);
                 Assert.False(GameEntry.Data.IsTeamLeader);
                 game.Reply("team.pve.update.push", new SCPveTeamUpdatePush { teamInfo = Team(Member("20002", "Mia", true, false), Member("10001", "Aria", false, true)) });
-                TestGame.RunUntil(() => Text("UI_OrganizeTeam/Start/Label") == "D_PVE_Team_CancelReady");
-                Assert.True(Form("UI_OrganizeTeam/Members/2/Ready").activeSelf);
+                RunUntil(() => Text("UI_OrganizeTeam/Start/Label") == "D_PVE_Team_CancelReady");
+                Assert.True(Find("UI_OrganizeTeam/Members/2/Ready").activeSelf);
 
                 game.Reply("team.pve.kicked.push", new SCPveTeamKickedPush());
-                TestGame.RunUntil(() => !GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
-                Assert.Equal("D_PVE_Team_KickOutTeam", MessageBoxText());
+                RunUntil(() => !GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                Assert.Equal("D_PVE_Team_KickOutTeam", Text("UI_Tips/Message"));
             }
         }
 
@@ -202,23 +168,23 @@ namespace GameClient.Tests
             {
                 // As the lobby's invite button opens it.
                 UIManager.OpenFriendInvite();
-                RunFramesUntil(() => Form("UI_InviteFriend/ScrollView/Table").transform.childCount == 2);
+                RunUntil(() => Find("UI_InviteFriend/ScrollView/Table").transform.childCount == 2);
                 Assert.Equal("Noah", Text("UI_InviteFriend/ScrollView/Table/FriendInviteItem/Name"));
                 Assert.Equal("15", Text("UI_InviteFriend/ScrollView/Table/FriendInviteItem/Level"));
-                Form("UI_InviteFriend/ScrollView/Table").transform.GetChild(0).gameObject.SendMessage("OnClick");
+                Find("UI_InviteFriend/ScrollView/Table").transform.GetChild(0).gameObject.SendMessage("OnClick");
                 Click("UI_InviteFriend/Invite");
-                RunFramesUntil(() => GameEntry.UI.HasUIForm(1029));
+                RunUntil(() => GameEntry.UI.HasUIForm(1029));
                 Assert.False(GameEntry.UI.HasUIForm(UIFormId.InviteFriendForm));
                 Assert.Equal("Mia", Text("UI_PveInvitePanel/Panel/PlayerName"));
 
                 Click("UI_PveInvitePanel/Panel/Sure");
-                RunFramesUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
                 Assert.Equal("Aria", Text("UI_OrganizeTeam/Members/2/Name"));
 
                 Click("UI_OrganizeTeam/Start");
-                RunFramesUntil(() => Text("UI_OrganizeTeam/Start/Label") == "D_PVE_Team_CancelReady");
+                RunUntil(() => Text("UI_OrganizeTeam/Start/Label") == "D_PVE_Team_CancelReady");
                 Click("UI_OrganizeTeam/Members/2/Leave");
-                RunFramesUntil(() => !GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                RunUntil(() => !GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
             }
         }
 

@@ -65,6 +65,26 @@ namespace GameClient.Tests
         }
 
         /// <summary>
+        /// Runs frames for that much game time.
+        /// </summary>
+        public static void Wait(float seconds)
+        {
+            float end = Time.time + seconds;
+            RunUntil(() => Time.time >= end);
+        }
+
+        /// <summary>
+        /// Builds the prefab at this asset path, as the resource stand-in builds a screen, and
+        /// wakes it.
+        /// </summary>
+        public static GameObject Build(string assetName)
+        {
+            GameObject built = UnityGameFramework.Runtime.Prefab.Build(assetName);
+            built.SetActive(true);
+            return built;
+        }
+
+        /// <summary>
         /// The object at this path among the open screens, or null.
         /// </summary>
         public static GameObject Find(string path)
