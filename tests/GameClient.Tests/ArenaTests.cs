@@ -163,6 +163,20 @@ namespace GameClient.Tests
         }
 
         [Fact]
+        public void TheLaddersPushesAfterThePlayersDataFillItsDataAndARankRewardLightsThePvpDot()
+        {
+            using (new StartedGame())
+            {
+                // The player's PVP power (4) is below what lights the dot by itself (5).
+                RunUntil(() => GameEntry.Data.ChallengeReports.Reports.Count == 2 && Find("UI_Main/Functions/PVP/RedDot").activeSelf);
+
+                Assert.True(GameEntry.Data.ChallengeTipData.Rankreward);
+                Assert.False(GameEntry.Data.ChallengeTipData.ScoreReward);
+                Assert.Equal(7, GameEntry.Data.ChallengeMisc.CurrentRank);
+            }
+        }
+
+        [Fact]
         public void DuringTheLadderSettlementALineupIsSavedButNoFightStarts()
         {
             using (TestGame game = new TestGame())
