@@ -44,6 +44,14 @@ namespace BehaviorDesigner.Runtime
         }
 
         /// <summary>
+        /// Sets the behaviour's shared variable of this name (see ExternalBehavior.Parse).
+        /// </summary>
+        public void SetVariableValue(string name, object value)
+        {
+            m_ExternalBehavior.SetVariableValue(name, value);
+        }
+
+        /// <summary>
         /// Runs a behaviour that was put in the field without the setter (by a prefab).
         /// </summary>
         private void Start()

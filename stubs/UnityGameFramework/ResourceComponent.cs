@@ -1,12 +1,12 @@
 // Stand-in for the Unity Game Framework (not here): the resource component. An asset is the file
 // at its asset path under the project's root (the folder that holds Assets/): text files load as
-// a TextAsset, images as a blank Texture2D even when the art is missing, and a behaviour tree
-// (.asset, engine data that is not here) as a blank ExternalBehavior, a prefab as the inactive
-// GameObject it builds (see Prefab.cs). The success callback
-// runs on the component's next Update, as an asynchronous load would. The resources are these local
-// files, so there are no packs to download: the version list only records the internal resource
-// version (in ResourceVersion.txt under Application.persistentDataPath), and updating it
-// succeeds.
+// a TextAsset, images as a blank Texture2D even when the art is missing, a behaviour tree
+// (.asset) as the ExternalBehavior its text lists (see ExternalBehavior.Parse), or a blank one
+// when there is no such file, a prefab as the inactive GameObject it builds (see Prefab.cs). The
+// success callback runs on the component's next Update, as an asynchronous load would. The
+// resources are these local files, so there are no packs to download: the version list only
+// records the internal resource version (in ResourceVersion.txt under
+// Application.persistentDataPath), and updating it succeeds.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -96,7 +96,7 @@ namespace UnityGameFramework.Runtime
             }
             else if (extension == ".asset")
             {
-                asset = new BehaviorDesigner.Runtime.ExternalBehavior();
+                asset = File.Exists(path) ? BehaviorDesigner.Runtime.ExternalBehavior.Parse(File.ReadAllText(path)) : new BehaviorDesigner.Runtime.ExternalBehavior();
             }
             else if (extension == ".prefab")
             {

@@ -1,13 +1,10 @@
 using System;
 using System.IO;
-using BehaviorDesigner.Runtime;
 using Player;
 using UnityEngine;
 using Entity = UnityGameFramework.Runtime.Entity;
-using ShowEntitySuccessEventArgs = UnityGameFramework.Runtime.ShowEntitySuccessEventArgs;
 using Xunit;
 using Zalvevex.RPG.GameClient;
-using Zalvevex.RPG.GameClient.Behavior;
 using EventId = Zalvevex.RPG.GameClient.EventId;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 
@@ -125,21 +122,8 @@ namespace GameClient.Tests
         public void AnAutoFighterStartsChoosesItsSkillAndEndsItsTurn()
         {
             BuildBattleScene();
-            // The hero's behaviour, as its asset holds it: choose the skill, then the plain
-            // attack's branch.
-            SharedInt chosen = new SharedInt();
-            ExternalBehavior behavior = new ExternalBehavior();
-            behavior.Tasks.Add(new IsAuto { EntityId = new SharedInt { Value = 1 }, ChosenSkillIndex = chosen });
-            behavior.Tasks.Add(new IsEnergyEnough { EntityId = new SharedInt { Value = 1 }, ChosenSkillIndex = chosen, myIndex = 1 });
-            GameEntry.Event.Subscribe(UnityGameFramework.Runtime.EventId.ShowEntitySuccess, (s, e) =>
-            {
-                ShowEntitySuccessEventArgs ne = (ShowEntitySuccessEventArgs)e;
-                if (ne.Entity.Id == 1)
-                {
-                    ne.Entity.GetComponent<BehaviorTree>().ExternalBehavior = behavior;
-                }
-            });
 
+            // The hero runs the tree that its "herocommon" row names (Hero_Normal).
             GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
             RunUntil(() => Received("battle.action.end") != null);
 
@@ -148,7 +132,6 @@ namespace GameClient.Tests
             // Three crystals pay for the skill in slot 2; the server answers with the plain attack.
             Assert.Contains("\"skillId\":99102,\"source\":1", Received("battle.choose.skill"));
             Assert.Equal(99101, GameEntry.Data.ChooseSkillData.SkillId);
-            Assert.Equal(1, chosen.Value);
             Assert.Contains("\"SkillId\":99101,\"Source\":1", Received("battle.action.end"));
         }
 

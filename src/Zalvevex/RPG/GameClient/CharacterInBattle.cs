@@ -191,6 +191,8 @@ namespace Zalvevex.RPG.GameClient
             if (m_BehaviorTree != null && m_BehaviorTree.ExternalBehavior == null)
             {
                 m_BehaviorTree.ExternalBehavior = (ExternalBehavior)asset;
+                // The tree's tasks act for the fighter whose id it holds.
+                m_BehaviorTree.SetVariableValue("EntityId", EntityId);
             }
         }
 
