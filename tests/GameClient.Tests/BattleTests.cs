@@ -65,14 +65,14 @@ namespace GameClient.Tests
 
         /// <summary>
         /// The battle scene's objects: the stage's scenery, the fighters' marks, the camera, the
-        /// black page, and the fighters' bar in the UI.
+        /// black page, and the fighters' bar in the UI. The caller destroys the scene's root.
         /// </summary>
-        private void BuildBattleScene()
+        internal static GameObject BuildBattleScene()
         {
-            m_Scene = new GameObject("BattleScene");
+            GameObject scene = new GameObject("BattleScene");
             foreach (string path in new[] { "stage/1", "stage/2", "stage/3", "stance", "StancePos", "Own_01", "Enemy_01", "CameraPos", "Camera/MainCamera", "ScreenBlack" })
             {
-                LaunchScene.Child(m_Scene, path);
+                LaunchScene.Child(scene, path);
             }
 
             GameObject.Find("Own_01").transform.position = new Vector3(-5f, 0f, 0f);
@@ -83,6 +83,7 @@ namespace GameClient.Tests
             GameObject.Find("Camera").AddComponent<CameraController>();
             GameObject.Find("ScreenBlack").AddComponent<ScreenBlackPage>();
             new GameObject("selfBar").transform.SetParent(GameEntry.UI.InstanceRoot);
+            return scene;
         }
 
         private static CharacterInBattle Fighter(int entityId)
@@ -94,7 +95,7 @@ namespace GameClient.Tests
         [Fact]
         public void ChoosingAStageEntersItAndShowsBothSides()
         {
-            BuildBattleScene();
+            m_Scene = BuildBattleScene();
 
             GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
             RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureBattleUseSkill);
@@ -121,7 +122,7 @@ namespace GameClient.Tests
         [Fact]
         public void AnAutoFighterStartsChoosesItsSkillAndEndsItsTurn()
         {
-            BuildBattleScene();
+            m_Scene = BuildBattleScene();
 
             // The hero runs the tree that its "herocommon" row names (Hero_Normal).
             GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
@@ -138,7 +139,7 @@ namespace GameClient.Tests
         [Fact]
         public void ClearingTheLastStageEndsTheBattleWithItsResult()
         {
-            BuildBattleScene();
+            m_Scene = BuildBattleScene();
             int endEvents = 0;
             bool won = false;
             GameEntry.Event.Subscribe(EventId.EndBattleResponse, (s, e) =>

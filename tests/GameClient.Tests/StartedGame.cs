@@ -26,27 +26,18 @@ namespace GameClient.Tests
         /// </summary>
         public StartedGame()
         {
-            string data = Directory.CreateTempSubdirectory().FullName;
-            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", data);
-            TcpListener versionProbe = new TcpListener(IPAddress.Loopback, 0);
+            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", Directory.CreateTempSubdirectory().FullName);
             TcpListener serverProbe = new TcpListener(IPAddress.Loopback, 0);
-            versionProbe.Start();
             serverProbe.Start();
-            int versionPort = ((IPEndPoint)versionProbe.LocalEndpoint).Port;
             int serverPort = ((IPEndPoint)serverProbe.LocalEndpoint).Port;
-            versionProbe.Stop();
             serverProbe.Stop();
-            string root = Path.GetDirectoryName(Application.dataPath);
-            string version = Path.Combine(data, "version.json");
-            File.WriteAllText(version, File.ReadAllText(Path.Combine(root, "stubs/GameServer/version.json"))
-                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + serverPort));
-            m_Versions = new VersionService(versionPort, version);
-            m_Versions.Start();
-            m_Server = new GameService(serverPort, Path.Combine(root, "stubs/GameServer/replies.json"));
+            string url;
+            m_Versions = StartVersions(serverPort, out url);
+            m_Server = new GameService(serverPort, Path.Combine(Path.GetDirectoryName(Application.dataPath), "stubs/GameServer/replies.json"));
             m_Server.Start();
             try
             {
-                LaunchScene.Build("http://127.0.0.1:" + versionPort);
+                LaunchScene.Build(url);
                 TestGame.RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureMain && GameEntry.UI.HasUIForm(1000, "Default"));
             }
             catch
@@ -54,6 +45,25 @@ namespace GameClient.Tests
                 Dispose();
                 throw;
             }
+        }
+
+        /// <summary>
+        /// Starts the version service stand-in on a free port, with the shipped version file
+        /// naming the game server on serverPort; url is its address for the player.
+        /// </summary>
+        internal static VersionService StartVersions(int serverPort, out string url)
+        {
+            TcpListener versionProbe = new TcpListener(IPAddress.Loopback, 0);
+            versionProbe.Start();
+            int versionPort = ((IPEndPoint)versionProbe.LocalEndpoint).Port;
+            versionProbe.Stop();
+            string version = Path.Combine(Environment.GetEnvironmentVariable("GAMECLIENT_DATA"), "version.json");
+            File.WriteAllText(version, File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.dataPath), "stubs/GameServer/version.json"))
+                .Replace("\"GAMESERVERPORT\": 9000", "\"GAMESERVERPORT\": " + serverPort));
+            VersionService versions = new VersionService(versionPort, version);
+            versions.Start();
+            url = "http://127.0.0.1:" + versionPort;
+            return versions;
         }
 
         /// <summary>

@@ -159,6 +159,43 @@ namespace GameClient.Tests
         }
 
         [Fact]
+        public void TheLeadersStartTakesTheTeamIntoItsStageWhereAOneCrystalHeroAttacksPlainly()
+        {
+            using (TestGame game = new TestGame(12))
+            {
+                GameObject scene = BattleTests.BuildBattleScene();
+                try
+                {
+                    game.Reply("team.pve.join", new SCPveTeamJoin { teamInfo = Team(Member("10001", "Aria", true, false), Member("20002", "Mia", false, true)) });
+                    TestGame.RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                    Click("UI_OrganizeTeam/Start");
+                    game.Request<CSEnterTeamFight>("battle.enter.team.fight");
+                    PBBattleInfo fight = TestGame.Example<PBBattleInfo>("battle.enter.team.fight");
+                    fight.selfTeam.crystal = 1;
+                    game.Reply("battle.enter.team.fight", fight);
+
+                    // ProcedureChangeStage: the leader asks again once the screen is black, then
+                    // the reply parked from the lobby plays.
+                    Assert.Equal("7001", game.Request<CSEnterTeamFight>("battle.enter.team.fight").TeamId);
+                    Assert.Equal((int)GameEnum.BATTLE.TEAM, GameEntry.Data.BattleData.BattleType);
+                    Assert.False(GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+                    TestGame.RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureBattleUseSkill);
+                    Assert.True(scene.transform.Find("stage/1").gameObject.activeSelf);
+                    Assert.True(GameEntry.Entity.HasEntity(11));
+
+                    // The hero's shipped tree: one crystal pays for no skill.
+                    Assert.Equal(1, game.Request<CSBattleActionStart>("battle.action.start").Source);
+                    game.Reply("battle.action.start", TestGame.Example<SCBattleActionStartV2>("battle.action.start"));
+                    Assert.Equal(99101, game.Request<CSChooseSkill>("battle.choose.skill").skillId);
+                }
+                finally
+                {
+                    UnityEngine.Object.DestroyImmediate(scene);
+                }
+            }
+        }
+
+        [Fact]
         public void MemberWhoIsNotTheLeaderHasNoStartButReady()
         {
             using (TestGame game = new TestGame())

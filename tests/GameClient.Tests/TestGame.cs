@@ -3,6 +3,9 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using GameServer;
 using Player;
 using ProtoBuf;
 using UnityEngine;
@@ -19,6 +22,7 @@ namespace GameClient.Tests
     {
         private readonly TcpListener m_Server = new TcpListener(IPAddress.Loopback, 0);
         private readonly NetworkStream m_Peer;
+        private readonly VersionService m_Versions;
 
         public TestGame()
         {
@@ -38,12 +42,36 @@ namespace GameClient.Tests
             RunUntil(() => loaded && connected);
         }
 
+        /// <summary>
+        /// The game started as the player starts it, against the version service stand-in, which
+        /// names this peer as the game server; the startup's "player.get.info" is answered with the
+        /// player's data at this level (SignIn), and frames run until the main screen is open.
+        /// </summary>
+        public TestGame(int level)
+        {
+            Environment.SetEnvironmentVariable("GAMECLIENT_DATA", Directory.CreateTempSubdirectory().FullName);
+            m_Server.Start();
+            string url;
+            m_Versions = StartedGame.StartVersions(((IPEndPoint)m_Server.LocalEndpoint).Port, out url);
+            Root = LaunchScene.Build(url);
+            RunUntil(() => m_Server.Pending());
+            m_Peer = m_Server.AcceptTcpClient().GetStream();
+            m_Peer.ReadTimeout = 5000;
+            Request<CSPlayerInfo>("player.get.info");
+            SignIn(level);
+            RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureMain && GameEntry.UI.HasUIForm(1000, "Default"));
+        }
+
         public GameObject Root { get; private set; }
 
         public void Dispose()
         {
             UnityEngine.Object.DestroyImmediate(Root);
             m_Server.Stop();
+            if (m_Versions != null)
+            {
+                m_Versions.Stop();
+            }
         }
 
         /// <summary>
@@ -113,10 +141,23 @@ namespace GameClient.Tests
         }
 
         /// <summary>
-        /// The next frame the game sent: its route and body.
+        /// The message of the nth frame that the game server stand-in's replies file lists under
+        /// this route.
+        /// </summary>
+        public static T Example<T>(string route, int nth = 0)
+        {
+            string replies = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.dataPath), "stubs/GameServer/replies.json"));
+            JsonElement body = JsonDocument.Parse(replies).RootElement.GetProperty(route).GetProperty("replies")[nth].GetProperty("body");
+            return body.Deserialize<T>(new JsonSerializerOptions { IncludeFields = true, PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate });
+        }
+
+        /// <summary>
+        /// The next frame the game sent, once frames have run until it is there: its route and
+        /// body.
         /// </summary>
         public T Request<T>(string expectedRoute)
         {
+            RunUntil(() => m_Peer.DataAvailable);
             BinaryReader reader = new BinaryReader(m_Peer);
             byte[] header = reader.ReadBytes(6);
             int length = (header[0] << 24) | (header[1] << 16) | (header[2] << 8) | header[3];

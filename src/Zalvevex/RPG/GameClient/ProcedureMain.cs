@@ -23,6 +23,7 @@ namespace Zalvevex.RPG.GameClient
             base.OnEnter(procedureOwner);
             m_Owner = procedureOwner;
             GameEntry.Event.Subscribe(EventId.ChapterStageSelect, OnChapterStageSelect);
+            GameEntry.Event.Subscribe(EventId.EnterTeamBattleMember, OnEnterTeamBattleMember);
             GameEntry.Event.Subscribe(EventId.ToGashapon, OnToGashapon);
             if (MainSceneController.instance != null)
             {
@@ -36,6 +37,7 @@ namespace Zalvevex.RPG.GameClient
         {
             GameEntry.Event.Unsubscribe(EventId.ToGashapon, OnToGashapon);
             GameEntry.Event.Unsubscribe(EventId.ChapterStageSelect, OnChapterStageSelect);
+            GameEntry.Event.Unsubscribe(EventId.EnterTeamBattleMember, OnEnterTeamBattleMember);
             base.OnLeave(procedureOwner, isShutdown);
         }
 
@@ -49,17 +51,33 @@ namespace Zalvevex.RPG.GameClient
         }
 
         /// <summary>
-        /// A chapter's stage chosen ("chapterId,phaseId"): its battle starts at its first stage,
-        /// against the phase's monster group.
+        /// A chapter's stage chosen ("chapterId,phaseId").
         /// </summary>
         private void OnChapterStageSelect(object sender, GameEventArgs e)
         {
-            string chapterData = ((CommonEventArgs)e).stringData;
+            EnterBattle(((CommonEventArgs)e).stringData, GameEnum.BATTLE.PVE);
+        }
+
+        /// <summary>
+        /// The team fight's reply, to the leader who started it or to a member: the team's stage.
+        /// </summary>
+        private void OnEnterTeamBattleMember(object sender, GameEventArgs e)
+        {
+            PVETeamData team = GameEntry.Data.PVETeam;
+            EnterBattle(team.ChapterId + "," + team.PhaseId, GameEnum.BATTLE.TEAM);
+        }
+
+        /// <summary>
+        /// The battle of a stage ("chapterId,phaseId") starts at its first stage, against the
+        /// phase's monster group.
+        /// </summary>
+        private void EnterBattle(string chapterData, GameEnum.BATTLE battleType)
+        {
             PhaseModel phaseModel = GameEntry.Model.getModel<PhaseModel>("phase", int.Parse(chapterData.Split(',')[1]));
             m_Owner.SetData<VarString>("ChapterData", chapterData);
             m_Owner.SetData<VarString>("RoundData", phaseModel.getMonster());
             m_Owner.SetData<VarInt>("CurrentStageId", 0);
-            GameEntry.Data.BattleData.BattleType = (int)GameEnum.BATTLE.PVE;
+            GameEntry.Data.BattleData.BattleType = (int)battleType;
             GameEntry.Data.BattleData.OnPos.Clear();
             GameEntry.UI.CloseAllUIForm();
             ChangeState<ProcedureChangeStage>(m_Owner);
