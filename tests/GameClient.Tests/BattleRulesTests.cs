@@ -222,5 +222,51 @@ namespace GameClient.Tests
                 Assert.False(GameEntry.Entity.HasEntity(1));
             }
         }
+
+        [Fact]
+        public void AnActionsResultWaitsUnderItsSequence()
+        {
+            using (TestGame game = new TestGame())
+            {
+                int fired = 0;
+                GameEntry.Event.Subscribe(EventId.BattleActionResponse, (s, e) => fired = ((CommonEventArgs)e).intData);
+
+                game.Reply("battle.action", TestGame.Example<SCBattleAction>("battle.action"));
+
+                Assert.Equal(2, GameEntry.Data.BACProtos[3].crystalCost);
+                Assert.Equal(3, fired);
+            }
+        }
+
+        [Fact]
+        public void TheLeadersTargetChoiceWaitsForTheFighterItIsFor()
+        {
+            using (TestGame game = new TestGame())
+            {
+                bool chosen = false;
+                GameEntry.Event.Subscribe(EventId.LeaderChooseTarget, (s, e) => chosen = true);
+
+                game.Reply("battle.choose.targets", TestGame.Example<SCChooseTargets>("battle.choose.targets"));
+
+                Assert.Equal(11, GameEntry.Data.ChooseTargetData.SourceId);
+                Assert.Equal(1, ((CommonEventArgs)GameEntry.Data.BattleProtos["ChooseTarget11"]).intData);
+                Assert.True(chosen);
+            }
+        }
+
+        [Fact]
+        public void AnAiChangeHandsAFighterToAnotherPlayer()
+        {
+            using (TestGame game = new TestGame())
+            {
+                bool changed = false;
+                GameEntry.Event.Subscribe(EventId.AiChange, (s, e) => changed = true);
+
+                game.Reply("battle.ai.change", TestGame.Example<PBBattleInfo>("battle.ai.change"));
+
+                Assert.Equal("20002", GameEntry.Data.BattleData.SelfHeros[0].AiPlayer);
+                Assert.True(changed);
+            }
+        }
     }
 }
