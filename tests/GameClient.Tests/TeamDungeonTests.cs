@@ -10,7 +10,7 @@ using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 namespace GameClient.Tests
 {
     /// <summary>
-    /// The team dungeon: its chapters, a team joined, the team's lobby and invitations.
+    /// The team dungeon: its chapters, a team joined, the team's lobby and fight, and invitations.
     /// </summary>
     public class TeamDungeonTests
     {
