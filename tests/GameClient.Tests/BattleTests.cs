@@ -1,13 +1,10 @@
 using System;
 using System.IO;
-using BehaviorDesigner.Runtime;
 using Player;
 using UnityEngine;
 using Entity = UnityGameFramework.Runtime.Entity;
-using ShowEntitySuccessEventArgs = UnityGameFramework.Runtime.ShowEntitySuccessEventArgs;
 using Xunit;
 using Zalvevex.RPG.GameClient;
-using Zalvevex.RPG.GameClient.Behavior;
 using EventId = Zalvevex.RPG.GameClient.EventId;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
 
@@ -56,14 +53,14 @@ namespace GameClient.Tests
 
         /// <summary>
         /// The battle scene's objects: the stage's scenery, the fighters' marks, the camera, the
-        /// black page, and the fighters' bar in the UI.
+        /// black page, and the fighters' bar in the UI. The caller destroys the scene's root.
         /// </summary>
-        private void BuildBattleScene()
+        internal static GameObject BuildBattleScene()
         {
-            m_Scene = new GameObject("BattleScene");
+            GameObject scene = new GameObject("BattleScene");
             foreach (string path in new[] { "stage/1", "stage/2", "stage/3", "stance", "StancePos", "Own_01", "Enemy_01", "CameraPos", "Camera/MainCamera", "ScreenBlack" })
             {
-                LaunchScene.Child(m_Scene, path);
+                LaunchScene.Child(scene, path);
             }
 
             GameObject.Find("Own_01").transform.position = new Vector3(-5f, 0f, 0f);
@@ -74,6 +71,7 @@ namespace GameClient.Tests
             GameObject.Find("Camera").AddComponent<CameraController>();
             GameObject.Find("ScreenBlack").AddComponent<ScreenBlackPage>();
             new GameObject("selfBar").transform.SetParent(GameEntry.UI.InstanceRoot);
+            return scene;
         }
 
         private static CharacterInBattle Fighter(int entityId)
@@ -85,7 +83,7 @@ namespace GameClient.Tests
         [Fact]
         public void ChoosingAStageEntersItAndShowsBothSides()
         {
-            BuildBattleScene();
+            m_Scene = BuildBattleScene();
 
             GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
             TestGame.RunUntil(() => GameEntry.Procedure.CurrentProcedure is ProcedureBattleUseSkill);
@@ -112,22 +110,9 @@ namespace GameClient.Tests
         [Fact]
         public void AnAutoFighterStartsChoosesItsSkillAndEndsItsTurn()
         {
-            BuildBattleScene();
-            // The hero's behaviour, as its asset holds it: choose the skill, then the plain
-            // attack's branch.
-            SharedInt chosen = new SharedInt();
-            ExternalBehavior behavior = new ExternalBehavior();
-            behavior.Tasks.Add(new IsAuto { EntityId = new SharedInt { Value = 1 }, ChosenSkillIndex = chosen });
-            behavior.Tasks.Add(new IsEnergyEnough { EntityId = new SharedInt { Value = 1 }, ChosenSkillIndex = chosen, myIndex = 1 });
-            GameEntry.Event.Subscribe(UnityGameFramework.Runtime.EventId.ShowEntitySuccess, (s, e) =>
-            {
-                ShowEntitySuccessEventArgs ne = (ShowEntitySuccessEventArgs)e;
-                if (ne.Entity.Id == 1)
-                {
-                    ne.Entity.GetComponent<BehaviorTree>().ExternalBehavior = behavior;
-                }
-            });
+            m_Scene = BuildBattleScene();
 
+            // The hero runs the tree that its "herocommon" row names (Hero_Normal).
             GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
             TestGame.RunUntil(() => Received("battle.action.end") != null);
 
@@ -136,14 +121,13 @@ namespace GameClient.Tests
             // Three crystals pay for the skill in slot 2; the server answers with the plain attack.
             Assert.Contains("\"skillId\":99102,\"source\":1", Received("battle.choose.skill"));
             Assert.Equal(99101, GameEntry.Data.ChooseSkillData.SkillId);
-            Assert.Equal(1, chosen.Value);
             Assert.Contains("\"SkillId\":99101,\"Source\":1", Received("battle.action.end"));
         }
 
         [Fact]
         public void ClearingTheLastStageEndsTheBattleWithItsResult()
         {
-            BuildBattleScene();
+            m_Scene = BuildBattleScene();
             int endEvents = 0;
             bool won = false;
             GameEntry.Event.Subscribe(EventId.EndBattleResponse, (s, e) =>
