@@ -163,16 +163,24 @@ namespace GameClient.Tests
         }
 
         [Fact]
-        public void TheLaddersPushesAfterThePlayersDataFillItsDataAndARankRewardLightsThePvpDot()
+        public void TheLaddersPushesFillItsDataAndARankRewardLightsTheMainScreensPvpDot()
         {
-            using (new StartedGame())
+            using (TestGame game = new TestGame(12))
             {
-                // The player's PVP power (4) is below what lights the dot by itself (5).
-                RunUntil(() => GameEntry.Data.ChallengeReports.Reports.Count == 2 && Find("UI_Main/Functions/PVP/RedDot").activeSelf);
+                Assert.False(Find("UI_Main/Functions/PVP/RedDot").activeSelf);
+                SCChallengeViewFightResults reports = new SCChallengeViewFightResults();
+                reports.results.Add(new PBChallengeFightResult());
 
+                game.Reply("challenge.tip", new SCChallengeTip { rankReward = true });
+                game.Reply("challenge.list", new SCChallengeList { currentRank = 7, lockStart = 100, lockEnd = 200 });
+                game.Reply("challenge.view.fight.results", reports);
+
+                Assert.True(Find("UI_Main/Functions/PVP/RedDot").activeSelf);
                 Assert.True(GameEntry.Data.ChallengeTipData.Rankreward);
                 Assert.False(GameEntry.Data.ChallengeTipData.ScoreReward);
                 Assert.Equal(7, GameEntry.Data.ChallengeMisc.CurrentRank);
+                Assert.Equal(200, GameEntry.Data.ChallengeMisc.LockEnd);
+                Assert.Single(GameEntry.Data.ChallengeReports.Reports);
             }
         }
 
