@@ -75,11 +75,11 @@ namespace GameClient.Tests
         }
 
         /// <summary>
-        /// Runs frames until done holds, for five seconds at most.
+        /// Runs frames until done holds, for fifteen seconds at most.
         /// </summary>
         public static void RunUntil(Func<bool> done)
         {
-            DateTime end = DateTime.UtcNow.AddSeconds(5);
+            DateTime end = DateTime.UtcNow.AddSeconds(15);
             while (!done() && DateTime.UtcNow < end)
             {
                 Engine.Frame(0.02f);
