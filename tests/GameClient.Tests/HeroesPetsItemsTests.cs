@@ -73,8 +73,9 @@ namespace GameClient.Tests
                 Console.SetOut(console);
             }
         }
+
         [Fact]
-        public void ASummonBeforeATypeIsChosenAsksForTypeZeroAndLaterOnesForTheTypeChosen()
+        public void ASummonBeforeATypeIsChosenAsksForTypeZeroLaterOnesForTheTypeChosenAndARefusalResetsTheScreen()
         {
             using (TestGame game = new TestGame())
             {
@@ -93,29 +94,12 @@ namespace GameClient.Tests
 
                 Click("UI_Gashapon/Show/Type2/Button");
                 Assert.Equal(2, game.Request<CSHeroExtract>("hero.extract").Type);
-                GameEntry.Event.FireNow(this, new CommonEventArgs((int)EventId.TutorialActionResponse, sure));
-                Assert.Equal(2, game.Request<CSHeroExtract>("hero.extract").Type);
-            }
-        }
-
-        [Fact]
-        public void ASummonRefusedByTheServerResetsTheSummonScreen()
-        {
-            using (TestGame game = new TestGame())
-            {
-                PBPlayerInfo info = new PBPlayerInfo { UserId = "10001", level = 12 };
-                info.Leader.Add(new PBHeroInfo { Id = "L1", Tid = 1, SkinId = 1, Level = 12 });
-                info.Items.Add(new PBItemInfo { Tid = 1020001, Count = 3 });
-                game.Reply("player.get.info", info);
-                GameEntry.UI.OpenUIForm(UIFormId.GashaponForm, "Assets/Main/Prefabs/UI/UI_Gashapon.prefab", "Default");
-                Wait(0.3f);
-
-                Click("UI_Gashapon/Show/Type1/Button");
-                Assert.Equal(1, game.Request<CSHeroExtract>("hero.extract").Type);
                 Assert.False(Find("UI_Gashapon/ActiveShow").activeSelf);
                 game.ReplyError("hero.extract");
                 Assert.True(Find("UI_Gashapon/ActiveShow").activeSelf);
                 Assert.False(Find("UI_Gashapon/Result").activeSelf);
+                GameEntry.Event.FireNow(this, new CommonEventArgs((int)EventId.TutorialActionResponse, sure));
+                Assert.Equal(2, game.Request<CSHeroExtract>("hero.extract").Type);
             }
         }
 
