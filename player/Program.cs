@@ -1,9 +1,11 @@
 // The Unity host's part (Unity is not here): builds the launch scene, runs the frame loop, and
 // takes the player's hands and eyes from standard input: show, click <path>, type <path> <text>,
 // open <form id> <prefab asset path> [text], quit. Paths are below "UI Root", as `show` prints
-// them. An exception thrown by a command's script is logged, as Unity logs it, and the game goes on.
+// them: a child that shares its name with siblings is named with its place among them, from 1
+// (`Grid/TaskItem#2/Accept`). An exception thrown by a command's script is logged, as Unity logs it, and the game goes on.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
 using GameEntry = Zalvevex.RPG.GameClient.GameEntry;
@@ -91,7 +93,7 @@ namespace Player
 
                     break;
                 case "click":
-                    Transform target = parts.Length > 1 ? uiRoot.Find(parts[1]) : null;
+                    Transform target = parts.Length > 1 ? Find(uiRoot, parts[1]) : null;
                     if (target == null || !target.gameObject.activeInHierarchy)
                     {
                         Console.WriteLine("no active widget at '" + (parts.Length > 1 ? parts[1] : string.Empty) + "'");
@@ -103,7 +105,7 @@ namespace Player
 
                     break;
                 case "type":
-                    Transform field = parts.Length > 2 ? uiRoot.Find(parts[1]) : null;
+                    Transform field = parts.Length > 2 ? Find(uiRoot, parts[1]) : null;
                     UIInput input = field == null || !field.gameObject.activeInHierarchy ? null : field.GetComponent<UIInput>();
                     if (input == null)
                     {
@@ -137,16 +139,69 @@ namespace Player
             return true;
         }
 
+        /// <summary>
+        /// The object at this path, as `show` prints it, or null.
+        /// </summary>
+        private static Transform Find(Transform uiRoot, string path)
+        {
+            Transform current = uiRoot;
+            foreach (string part in path.Split('/'))
+            {
+                int mark = part.LastIndexOf('#');
+                int place;
+                if (mark < 0 || !int.TryParse(part.Substring(mark + 1), out place))
+                {
+                    current = current.Find(part);
+                }
+                else
+                {
+                    Transform found = null;
+                    foreach (Transform child in current)
+                    {
+                        if (child.name == part.Substring(0, mark) && --place == 0)
+                        {
+                            found = child;
+                            break;
+                        }
+                    }
+
+                    current = found;
+                }
+
+                if (current == null)
+                {
+                    return null;
+                }
+            }
+
+            return current;
+        }
+
         private static void Show(Transform transform, string path)
         {
+            Dictionary<string, int> counts = new Dictionary<string, int>();
             foreach (Transform child in transform)
             {
+                int count;
+                counts[child.name] = counts.TryGetValue(child.name, out count) ? count + 1 : 1;
+            }
+
+            Dictionary<string, int> places = new Dictionary<string, int>();
+            foreach (Transform child in transform)
+            {
+                int place;
+                places[child.name] = place = places.TryGetValue(child.name, out place) ? place + 1 : 1;
                 if (!child.gameObject.activeInHierarchy)
                 {
                     continue;
                 }
 
                 string childPath = path + "/" + child.name;
+                if (counts[child.name] > 1)
+                {
+                    childPath += "#" + place;
+                }
+
                 string state = string.Empty;
                 UILabel label = child.GetComponent<UILabel>();
                 UIInput input = child.GetComponent<UIInput>();

@@ -159,7 +159,7 @@ public class CompressUtils
     public static MemoryStream DecompressZlibStream(Stream stream, int capacity = 0, bool leaveOpen = true)
     {
         stream.Seek(0, SeekOrigin.Begin);
-        ZlibStream decompressionStream = new ZlibStream(stream, CompressionMode.Decompress);
+        ZlibStream decompressionStream = new ZlibStream(stream, CompressionMode.Decompress, leaveOpen);
 
         byte[] buffer = new byte[1024 * 4];
         MemoryStream outBuffer = new MemoryStream(capacity);

@@ -20,6 +20,8 @@ public partial class SDKController
 
     private string m_ChatSession;
 
+    private const float RetrySeconds = 5f;
+
     /// <summary>
     /// Asks the game server for a chat session (CreateChatSessionHandler takes the reply).
     /// </summary>
@@ -38,12 +40,13 @@ public partial class SDKController
     }
 
     /// <summary>
-    /// No session was issued: asks for one again.
+    /// No session was issued: asks for one again after RetrySeconds of game time, as a retrying
+    /// service does.
     /// </summary>
     public void TryCreateSession()
     {
         m_ChatSession = null;
-        CreateSession();
+        SDKReceiver.Post(CreateSession, RetrySeconds);
     }
 
     public void SendChatMessage(string message)

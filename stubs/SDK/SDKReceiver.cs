@@ -1,7 +1,8 @@
 // Stand-in for the native SDK bridge's object in the scene (the device's SDKs are not here): the
 // native side's calls to the game (UnitySendMessage) reach it and run on the main thread in the
-// next frame.
+// next frame, or after a wait.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -22,6 +23,20 @@ public class SDKReceiver : MonoBehaviour
         }
 
         s_Instance.m_Calls.Add(call);
+    }
+
+    /// <summary>
+    /// Runs the call after that many seconds of game time.
+    /// </summary>
+    public static void Post(Action call, float seconds)
+    {
+        Post(() => s_Instance.StartCoroutine(After(seconds, call)));
+    }
+
+    private static IEnumerator After(float seconds, Action call)
+    {
+        yield return new WaitForSeconds(seconds);
+        call();
     }
 
     private void Update()

@@ -9,13 +9,16 @@ namespace GameClient.Tests
         private static readonly byte[] Raw = Encoding.UTF8.GetBytes(new string('a', 5000) + "tail");
 
         [Fact]
-        public void EachFormatRestoresWhatItCompressed()
+        public void EachFormatRestoresWhatItCompressedAndLeavesTheCallersStreamOpenWhenAsked()
         {
             Assert.Equal(Raw, CompressUtils.Decompress(CompressUtils.Compress(Raw)));
             Assert.Equal(Raw, CompressUtils.DecompressDeflate(CompressUtils.CompressDeflate(Raw)));
             byte[] zlib = CompressUtils.CompressZlib(Raw);
             Assert.True(zlib.Length < Raw.Length);
             Assert.Equal(Raw, CompressUtils.DecompressZlib(zlib));
+            MemoryStream caller = new MemoryStream(zlib);
+            Assert.Equal(Raw, CompressUtils.DecompressZlibStream(caller, 0, true).ToArray());
+            Assert.True(caller.CanRead);
         }
 
         [Theory]

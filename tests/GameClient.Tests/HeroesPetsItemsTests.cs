@@ -75,7 +75,7 @@ namespace GameClient.Tests
         }
 
         [Fact]
-        public void ASummonBeforeATypeIsChosenAsksForTypeZeroLaterOnesForTheTypeChosenAndARefusalResetsTheScreen()
+        public void ASummonBeforeATypeIsChosenAsksForTypeZeroLaterOnesForTheTypeChosenAndARefusalOrALostServerResetsTheScreen()
         {
             using (TestGame game = new TestGame())
             {
@@ -100,6 +100,13 @@ namespace GameClient.Tests
                 Assert.False(Find("UI_Gashapon/Result").activeSelf);
                 GameEntry.Event.FireNow(this, new CommonEventArgs((int)EventId.TutorialActionResponse, sure));
                 Assert.Equal(2, game.Request<CSHeroExtract>("hero.extract").Type);
+
+                // The server has gone: the next summon is refused at once.
+                game.ReplyError("hero.extract");
+                game.Hangup();
+                Click("UI_Gashapon/Show/Type2/Button");
+                Engine.Frame(0f);
+                Assert.True(Find("UI_Gashapon/ActiveShow").activeSelf);
             }
         }
 

@@ -168,10 +168,13 @@ namespace GameClient.Tests
                 GameEntry.Event.TimeEvent.SubTimeUpdatescribe(3, (s, e) => updates.Add(((CommonEventArgs)e).stringData));
                 GameEntry.Event.TimeEvent.SubTimeEndscribe(3, (s, e) => ends.Add(((CommonEventArgs)e).objectData));
 
-                // 90 seconds on the server clock, in milliseconds.
+                // 90.5 seconds on the server clock, in milliseconds: a begun second counts.
                 GameEntry.Event.TimeEvent.ResetUpdateTimes(3, 1000000000000 + 90500);
                 Engine.Frame(0.02f);
-                Assert.Equal("1D_UI_Common_Min 30D_UI_Common_Second", updates[updates.Count - 1]);
+                Assert.Equal("1D_UI_Common_Min 31D_UI_Common_Second", updates[updates.Count - 1]);
+                GameEntry.Data.Time.serverTime = 1000000000000 + 89501;
+                Engine.Frame(0.02f);
+                Assert.Equal("1D_UI_Common_Second", updates[updates.Count - 1]);
                 Assert.Empty(ends);
 
                 GameEntry.Data.Time.serverTime = 1000000000000 + 90500;

@@ -168,6 +168,21 @@ namespace GameClient.Tests
         private void Send(byte[] frame)
         {
             m_Peer.Write(frame);
+            Settle();
+        }
+
+        /// <summary>
+        /// Closes the connection, as the server does when it stops, and runs frames while the
+        /// game hears of it.
+        /// </summary>
+        public void Hangup()
+        {
+            m_Peer.Close();
+            Settle();
+        }
+
+        private static void Settle()
+        {
             int frames = 0;
             DateTime until = DateTime.UtcNow.AddMilliseconds(100);
             RunUntil(() => ++frames > 10 && DateTime.UtcNow > until);

@@ -36,9 +36,10 @@ namespace GameFramework.Event
         {
             for (int i = 0; i < dataKeyList.Count; i++)
             {
-                // Stored values are absolute end times in milliseconds, as currentGlobalTime; the
-                // difference gives whole seconds left. Example: end 61000, clock 1000 gives 60.
-                leftSeconds = (dataPool[dataKeyList[i]] - (long)Zalvevex.RPG.GameClient.GameEntry.Data.Time.currentGlobalTime) / 1000;
+                // Stored values are absolute end times in milliseconds, as currentGlobalTime; a
+                // begun second counts as left, so the end fires when the end time is reached.
+                // Example: end 61000, clock 1000 gives 60; clock 60001 gives 1.
+                leftSeconds = (dataPool[dataKeyList[i]] - (long)Zalvevex.RPG.GameClient.GameEntry.Data.Time.currentGlobalTime + 999) / 1000;
                 if (leftSeconds > 0)
                 {
                     m_TimeUpdateEventPool.Fire(dataKeyList[i], new Zalvevex.RPG.GameClient.CommonEventArgs(dataKeyList[i], string.Format("{0}", CommonUtils.TimeSpanDesc(leftSeconds))));

@@ -203,6 +203,11 @@ namespace Zalvevex.RPG.GameClient
                     Array.Copy(frame, 2 + routeLength, body, 0, body.Length);
                     m_Received.Enqueue(new KeyValuePair<string, byte[]>(route, body));
                 }
+
+                if (m_Client == client)
+                {
+                    Log.Warning("Game server {0}:{1} closed the connection.", host, port);
+                }
             }
             catch (Exception e)
             {
@@ -210,6 +215,11 @@ namespace Zalvevex.RPG.GameClient
                 {
                     Log.Error("Game server {0}:{1}: {2}", host, port, e.Message);
                 }
+            }
+
+            if (m_Client == client)
+            {
+                m_Connected = false;
             }
         }
 
