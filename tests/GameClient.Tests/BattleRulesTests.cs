@@ -255,17 +255,29 @@ namespace GameClient.Tests
         }
 
         [Fact]
-        public void AnAiChangeHandsAFighterToAnotherPlayer()
+        public void AnAiChangeHandsAShownFighterToAnotherPlayer()
         {
-            using (TestGame game = new TestGame())
+            using (TestGame game = new TestGame(12))
             {
-                bool changed = false;
-                GameEntry.Event.Subscribe(EventId.AiChange, (s, e) => changed = true);
+                GameObject scene = BattleTests.BuildBattleScene();
+                try
+                {
+                    GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
+                    game.Request<CSEnterChapterBattle>("battle.enter.phase");
+                    game.Reply("battle.enter.phase", TestGame.Example<PBBattleInfo>("battle.enter.phase"));
+                    TestGame.RunUntil(() => GameEntry.Entity.HasEntity(1));
+                    CharacterInBattle hero = (CharacterInBattle)GameEntry.Entity.GetEntity(1).Logic;
+                    Assert.Equal("10001", hero.aiplayer);
 
-                game.Reply("battle.ai.change", TestGame.Example<PBBattleInfo>("battle.ai.change"));
+                    game.Reply("battle.ai.change", TestGame.Example<PBBattleInfo>("battle.ai.change"));
 
-                Assert.Equal("20002", GameEntry.Data.BattleData.SelfHeros[0].AiPlayer);
-                Assert.True(changed);
+                    Assert.Equal("20002", GameEntry.Data.BattleData.SelfHeros[0].AiPlayer);
+                    Assert.Equal("20002", hero.aiplayer);
+                }
+                finally
+                {
+                    Object.DestroyImmediate(scene);
+                }
             }
         }
     }

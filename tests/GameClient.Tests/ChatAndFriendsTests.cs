@@ -167,7 +167,7 @@ namespace GameClient.Tests
         }
 
         [Fact]
-        public void FriendRowsShowTheOnlineStateAndHandTheirButtonsOperationOn()
+        public void FriendRowsShowTheOnlineStateAndFlagAndHandTheirButtonsOperationOn()
         {
             using (TestGame game = new TestGame())
             {
@@ -181,9 +181,10 @@ namespace GameClient.Tests
                 applyItem.SetDelegate((id, operation) => operations.Add(id + " " + operation));
 
                 FriendData online = new FriendData();
-                online.Update(new PBFriendInfo { id = "20002", online = true });
+                online.Update(new PBFriendInfo { id = "20002", online = true, country = "US" });
                 friendItem.UpdateItem(online, false);
                 Assert.Equal("D_UI_Friends_Online", Text("FriendItem/Time"));
+                Assert.Equal("Flag_US", Find("FriendItem/Flag/Icon").GetComponent<UISprite>().spriteName);
                 Assert.True(Find("FriendItem/Apply").activeSelf);
                 Click("FriendItem/Apply");
                 Click("FriendItem/Head");
@@ -197,6 +198,7 @@ namespace GameClient.Tests
 
                 applyItem.UpdateItem(online);
                 Assert.False(Find("FriendApplyItem/Time").activeSelf);
+                Assert.Equal("Flag_US", Find("FriendApplyItem/Flag/Icon").GetComponent<UISprite>().spriteName);
                 Click("FriendApplyItem/Agree");
                 Click("FriendApplyItem/Refuse");
                 Click("FriendApplyItem/Head");

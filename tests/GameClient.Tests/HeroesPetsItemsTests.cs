@@ -334,7 +334,7 @@ namespace GameClient.Tests
                 heroList.itemCount = 1;
 
                 Assert.True(heroList.transform.Find("0/0/InBattle").gameObject.activeSelf);
-                Assert.True(heroList.transform.Find("0/0/m_Recommended").gameObject.activeSelf);
+                Assert.True(heroList.transform.Find("0/0/Recommended").gameObject.activeSelf);
                 Assert.Equal(new Vector3(0.8f, 0.8f, 0.8f), heroList.transform.Find("0/0").localScale);
                 Object.DestroyImmediate(friendList.gameObject);
                 Object.DestroyImmediate(heroList.gameObject);

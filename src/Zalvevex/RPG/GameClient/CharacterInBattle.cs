@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using BehaviorDesigner.Runtime;
+using GameFramework.Event;
 using UnityEngine;
 using UnityGameFramework.Runtime;
 
@@ -147,6 +148,8 @@ namespace Zalvevex.RPG.GameClient
                 }
             }
 
+            GameEntry.Event.Subscribe(EventId.AiChange, OnAiChange);
+
             // The tree waits, switched off, until the fighter's turn.
             m_BehaviorTree = GetComponent<BehaviorTree>() ?? gameObject.AddComponent<BehaviorTree>();
             m_BehaviorTree.enabled = false;
@@ -161,7 +164,25 @@ namespace Zalvevex.RPG.GameClient
         protected internal override void OnHide(object userData)
         {
             m_BehaviorTree.OnBehaviorEnd -= OnAIEnd;
+            GameEntry.Event.Unsubscribe(EventId.AiChange, OnAiChange);
+
             base.OnHide(userData);
+        }
+
+        /// <summary>
+        /// A hero handed to another player's client (or back): the owner is taken from the battle
+        /// data, where this side's fighter of entity id n is at Pos n, and the other's at n - 10.
+        /// </summary>
+        private void OnAiChange(object sender, GameEventArgs e)
+        {
+            BattleData battleData = GameEntry.Data.BattleData;
+            foreach (BattleHero hero in EntityId > 10 ? battleData.BattleHeros : battleData.SelfHeros)
+            {
+                if (hero.Pos == (EntityId > 10 ? EntityId - 10 : EntityId))
+                {
+                    aiplayer = hero.AiPlayer;
+                }
+            }
         }
 
         /// <summary>
@@ -251,6 +272,7 @@ namespace Zalvevex.RPG.GameClient
         {
             RefreshHp(hero.Hp);
             Crystal = hero.Crystal;
+            aiplayer = hero.AiPlayer;
             skilldatas = hero.Skills;
         }
 
