@@ -18,8 +18,9 @@ namespace Player
 
         /// <summary>
         /// Builds the scene: a root holding GameEntry, with one child per component that
-        /// GameEntry looks up, and the loading screen with its message box. resourceUrl points
-        /// the network component at the version service.
+        /// GameEntry looks up, the loading screen with its message box, and the split-screen chat
+        /// (ChatService, with its own UI root). resourceUrl points the network component at the
+        /// version service.
         /// </summary>
         public static GameObject Build(string resourceUrl)
         {
@@ -34,7 +35,7 @@ namespace Player
             procedure.EntranceProcedureTypeName = typeof(ProcedureCheckVersion).FullName;
             Add<ResourceComponent>(root, "Resource");
             Add<SoundComponent>(root, "Sound");
-            Set(Add<UIComponent>(root, "UI"), "m_InstanceRoot", Child(root, "UI Root").transform);
+            Set(Add<UIComponent>(root, "UI"), "m_InstanceRoot", Child(root, "UI Root").AddComponent<UIRoot>().transform);
             Add<DataTableComponent>(root, "DataTable");
             Add<SettingComponent>(root, "Setting");
             Add<WebRequestComponent>(root, "WebRequest");
@@ -77,6 +78,10 @@ namespace Player
             GameObject flower = Child(root, "UI Root/SunFlowerPage/Flower");
             flower.SetActive(false);
             Set(flower.transform.parent.gameObject.AddComponent<SunFlowerPage>(), "m_Flower", flower);
+
+            GameObject chat = Prefab.Build("Assets/Main/Prefabs/ChatService.prefab");
+            chat.transform.SetParent(root.transform);
+            chat.SetActive(true);
 
             root.AddComponent<GameEntry>();
             return root;

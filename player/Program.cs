@@ -1,7 +1,8 @@
 // The Unity host's part (Unity is not here): builds the launch scene, runs the frame loop, and
 // takes the player's hands and eyes from standard input: show, click <path>, type <path> <text>,
-// open <form id> <prefab asset path> [text], quit. Paths are below "UI Root", as `show` prints
-// them: a child that shares its name with siblings is named with its place among them, from 1
+// open <form id> <prefab asset path> [text], rotate <portrait|landscape>, quit. Paths are below
+// "UI Root", as `show` prints them (the split-screen chat, ChatService, has its own UI root, and
+// its paths begin with its name): a child that shares its name with siblings is named with its place among them, from 1
 // (`Grid/TaskItem#2/Accept`). An exception thrown by a command's script is logged, as Unity logs it, and the game goes on.
 using System;
 using System.Collections.Concurrent;
@@ -91,6 +92,29 @@ namespace Player
                         }
                     }
 
+                    foreach (Transform other in uiRoot.parent)
+                    {
+                        Transform ownRoot = other.Find("UI Root");
+                        if (other != uiRoot && ownRoot != null && ownRoot.gameObject.activeInHierarchy)
+                        {
+                            Console.WriteLine("== " + other.name);
+                            Show(ownRoot, other.name);
+                        }
+                    }
+
+                    break;
+                case "rotate":
+                    // The device turned: the game follows where its autorotate switches allow.
+                    if (parts.Length > 1 && parts[1] == "portrait" && Screen.autorotateToPortrait)
+                    {
+                        Screen.orientation = ScreenOrientation.Portrait;
+                    }
+                    else if (parts.Length > 1 && parts[1] == "landscape" && (Screen.autorotateToLandscapeLeft || Screen.autorotateToLandscapeRight))
+                    {
+                        Screen.orientation = Screen.autorotateToLandscapeLeft ? ScreenOrientation.LandscapeLeft : ScreenOrientation.LandscapeRight;
+                    }
+
+                    Console.WriteLine("orientation: " + Screen.orientation);
                     break;
                 case "click":
                     Transform target = parts.Length > 1 ? Find(uiRoot, parts[1]) : null;
@@ -132,7 +156,7 @@ namespace Player
 
                     break;
                 default:
-                    Console.WriteLine("commands: show, click <path>, type <path> <text>, open <form id> <prefab asset path> [text], quit");
+                    Console.WriteLine("commands: show, click <path>, type <path> <text>, open <form id> <prefab asset path> [text], rotate <portrait|landscape>, quit");
                     break;
             }
 
@@ -144,9 +168,21 @@ namespace Player
         /// </summary>
         private static Transform Find(Transform uiRoot, string path)
         {
-            Transform current = uiRoot;
-            foreach (string part in path.Split('/'))
+            List<string> parts = new List<string>(path.Split('/'));
+            Transform other = uiRoot.Find(parts[0]) == null ? uiRoot.parent.Find(parts[0]) : null;
+            Transform current = other == null ? uiRoot : other.Find("UI Root");
+            if (other != null)
             {
+                parts.RemoveAt(0);
+            }
+
+            foreach (string part in parts)
+            {
+                if (current == null)
+                {
+                    return null;
+                }
+
                 int mark = part.LastIndexOf('#');
                 int place;
                 if (mark < 0 || !int.TryParse(part.Substring(mark + 1), out place))
@@ -166,11 +202,6 @@ namespace Player
                     }
 
                     current = found;
-                }
-
-                if (current == null)
-                {
-                    return null;
                 }
             }
 

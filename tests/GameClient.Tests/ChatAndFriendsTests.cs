@@ -167,6 +167,43 @@ namespace GameClient.Tests
         }
 
         [Fact]
+        public void TheSplitChatShowsTheWorldChannelWhileTheDeviceIsUprightOnceChatIsOpenAtThePlayersLevel()
+        {
+            try
+            {
+                using (new TestGame(3))
+                {
+                    Player.Program.Run(GameEntry.UI.InstanceRoot, "rotate portrait");
+                    Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
+                }
+
+                using (new TestGame(12))
+                {
+                    Transform uiRoot = GameEntry.UI.InstanceRoot;
+                    Transform chat = uiRoot.parent.Find("ChatService/UI Root");
+                    Player.Program.Run(uiRoot, "rotate portrait");
+                    Frames();
+                    Assert.True(chat.gameObject.activeSelf);
+                    Assert.Equal("D_UI_Chat_System", chat.Find("Tabs/System/name").GetComponent<UILabel>().text);
+
+                    Player.Program.Run(uiRoot, "type ChatService/Input hello below");
+                    Player.Program.Run(uiRoot, "click ChatService/Send");
+                    Frames();
+                    ChatItem row = chat.Find("ScrollView/Table").GetComponentsInChildren<ChatItem>().Last();
+                    Assert.Equal("Aria: hello below", row.nameLabel.text + ": " + row.msgLabel.text);
+
+                    Player.Program.Run(uiRoot, "rotate landscape");
+                    Frames();
+                    Assert.False(chat.gameObject.activeSelf);
+                }
+            }
+            finally
+            {
+                Screen.orientation = ScreenOrientation.LandscapeLeft;
+            }
+        }
+
+        [Fact]
         public void FriendRowsShowTheOnlineStateAndFlagAndHandTheirButtonsOperationOn()
         {
             using (TestGame game = new TestGame())
