@@ -221,11 +221,11 @@ namespace GameClient.Tests
         }
 
         /// <summary>
-        /// The player's data, as "player.get.info" brings it.
+        /// The player's data, as "player.get.info" brings it, with the server's time.
         /// </summary>
         public void SignIn(int level)
         {
-            PBPlayerInfo info = new PBPlayerInfo { UserId = "10001", nick = "Aria", level = level, country = "FR" };
+            PBPlayerInfo info = new PBPlayerInfo { UserId = "10001", nick = "Aria", level = level, country = "FR", serverTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() };
             info.Leader.Add(new PBHeroInfo { Id = "L1", Tid = 1, SkinId = 1, Level = level });
             Reply("player.get.info", info);
         }
