@@ -2,8 +2,9 @@
 // takes the player's hands and eyes from standard input: show, click <path>, type <path> <text>,
 // open <form id> <prefab asset path> [text], rotate <portrait|landscape>, quit. Paths are below
 // "UI Root", as `show` prints them (the split-screen chat, ChatService, has its own UI root, and
-// its paths begin with its name): a child that shares its name with siblings is named with its place among them, from 1
-// (`Grid/TaskItem#2/Accept`). An exception thrown by a command's script is logged, as Unity logs it, and the game goes on.
+// its paths begin with its name): a child that shares its name with siblings is named with its
+// place among them, from 1 (`Grid/TaskItem#2/Accept`). An exception thrown by a command's script
+// is logged, as Unity logs it, and the game goes on.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -176,9 +176,10 @@ namespace Zalvevex.RPG.GameClient
         private void OnAiChange(object sender, GameEventArgs e)
         {
             BattleData battleData = GameEntry.Data.BattleData;
-            foreach (BattleHero hero in EntityId > 10 ? battleData.BattleHeros : battleData.SelfHeros)
+            bool other = EntityId > 10;
+            foreach (BattleHero hero in other ? battleData.BattleHeros : battleData.SelfHeros)
             {
-                if (hero.Pos == (EntityId > 10 ? EntityId - 10 : EntityId))
+                if (hero.Pos == (other ? EntityId - 10 : EntityId))
                 {
                     aiplayer = hero.AiPlayer;
                 }
