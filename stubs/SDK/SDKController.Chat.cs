@@ -20,6 +20,8 @@ public partial class SDKController
 
     private string m_ChatSession;
 
+    private bool m_RetryWaiting;
+
     private const float RetrySeconds = 5f;
 
     /// <summary>
@@ -41,12 +43,22 @@ public partial class SDKController
 
     /// <summary>
     /// No session was issued: asks for one again after RetrySeconds of game time, as a retrying
-    /// service does.
+    /// service does, with at most one retry waiting.
     /// </summary>
     public void TryCreateSession()
     {
         m_ChatSession = null;
-        SDKReceiver.Post(CreateSession, RetrySeconds);
+        if (m_RetryWaiting)
+        {
+            return;
+        }
+
+        m_RetryWaiting = true;
+        SDKReceiver.Post(() =>
+        {
+            m_RetryWaiting = false;
+            CreateSession();
+        }, RetrySeconds);
     }
 
     public void SendChatMessage(string message)

@@ -131,10 +131,11 @@ namespace GameClient.Tests
         [Fact]
         public void PushesChangeTheAllianceAndAnApplicationLightsItsTip()
         {
-            using (TestGame game = new TestGame())
+            using (TestGame game = new TestGame(12))
             {
                 SignIn(game, "A1");
                 game.Reply("alliance.info", new SCAllianceInfo { result = 1, info = Alliance("A1", "Dawn") });
+                Assert.False(Find("UI_Main/Functions/Alliance/Tips").activeSelf);
                 List<CommonEventArgs> updated = Events(EventId.AllianceInfoUpdateResponse);
 
                 game.Reply("alliance.info.change", new SCAllianceInfoChange { name = "Dusk" });
@@ -148,6 +149,7 @@ namespace GameClient.Tests
 
                 Assert.Single(GameEntry.Data.AllianceData.ApplyData);
                 Assert.Single(updated);
+                Assert.True(Find("UI_Main/Functions/Alliance/Tips").activeSelf);
             }
         }
 

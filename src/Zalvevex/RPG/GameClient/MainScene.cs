@@ -121,6 +121,7 @@ namespace Zalvevex.RPG.GameClient
             GameEntry.Event.Subscribe(EventId.AvatorChanged, OnAvatorChanged);
             GameEntry.Event.Subscribe(EventId.UpdateMainUITips, ShowTips);
             GameEntry.Event.Subscribe(EventId.HomeInfoResponse, ShowTips);
+            GameEntry.Event.Subscribe(EventId.AllianceInfoUpdateResponse, ShowTips);
             GameEntry.Event.Subscribe(EventId.ChallengeTip, OnChallengeTipResponse);
 
 			m_FunShop.SetActive(GameEntry.FunctionOn.FunOn("1002"));
@@ -416,6 +417,7 @@ namespace Zalvevex.RPG.GameClient
             GameEntry.Event.Unsubscribe(EventId.UpdateMainUITips, ShowTips);
             GameEntry.Event.Unsubscribe(EventId.AvatorChanged, OnAvatorChanged);
             GameEntry.Event.Unsubscribe(EventId.HomeInfoResponse, ShowTips);//主界面显示家园红点~
+            GameEntry.Event.Unsubscribe(EventId.AllianceInfoUpdateResponse, ShowTips);
             GameEntry.Event.Unsubscribe(EventId.ChallengeTip, OnChallengeTipResponse);
 
 
