@@ -163,7 +163,36 @@ namespace GameClient.Tests
                 summon.clearBuffs();
                 Assert.Equal(84, summon.getAtk(), 6);
                 Assert.True(summon.isValidUnit());
+
+                // A passive skill whose first buff forbids debuffs keeps its own later debuff off.
+                BattleCard guarded = BattleCard.createSummonCard(99402, 4, source);
+                Assert.Equal(BattleBuff.BuffKind.SKILL, guarded.getBuff(99207).getKind());
+                Assert.Null(guarded.getBuff(99202));
             }
+        }
+
+        [Fact]
+        public void AStagesEndMessageWritesTheIdsItIsToldToHold()
+        {
+            SCEndChapterBattle end = new SCEndChapterBattle { win = true, ChapterId = 99 };
+            end.ChapterIdSpecified = false;
+            end.PhaseIdSpecified = true;
+
+            SCEndChapterBattle back = ProtoBuf.Serializer.DeepClone(end);
+
+            Assert.False(back.ChapterIdSpecified);
+            Assert.True(back.PhaseIdSpecified);
+            Assert.Equal(0, back.PhaseId);
+
+            SCEndChapterBattleV2 endV2 = new SCEndChapterBattleV2 { PhaseId = 9902 };
+            endV2.ChapterIdSpecified = true;
+            endV2.PhaseIdSpecified = false;
+
+            SCEndChapterBattleV2 backV2 = ProtoBuf.Serializer.DeepClone(endV2);
+
+            Assert.True(backV2.ChapterIdSpecified);
+            Assert.Equal(0, backV2.ChapterId);
+            Assert.False(backV2.PhaseIdSpecified);
         }
 
         [Fact]

@@ -1035,9 +1035,9 @@ namespace Zalvevex.RPG.GameClient
                         if (itemBuffTid == 0)
                             continue;
                         BattleBuff buff = addBuffByTid(itemBuffTid);
-                        // addBuffByTid returns null when a blocking buff rejects the buff, and
-                        // then this line throws.
-                        buff.setKind(BattleBuff.BuffKind.SKILL);
+                        // addBuffByTid returns null when a blocking buff rejects the buff.
+                        if (buff != null)
+                            buff.setKind(BattleBuff.BuffKind.SKILL);
                     }
                 }
             }

@@ -108,7 +108,7 @@ namespace Zalvevex.RPG.GameClient
 				bool flag2 = chapterId == null;
 				// Setting true on a value that is already present, or false on one that is already
 				// absent, changes nothing.
-				if (flag == !flag2)
+				if (flag == flag2)
 				{
 					this._ChapterId = ((!value) ? null : new int?(this.ChapterId));
 				}
@@ -155,7 +155,7 @@ namespace Zalvevex.RPG.GameClient
 				bool flag = value;
 				int? phaseId = this._PhaseId;
 				bool flag2 = phaseId == null;
-				if (flag == !flag2)
+				if (flag == flag2)
 				{
 					this._PhaseId = ((!value) ? null : new int?(this.PhaseId));
 				}

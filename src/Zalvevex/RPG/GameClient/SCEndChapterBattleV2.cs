@@ -56,7 +56,7 @@ namespace Zalvevex.RPG.GameClient
 				bool flag2 = chapterId == null;
 				// Only acts when the requested state differs. Setting true on an unset field
 				// stores 0.
-				if (flag == !flag2)
+				if (flag == flag2)
 				{
 					this._ChapterId = ((!value) ? null : new int?(this.ChapterId));
 				}
@@ -102,7 +102,7 @@ namespace Zalvevex.RPG.GameClient
 				bool flag = value;
 				int? phaseId = this._PhaseId;
 				bool flag2 = phaseId == null;
-				if (flag == !flag2)
+				if (flag == flag2)
 				{
 					this._PhaseId = ((!value) ? null : new int?(this.PhaseId));
 				}
