@@ -284,6 +284,34 @@ namespace GameClient.Tests
         }
 
         [Fact]
+        public void ATurnsStartGoesOnPastTheSlotsOfFallenFighters()
+        {
+            using (TestGame game = new TestGame(12))
+            {
+                GameObject scene = BattleTests.BuildBattleScene();
+                try
+                {
+                    GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
+                    game.Request<CSEnterChapterBattle>("battle.enter.phase");
+                    game.Reply("battle.enter.phase", TestGame.Example<PBBattleInfo>("battle.enter.phase"));
+                    game.Request<CSBattleActionStart>("battle.action.start");
+
+                    // Slots 2 and 12 name fighters that have already fallen.
+                    SCBattleActionStartV2 start = TestGame.Example<SCBattleActionStartV2>("battle.action.start");
+                    start.Resumes.Add(new PBDamage { Target = 2, Damage = 0 });
+                    start.Damages.Add(new PBDamage { Target = 12, Damage = 0 });
+                    game.Reply("battle.action.start", start);
+
+                    Assert.Equal(99102, game.Request<CSChooseSkill>("battle.choose.skill").skillId);
+                }
+                finally
+                {
+                    Object.DestroyImmediate(scene);
+                }
+            }
+        }
+
+        [Fact]
         public void AnAiChangeHandsAShownFighterToAnotherPlayer()
         {
             using (TestGame game = new TestGame(12))

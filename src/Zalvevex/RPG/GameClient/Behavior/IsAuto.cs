@@ -58,7 +58,7 @@ namespace Zalvevex.RPG.GameClient.Behavior
 				{
 					// Only skills with Order 1 to 3 and Level above 0 are considered for automatic
 					// choice.
-					if (!m_Character.skilldatas[i].Tid.Equals("0") && m_Character.skilldatas[i].Order <= 3 && m_Character.skilldatas[i].Level > 0)
+					if (m_Character.skilldatas[i].Tid != 0 && m_Character.skilldatas[i].Order <= 3 && m_Character.skilldatas[i].Level > 0)
 					{
 						SkillModel skill = GameEntry.Model.getModel<SkillModel>("Skill", m_Character.getSkillId(m_Character.skilldatas[i].Order));
 						int cost = skill.getCost();
@@ -528,7 +528,7 @@ namespace Zalvevex.RPG.GameClient.Behavior
                         }
                     }
                 }
-                if (data.Resumes[i].Target != 7 && data.Resumes[i].Target != 17)
+                if (data.Resumes[i].Target != 7 && data.Resumes[i].Target != 17 && GameEntry.Entity.HasEntity(data.Resumes[i].Target))
                 {
                     int count = 0;
                     CharacterInBattle CharacterInBattleTarget = GameEntry.Entity.GetEntity(data.Resumes[i].Target).Logic as CharacterInBattle;
@@ -579,7 +579,7 @@ namespace Zalvevex.RPG.GameClient.Behavior
                         }
                     }
                 }
-                if (data.Targets[i].Target != 7 && data.Targets[i].Target != 17)
+                if (data.Targets[i].Target != 7 && data.Targets[i].Target != 17 && GameEntry.Entity.HasEntity(data.Targets[i].Target))
                 {
                     int count = 0;
                     CharacterInBattle CharacterInBattleTarget = GameEntry.Entity.GetEntity(data.Targets[i].Target).Logic as CharacterInBattle;
@@ -810,7 +810,8 @@ namespace Zalvevex.RPG.GameClient.Behavior
         }
         /// <summary>
         /// Removes every handler that OnStart added so a finished task stops reacting to later
-        /// turns. onActionEnd is not removed here and removes itself when it runs.
+        /// turns. onActionEnd is removed too, in case the task ends before the end message came;
+        /// OnStart arms it again while the jump is still pending.
         /// </summary>
         public override void OnEnd()
         {
@@ -818,6 +819,7 @@ namespace Zalvevex.RPG.GameClient.Behavior
             GameEntry.Event.Unsubscribe(EventId.ActionStart, onActionStart);
             GameEntry.Event.Unsubscribe(EventId.ChooseSkill, onChooseSkillOver);
             GameEntry.Event.Unsubscribe(EventId.LeaderChooseTarget, onLeaderChooseTarget);
+            GameEntry.Event.Unsubscribe(EventId.ActionEnd, onActionEnd);
         }
         /// <summary>
         /// A manual fighter takes the player's picked index. An auto fighter keeps its own choice,
