@@ -48,11 +48,13 @@ namespace GameClient.Tests
 
                 CharacterInBattle caster = ShowFighter(1, "Friend", Vector3.zero);
                 CharacterInBattle target = ShowFighter(11, "Enemy", new Vector3(1f, 0f, 0f));
+                CharacterInBattle other = ShowFighter(12, "Enemy", new Vector3(-1f, 0f, 0f));
                 BattleEffect effect = caster.gameObject.AddComponent<BattleEffect>();
                 effect.MyDuration = 1;
                 effect.HitEffectAssetsAndPoint = "Hit_Spark|attack_eff_hit";
                 Engine.Frame(0f);
                 effect.Target.Add(target);
+                effect.Target.Add(other);
                 List<int> bullets = new List<int>();
                 GameEntry.Event.Subscribe(EventId.StartFireBullet, (s, e) => bullets.Add(e.Id));
 
@@ -63,13 +65,16 @@ namespace GameClient.Tests
                 Assert.Equal(1, castPoint.childCount);
                 TestGame.RunUntil(() => castPoint.childCount == 0);
 
-                // The bullet flies to the target's hit point; there the target is hurt and shows
-                // the hit effect.
+                // A bullet flies to each target's hit point; once they are there, each target is
+                // hurt and shows the hit effect, once, and the next bullet is called for once.
                 effect.FireBullet("Bullet_Arrow|attack_eff_cast");
                 TestGame.RunUntil(() => bullets.Count > 0);
                 Assert.True(target.IsPlaying("hurt"));
+                Assert.True(other.IsPlaying("hurt"));
                 Engine.Frame(0f);
                 Assert.Equal(new Vector3(1f, 0f, 0f), GameObject.Find("Hit_Spark").transform.position);
+                Assert.Single(bullets);
+                Assert.Equal(2, Object.FindObjectsOfType<Effect>().Length);
 
                 effect.AddScreenEffect();
                 Assert.True(radial.dirct && radial.m_switch);

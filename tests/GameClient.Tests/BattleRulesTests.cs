@@ -38,6 +38,16 @@ namespace GameClient.Tests
             return team;
         }
 
+        /// <summary>
+        /// Chooses stage 9901 of chapter 99 and answers its entry as the game server does.
+        /// </summary>
+        private static void EnterStage(TestGame game)
+        {
+            GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
+            game.Request<CSEnterChapterBattle>("battle.enter.phase");
+            game.Reply("battle.enter.phase", TestGame.Example<PBBattleInfo>("battle.enter.phase"));
+        }
+
         [Fact]
         public void BuffsChangeStatsUntilTheirRoundsRunOut()
         {
@@ -291,9 +301,7 @@ namespace GameClient.Tests
                 GameObject scene = BattleTests.BuildBattleScene();
                 try
                 {
-                    GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
-                    game.Request<CSEnterChapterBattle>("battle.enter.phase");
-                    game.Reply("battle.enter.phase", TestGame.Example<PBBattleInfo>("battle.enter.phase"));
+                    EnterStage(game);
                     game.Request<CSBattleActionStart>("battle.action.start");
 
                     // Slots 2 and 12 name fighters that have already fallen.
@@ -319,9 +327,7 @@ namespace GameClient.Tests
                 GameObject scene = BattleTests.BuildBattleScene();
                 try
                 {
-                    GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
-                    game.Request<CSEnterChapterBattle>("battle.enter.phase");
-                    game.Reply("battle.enter.phase", TestGame.Example<PBBattleInfo>("battle.enter.phase"));
+                    EnterStage(game);
                     TestGame.RunUntil(() => GameEntry.Entity.HasEntity(1));
                     CharacterInBattle hero = (CharacterInBattle)GameEntry.Entity.GetEntity(1).Logic;
                     Assert.Equal("10001", hero.aiplayer);

@@ -37,6 +37,10 @@ namespace Zalvevex.RPG.GameClient.Behavior
 
         private float oriFieldOfView;
 
+        // Bullets of the latest FireBullet still in flight; their hits are dealt once the last
+        // one arrives.
+        private int bulletCount;
+
         // Use this for initialization
         void Start()
         {
@@ -157,9 +161,9 @@ namespace Zalvevex.RPG.GameClient.Behavior
                     if (effectPoint == null)
                     {
                         showEffectData.Point = null;
-                        // If the target lacks the named node, the effect spawns at the caster's
-                        // position, not the target's.
-                        showEffectData.Position = transform.position;
+                        // If the target lacks the named node, the effect spawns at the target's
+                        // position.
+                        showEffectData.Position = Target[i].transform.position;
                     }
                     else
                     {
@@ -224,14 +228,14 @@ namespace Zalvevex.RPG.GameClient.Behavior
                 ShowEffectData showEffectData = new ShowEffectData();
                 showEffectData.Id = EntityIdManager.GetEffectEntityId();
                 castEffectId = showEffectData.Id;//特效id
-                // The node is looked up on the given target, but the fallback position is the
-                // caster's. No rotation is set, and the duration comes from MyDuration rather than
+                // The node is looked up on the given target, and the fallback position is the
+                // target's. No rotation is set, and the duration comes from MyDuration rather than
                 // TarDuration.
                 effectPoint = target.transform.Find(pointName);
                 if (effectPoint == null)
                 {
                     showEffectData.Point = null;
-                    showEffectData.Position = transform.position;
+                    showEffectData.Position = target.transform.position;
                 }
                 else
                 {
@@ -251,10 +255,11 @@ namespace Zalvevex.RPG.GameClient.Behavior
             string[] args = MyEffectAssetsAndPoint.Split('|');
             MyEffectAssets = args[0];//特效路径
             pointName = args[1];//特效节点名
+            bulletCount = Target.Count;
             for (int i = 0, count = Target.Count; i < count; i++)
             {
                 // One bullet is spawned per target, all tagged with the caster's EntityId.
-                // onBulletReach matches on that id.
+                // onBulletReach matches on that id and counts them down.
                 ShowBulletData showEffectData = new ShowBulletData();
                 showEffectData.Id = EntityIdManager.GetBulletEntityId();
                 showEffectData.Speed = 5;
@@ -418,8 +423,8 @@ namespace Zalvevex.RPG.GameClient.Behavior
         {
             BulletReachEventArgs ne = e as BulletReachEventArgs;
             // Only bullets tagged with this caster's EntityId are handled, so other casters'
-            // bullets are ignored.
-            if (Entity != null && ne.entityId == Entity.EntityId)
+            // bullets are ignored; the targets are hurt once, when the last bullet arrives.
+            if (Entity != null && ne.entityId == Entity.EntityId && --bulletCount <= 0)
             {
                 for (int i = 0, count = Target.Count; i < count; i++)
                 {
@@ -431,7 +436,7 @@ namespace Zalvevex.RPG.GameClient.Behavior
                         Target[i].gameObject.GetComponent<Animator>().Play("hurt");
                     }
                 }
-                // StartFireBullet is fired again once this caster's bullet arrives.
+                // StartFireBullet is fired again once this caster's last bullet arrives.
                 GameEntry.Event.Fire(EventId.StartFireBullet, new CommonEventArgs((int)EventId.StartFireBullet, 0));
             }
         }
@@ -449,8 +454,9 @@ namespace Zalvevex.RPG.GameClient.Behavior
             CommonEventArgs ne = e as CommonEventArgs;
             int entityId = ne.intData;
             // Hit effects play on every live target using HitEffectAssetsAndPoint, which must be
-            // in "name|node" form.
-            if (Entity != null && entityId == Entity.EntityId)
+            // in "name|node" form. Each bullet's BulletEffectReach follows its BulletReach, so
+            // the count is down to 0 only for the last bullet.
+            if (Entity != null && entityId == Entity.EntityId && bulletCount <= 0)
             {
                 for (int i = 0, count = Target.Count; i < count; i++)
                 {
