@@ -38,6 +38,16 @@ namespace GameClient.Tests
             return team;
         }
 
+        /// <summary>
+        /// Chooses stage 9901 of chapter 99 and answers its entry as the game server does.
+        /// </summary>
+        private static void EnterStage(TestGame game)
+        {
+            GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
+            game.Request<CSEnterChapterBattle>("battle.enter.phase");
+            game.Reply("battle.enter.phase", TestGame.Example<PBBattleInfo>("battle.enter.phase"));
+        }
+
         [Fact]
         public void BuffsChangeStatsUntilTheirRoundsRunOut()
         {
@@ -163,7 +173,36 @@ namespace GameClient.Tests
                 summon.clearBuffs();
                 Assert.Equal(84, summon.getAtk(), 6);
                 Assert.True(summon.isValidUnit());
+
+                // A passive skill whose first buff forbids debuffs keeps its own later debuff off.
+                BattleCard guarded = BattleCard.createSummonCard(99402, 4, source);
+                Assert.Equal(BattleBuff.BuffKind.SKILL, guarded.getBuff(99207).getKind());
+                Assert.Null(guarded.getBuff(99202));
             }
+        }
+
+        [Fact]
+        public void AStagesEndMessageWritesTheIdsItIsToldToHold()
+        {
+            SCEndChapterBattle end = new SCEndChapterBattle { win = true, ChapterId = 99 };
+            end.ChapterIdSpecified = false;
+            end.PhaseIdSpecified = true;
+
+            SCEndChapterBattle back = ProtoBuf.Serializer.DeepClone(end);
+
+            Assert.False(back.ChapterIdSpecified);
+            Assert.True(back.PhaseIdSpecified);
+            Assert.Equal(0, back.PhaseId);
+
+            SCEndChapterBattleV2 endV2 = new SCEndChapterBattleV2 { PhaseId = 9902 };
+            endV2.ChapterIdSpecified = true;
+            endV2.PhaseIdSpecified = false;
+
+            SCEndChapterBattleV2 backV2 = ProtoBuf.Serializer.DeepClone(endV2);
+
+            Assert.True(backV2.ChapterIdSpecified);
+            Assert.Equal(0, backV2.ChapterId);
+            Assert.False(backV2.PhaseIdSpecified);
         }
 
         [Fact]
@@ -255,6 +294,32 @@ namespace GameClient.Tests
         }
 
         [Fact]
+        public void ATurnsStartGoesOnPastTheSlotsOfFallenFighters()
+        {
+            using (TestGame game = new TestGame(12))
+            {
+                GameObject scene = BattleTests.BuildBattleScene();
+                try
+                {
+                    EnterStage(game);
+                    game.Request<CSBattleActionStart>("battle.action.start");
+
+                    // Slots 2 and 12 name fighters that have already fallen.
+                    SCBattleActionStartV2 start = TestGame.Example<SCBattleActionStartV2>("battle.action.start");
+                    start.Resumes.Add(new PBDamage { Target = 2, Damage = 0 });
+                    start.Damages.Add(new PBDamage { Target = 12, Damage = 0 });
+                    game.Reply("battle.action.start", start);
+
+                    Assert.Equal(99102, game.Request<CSChooseSkill>("battle.choose.skill").skillId);
+                }
+                finally
+                {
+                    Object.DestroyImmediate(scene);
+                }
+            }
+        }
+
+        [Fact]
         public void AnAiChangeHandsAShownFighterToAnotherPlayer()
         {
             using (TestGame game = new TestGame(12))
@@ -262,9 +327,7 @@ namespace GameClient.Tests
                 GameObject scene = BattleTests.BuildBattleScene();
                 try
                 {
-                    GameEntry.Event.Fire(EventId.ChapterStageSelect, new CommonEventArgs((int)EventId.ChapterStageSelect, "99,9901"));
-                    game.Request<CSEnterChapterBattle>("battle.enter.phase");
-                    game.Reply("battle.enter.phase", TestGame.Example<PBBattleInfo>("battle.enter.phase"));
+                    EnterStage(game);
                     TestGame.RunUntil(() => GameEntry.Entity.HasEntity(1));
                     CharacterInBattle hero = (CharacterInBattle)GameEntry.Entity.GetEntity(1).Logic;
                     Assert.Equal("10001", hero.aiplayer);
