@@ -165,14 +165,14 @@ public class ArenaTeamEditor : NGUIForm
         {
             MyName.text = GameEntry.Data.User.Nick;
         }
-        // The opponent fields below dereference _enemyInfo without a null check, so opening with a
-        // defence tag reaches these lines with _enemyInfo null.
-        if (OtherName != null)
+        // A defence tag leaves _enemyInfo null, so the opponent fields below are filled only for an
+        // opponent.
+        if (OtherName != null && _enemyInfo != null)
         {
             OtherName.text = _enemyInfo.Name;
         }
 
-        if (OtherLevel != null)
+        if (OtherLevel != null && _enemyInfo != null)
         {
             OtherLevel.text = _enemyInfo.Level.ToString();
         }
@@ -190,7 +190,7 @@ public class ArenaTeamEditor : NGUIForm
         {
             MyCountry.SetCountry(GameEntry.Data.User.Country);
         }
-        if (OtherCountry != null)
+        if (OtherCountry != null && _enemyInfo != null)
         {
             OtherCountry.SetCountry(_enemyInfo.Country);
         }
@@ -199,7 +199,7 @@ public class ArenaTeamEditor : NGUIForm
         {
             MyIcon.SetAvator(GameEntry.Data.User.ModId, GameEntry.Data.User.UserId, false, false);
         }
-        if (OtherIcon != null)
+        if (OtherIcon != null && _enemyInfo != null)
         {
             OtherIcon.SetAvator(_enemyInfo.ModId, _enemyInfo.Id, false, false);
         }
@@ -207,18 +207,18 @@ public class ArenaTeamEditor : NGUIForm
         if (MyRank != null)
         {
             MyRank.text = GameEntry.Localization.GetString("D_UI_Challenge_Rank") + GameEntry.Data.ChallengeMisc.CurrentRank;
-            MyRank.gameObject.SetActive(_enemyInfo.From == EEnemyFrom.Challenge);
+            MyRank.gameObject.SetActive(_enemyInfo != null && _enemyInfo.From == EEnemyFrom.Challenge);
         }
-        if (OtherRank != null)
+        if (OtherRank != null && _enemyInfo != null)
         {
             OtherRank.text = GameEntry.Localization.GetString("D_UI_Challenge_Rank") + _enemyInfo.Rank;
             OtherRank.gameObject.SetActive(_enemyInfo.From == EEnemyFrom.Challenge);
         }
 
-        if (OtherLeaderRoot != null && _enemyInfo.Leader != null)
+        if (OtherLeaderRoot != null && _enemyInfo != null && _enemyInfo.Leader != null)
             OtherLeaderRoot.SetData(_enemyInfo.Leader.SkinId, _enemyInfo.Leader, null);
 
-        if (OtherPos != null)
+        if (OtherPos != null && _enemyInfo != null)
         {
             // Fills opponent slots in list order, stopping at whichever is shorter, the slots or
             // the enemy heroes.
@@ -230,7 +230,7 @@ public class ArenaTeamEditor : NGUIForm
 
         if (PVPCostObj != null)
         {
-            PVPCostObj.SetActive(_enemyInfo.From == EEnemyFrom.PVP);
+            PVPCostObj.SetActive(_enemyInfo != null && _enemyInfo.From == EEnemyFrom.PVP);
         }
         LeaderData lead = GameEntry.Data.User.getUserLeaderData();
         if (MyLeaderRoot != null)

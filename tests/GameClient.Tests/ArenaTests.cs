@@ -159,6 +159,15 @@ namespace GameClient.Tests
                 Assert.Equal(new[] { "L1@1", "H1@2", "H2@3" }, Lineup(request));
                 Assert.False(GameEntry.UI.HasUIForm(1053));
                 Assert.True(GameEntry.UI.HasUIForm(1052));
+
+                // The ladder's defence (its screen is not in the client) on the rival lineup's
+                // screen: no rival is shown and the lineup is saved as the ladder's.
+                GameEntry.UI.OpenUIForm(1053, "Assets/Main/Prefabs/UI/UI_PVP/PVPbattle.prefab", "Default", "DefenseChallenge");
+                Assert.Null(Text("PVPbattle/Other/Name"));
+                Assert.False(Find("PVPbattle/Me/Rank").activeSelf);
+                Click("PVPbattle/Heroes/List/0/0");
+                Click("PVPbattle/Fight");
+                Assert.Equal(4, game.Request<CSHeroTeam>("battlearray.edit").team.type);
             }
         }
 

@@ -195,14 +195,21 @@ namespace GameClient.Tests
                 Assert.Equal("3", Text("UI_PetUpgrade/Pet/NewLevel"));
                 Assert.Equal(1f, Find("UI_PetUpgrade/Pet/Exp").GetComponent<UISlider>().value);
                 Assert.Equal(string.Empty, Text("UI_PetUpgrade/Pet/Exp/Label"));
+                // The preview has reached the cap, so no more food is taken.
+                Click("UI_PetUpgrade/List/Grid/1/1");
+                Assert.False(Find("UI_PetUpgrade/List/Grid/1/1/Select").activeSelf);
+                Texture shown = Find("UI_PetUpgrade/Pet/Model").GetComponent<UITexture>().mainTexture;
                 GameEntry.UI.CloseUIForm(1077, "Default", true);
                 Engine.Frame(0f);
+                Assert.True(shown == null);
 
                 GameEntry.Data.User.UpdateLeaderPetInfo(new PBPetInfo { id = "P1", tid = 3003, level = 3, exp = 0 });
                 GameEntry.UI.OpenUIForm(1077, "Assets/Main/Prefabs/UI/UI_PetUpgrade.prefab", "Default");
                 Click("UI_PetUpgrade/List/Grid/0/0");
                 Assert.False(Find("UI_PetUpgrade/List/Grid/0/0/Select").activeSelf);
                 Assert.Equal("3", Text("UI_PetUpgrade/Pet/NewLevel"));
+                Assert.Same(Find("UI_PetUpgrade/Pet/ModelCamera").GetComponent<Camera>().targetTexture, Find("UI_PetUpgrade/Pet/Model").GetComponent<UITexture>().mainTexture);
+                Assert.True(Find("UI_PetUpgrade/Pet/Model").GetComponent<UITexture>().mainTexture != null);
             }
         }
         [Fact]

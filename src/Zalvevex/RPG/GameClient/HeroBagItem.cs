@@ -115,7 +115,8 @@ namespace Zalvevex.RPG.GameClient {
 		public void UpdateItem(HeroData heroData) {
 			m_HeroData = heroData;
 			// Clears the slot to the filled layout and the quality-1 frame first. If the Hero
-			// model is missing, the slot keeps that default frame and no portrait.
+			// model is missing, the slot keeps that default frame and no portrait; a hero whose
+			// group has no HeroCommon row keeps the quality-1 frame too.
 			ResetItem(true);
 			m_SkinModel = null;
 			m_ModelData = GameEntry.Model.getModel<HeroModel>("Hero", m_HeroData.Tid);
@@ -124,7 +125,7 @@ namespace Zalvevex.RPG.GameClient {
 				HeroCommonModel modelCommon = GameEntry.Model.getModel<HeroCommonModel>("HeroCommon", m_ModelData.getGroup());
 				m_LabelLevel.text = m_HeroData.Level.ToString();
 				UIButton uibutton=gameObject.GetComponent<UIButton>();
-				string imageUrl=UIFunction.getQualityImageMiddle(modelCommon.Quality);
+				string imageUrl=UIFunction.getQualityImageMiddle(modelCommon != null ? modelCommon.Quality : 1);
 				gameObject.GetComponent<UISprite>().spriteName=imageUrl;
 				uibutton.normalSprite=imageUrl;
 				StaraddModel staraddModel = GameEntry.Model.getModel<StaraddModel>("Staradd", m_HeroData.Star);

@@ -88,8 +88,9 @@ namespace Zalvevex.RPG.GameClient
         private int cacheOldLevel = 0;
         
         /// <summary>
-        /// Level the preview starts from, reset to the current pet level by ResetProgressBar.
-        /// EquipItemClick refuses new selections once this or the live level reaches the cap.
+        /// Level the selection previews, reset to the current pet level by ResetProgressBar and set
+        /// by UpdateOffsetLabel. EquipItemClick refuses new selections once this or the live level
+        /// reaches the cap.
         /// </summary>
         private int calculateFromLevel;
         public UIPetUpgrade()
@@ -151,6 +152,8 @@ namespace Zalvevex.RPG.GameClient
             base.OnClose(userData);
             currentSelectedList.Clear();
             RemoveOldModel();
+            // OnOpen makes a new render texture at each opening, so this one is destroyed here.
+            Destroy(modelCameraTexture);
             GameEntry.Event.Unsubscribe(UnityGameFramework.Runtime.EventId.ShowEntitySuccess, onShowEntitySuccess);
             GameEntry.Event.Unsubscribe(EventId.PetUpgradeResponse, onPetUpgradeResponse);
         }
@@ -395,7 +398,7 @@ namespace Zalvevex.RPG.GameClient
         {
             // Slot trigger names must be the bare numbers "1" to "6"; they are parsed as integers
             // and cast to PosType.
-            if (UIEventTrigger.current.name == currentPosType.ToString())
+            if (UIEventTrigger.current.name == ((int)currentPosType).ToString())
                 return;
 
             int posIndex=int.Parse(UIEventTrigger.current.name);
@@ -673,6 +676,7 @@ namespace Zalvevex.RPG.GameClient
 
             OldLevel.text = GameEntry.Data.User.getUserLeaderPet().level.ToString();
             NewLevel.text = resultLevel.ToString();
+            calculateFromLevel = resultLevel;
             // If the level loop broke on a missing row, resultData may be null and the non-cap
             // branch would dereference it.
             PetDataModel resultData = GameEntry.Model.getModel<PetDataModel>("PetData",group  + resultLevel);
