@@ -68,6 +68,8 @@ namespace GameClient.Tests
                 TaskItemShowing("Reward").Find("Reward").gameObject.SendMessage("OnClick");
                 RunUntil(() => GameEntry.Data.TeachTaskData.Rewarded.Contains(3001) && TaskItemShowing("Finished") != null);
                 Assert.Equal("D_Task_Name_3001", TaskItemShowing("Finished").Find("Name").GetComponent<UILabel>().text);
+                // Each rebuild sorts the tasks afresh: 3004 is still the one task not yet acceptable.
+                Assert.Equal(new[] { 3004 }, GameEntry.Data.TeachTaskData.UnAcceptable);
 
                 Click("UI_TeachTask/Progress/Reward1");
                 Assert.Equal(UIBasicSprite.EffectType.Grayscale, Find("UI_TeachTask/Progress/Reward1").GetComponent<UISprite>().effectType);
@@ -77,6 +79,17 @@ namespace GameClient.Tests
                 Assert.True(Find("UI_TeachTask/RewardInfo").activeSelf);
                 Assert.Equal(2, Find("UI_TeachTask/RewardInfo/Scroll/Table").transform.childCount);
                 Assert.DoesNotContain(102, GameEntry.Data.TeachTaskData.Completion);
+
+                // Another milestone's preview, with the first one still open, shows its own counts.
+                Click("UI_TeachTask/Progress/Reward3");
+                Transform table = Find("UI_TeachTask/RewardInfo/Scroll/Table").transform;
+                Assert.Equal(2, table.childCount);
+                Assert.Equal("2", table.GetChild(0).Find("Num").GetComponent<UILabel>().text);
+                Assert.Equal("3", table.GetChild(1).Find("Num").GetComponent<UILabel>().text);
+                Click("UI_TeachTask/RewardInfo/Close");
+                Click("UI_TeachTask/Progress/Reward2");
+                Assert.True(table.GetChild(1).gameObject.activeSelf);
+                Assert.Equal("2", table.GetChild(1).Find("Num").GetComponent<UILabel>().text);
             }
         }
 

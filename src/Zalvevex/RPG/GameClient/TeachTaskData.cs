@@ -139,7 +139,7 @@ namespace Zalvevex.RPG.GameClient
         /// </summary>
         private void CollateTeskData()
         {
-            // UnAcceptable is not cleared here, so its ids build up across rebuilds.
+            UnAcceptable.Clear();
             Doing.Clear();
             Completed.Clear();
             Rewarded.Clear();

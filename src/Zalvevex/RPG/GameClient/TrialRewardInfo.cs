@@ -39,15 +39,21 @@ namespace Zalvevex.RPG.GameClient
                 int propID = int.Parse(items[0]);
                 int num = int.Parse(items[1]);
 
-                // Only slots with no item yet are created and set. A slot that already exists
-                // keeps the data it was given before.
+                // Slots from an earlier call are reused and set again; new ones are created only
+                // when more pairs are needed.
                 StepRewardItem item = i < _list.Count ? _list[i] : null;
                 if (item == null)
                 {
                     item = NGUITools.AddChild(ItemsRoot.gameObject, RewardItemPrefab).GetComponent<StepRewardItem>();
-                    item.SetData(1054, propID, num);
                     _list.Add(item);
                 }
+                item.SetData(1054, propID, num);
+                item.gameObject.SetActive(true);
+            }
+            // Slots beyond this reward's pairs are hidden.
+            for (int i = twoParams.Length; i < _list.Count; i++)
+            {
+                _list[i].gameObject.SetActive(false);
             }
             GameEntry.UI.makeAtlas(1054);
             ItemsRoot.Reposition();
@@ -62,6 +68,7 @@ namespace Zalvevex.RPG.GameClient
         public void Close()
         {
             NGUITools.DestroyChildren(ItemsRoot.transform);
+            _list.Clear();
             gameObject.SetActive(false);
 
         }
