@@ -69,6 +69,11 @@ namespace GameClient.Tests
             {
                 Say("hello");
                 Assert.Equal("Aria: hello", Lines().Last());
+                // A marker is a system row's only in field 1, after the type; elsewhere it is chat.
+                Say("see SystemChannel7456: here");
+                Assert.Equal("Aria: see SystemChannel7456: here", Lines().Last());
+                Say("2|SystemPveTeam7456:|Mia|7001|501|50101");
+                Assert.Equal("D_CHAT_Team_Invitation", Text("UI_Chat/ScrollView/Table/MessageSystem/Text"));
 
                 Click("UI_Chat/Exit");
                 Frames();
@@ -77,6 +82,8 @@ namespace GameClient.Tests
                 Assert.True(Find("UI_Chat/Tabs/Team/BG").activeSelf);
                 Say("ready");
                 Assert.Equal("Aria: ready", Lines().Last());
+                Say("go SystemPveTeam7456: now");
+                Assert.Equal("Aria: go SystemPveTeam7456: now", Lines().Last());
 
                 Click("UI_Chat/Tabs/World");
                 Frames();
@@ -149,10 +156,16 @@ namespace GameClient.Tests
             {
                 Receive("20007", "English", "hi", "0");
                 Assert.Equal(new[] { "20007" }, game.Request<CSViewPlayerInfo>("player.view.infos").userIds);
+                // Filled again with the same message, then hidden and shown again, the row still
+                // waits for the player's data.
+                ChatItem row = Find("UI_Chat/ScrollView/Table").GetComponentsInChildren<ChatItem>().Last();
+                row.UpdateItem(null, (NiceJson.JsonObject)NiceJson.JsonNode.ParseJsonString("{\"ID\":\"20007\",\"Name\":\"Bea\",\"Level\":\"0\",\"ModId\":\"1\","
+                    + "\"CountryFlag\":\"FR\",\"Language\":\"English\",\"Message\":\"hi\",\"MessageId\":\"m-20007\"}"));
+                row.gameObject.SetActive(false);
+                row.gameObject.SetActive(true);
                 SCViewPlayerInfos reply = new SCViewPlayerInfos();
                 reply.players.Add(new PBPlayerInfo { UserId = "20007", nick = "Lou", level = 21, modId = 2 });
                 game.Reply("player.view.infos", reply);
-                ChatItem row = Find("UI_Chat/ScrollView/Table").GetComponentsInChildren<ChatItem>().Last();
                 Assert.Equal("Lou", row.nameLabel.text);
                 Assert.Equal("21", row.levelLabel.text);
 

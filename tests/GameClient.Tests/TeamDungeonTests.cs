@@ -187,6 +187,27 @@ namespace GameClient.Tests
         }
 
         [Fact]
+        public void ALobbyOpenedAgainAfterTheHeroListShrankStillShowsTheTeam()
+        {
+            using (TestGame game = new TestGame())
+            {
+                SignInWithHero(game);
+                game.Reply("hero.extract", new SCHeroExtract { hero = new PBHeroInfo { Id = "H2", Tid = 1, SkinId = 1, Level = 8, Star = 3 } });
+                game.Reply("team.pve.join", new SCPveTeamJoin { teamInfo = Team(Member("20002", "Mia", true, false), Member("10001", "Aria", false, false)) });
+                RunUntil(() => GameEntry.UI.HasUIForm(UIFormId.OrganizeTeamForm));
+
+                // The framework keeps a closed form and opens it again, here with one hero fewer.
+                OrganizeTeamForm lobby = Find("UI_OrganizeTeam").GetComponent<OrganizeTeamForm>();
+                lobby.OnClose(null);
+                SignInWithHero(game);
+                lobby.OnOpen(null);
+                Engine.Frame(0f);
+                game.Reply("team.pve.update.push", new SCPveTeamUpdatePush { teamInfo = Team(Member("20002", "Mia", true, false), Member("10001", "Aria", false, true)) });
+                Assert.Equal("D_PVE_Team_CancelReady", Text("UI_OrganizeTeam/Start/Label"));
+            }
+        }
+
+        [Fact]
         public void LobbyOfAPlayerWithNoTeamClosesAtOnce()
         {
             using (TestGame game = new TestGame())

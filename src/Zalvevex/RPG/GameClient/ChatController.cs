@@ -139,9 +139,10 @@ namespace Zalvevex.RPG.GameClient
                     continue;
                 }
 
-                // The marker must sit after index 0. A message that starts with the marker is not
-                // treated as a system message and shows as a normal chat line.
-                if (temp["Message"].ToString().Length > 18 && temp["Message"].ToString().IndexOf("SystemChannel7456:") > 0)
+                // The marker is field 1 of the '|' split, after the type in field 0. A message with
+                // the marker anywhere else is not a system message and shows as a normal chat line.
+                string[] fields = temp["Message"].ToString().Split('|');
+                if (temp["Message"].ToString().Length > 18 && fields.Length > 1 && fields[1].StartsWith("SystemChannel7456:"))
                 {
                     string chatMsg = temp["Message"];
                     string[] chatData1 = chatMsg.Split('|');
@@ -172,7 +173,7 @@ namespace Zalvevex.RPG.GameClient
                 }
 
                 // Same marker rule as above. This marker flags a PVE team invitation.
-                if (temp["Message"].ToString().Length > 18 && temp["Message"].ToString().IndexOf("SystemPveTeam7456:") > 0)
+                if (temp["Message"].ToString().Length > 18 && fields.Length > 1 && fields[1].StartsWith("SystemPveTeam7456:"))
                 {
                     string chatMsg = temp["Message"];
                     string[] chatData1 = chatMsg.Split('|');

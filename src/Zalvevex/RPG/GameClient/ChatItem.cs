@@ -115,10 +115,13 @@ namespace Zalvevex.RPG.GameClient
                 }
                 else
                 {
-                    // linsterAdded makes sure OnDisable unsubscribes only when this row actually
-                    // subscribed.
-                    GameEntry.Event.Subscribe(EventId.GetPlayerInfosResponse, this.getPlayerInfosResponse);
-                    this.linsterAdded = true;
+                    // linsterAdded makes sure the row subscribes once, and OnDestroy unsubscribes
+                    // only when this row actually subscribed.
+                    if (!this.linsterAdded)
+                    {
+                        GameEntry.Event.Subscribe(EventId.GetPlayerInfosResponse, this.getPlayerInfosResponse);
+                        this.linsterAdded = true;
+                    }
                 }
             }
 
@@ -171,10 +174,10 @@ namespace Zalvevex.RPG.GameClient
         }
 
         /// <summary>
-        /// Unsubscribing in OnDisable stops rows that were destroyed with the table from getting
-        /// player-info events.
+        /// Unsubscribing in OnDestroy stops rows that were destroyed with the table from getting
+        /// player-info events, while a hidden row shown again still gets them.
         /// </summary>
-        void OnDisable()
+        void OnDestroy()
         {
             if(this.linsterAdded)
                 GameEntry.Event.Unsubscribe(EventId.GetPlayerInfosResponse, this.getPlayerInfosResponse);
@@ -230,8 +233,11 @@ namespace Zalvevex.RPG.GameClient
                 m_CountryIcon.SetCountry(flag);
             }
 
-            GameEntry.Event.Subscribe(EventId.GetPlayerInfosResponse, this.getPlayerInfosResponse);
-            this.linsterAdded = true;
+            if (!this.linsterAdded)
+            {
+                GameEntry.Event.Subscribe(EventId.GetPlayerInfosResponse, this.getPlayerInfosResponse);
+                this.linsterAdded = true;
+            }
         }
 
         /// <summary>

@@ -150,6 +150,11 @@ public class ChatServiceManager : MonoBehaviour
 		init();
 	}
 
+	void OnDestroy()
+	{
+		GameEntry.Event.Unsubscribe(EventId.LoadingComplete, onLoadingComplete);
+	}
+
 
 	public void OnClick()
     {

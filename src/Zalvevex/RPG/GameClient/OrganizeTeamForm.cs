@@ -406,12 +406,14 @@ namespace Zalvevex.RPG.GameClient
 
             }
 
-            // Surplus cards are destroyed but stay in m_HeroCards, so later passes still count
-            // them.
+            // Surplus cards are destroyed and dropped from m_HeroCards and m_AssignedHeroes, so
+            // later passes reach only live cards; every card was unselected above.
             for (int i = count; i < m_HeroCards.Count; i++)
             {
                 Destroy(m_HeroCards[i].gameObject);
             }
+            m_HeroCards.RemoveRange(count, m_HeroCards.Count - count);
+            m_AssignedHeroes.Clear();
 
             GameEntry.UI.makeAtlas(UIFormId.OrganizeTeamForm);
         }

@@ -72,7 +72,7 @@ namespace Zalvevex.RPG.GameClient
             if (m_ChapterTexture != null)
             {
                 // The texture loads asynchronously, so it appears after this method returns.
-                GameEntry.Resource.LoadAsset("Assets/Main/Texture/Background/" + chapterModel.getImage() + ".png", new LoadAssetCallbacks(onLoadTextureSuccess));
+                GameEntry.Resource.LoadAsset("Assets/Main/Texture/Background/" + chapterModel.getImage() + ".png", new LoadAssetCallbacks(onLoadTextureSuccess), chapterId);
             }
 
             m_ChapterName.text = GameEntry.Localization.GetString(chapterModel.getName());
@@ -90,6 +90,11 @@ namespace Zalvevex.RPG.GameClient
 
         private void onLoadTextureSuccess(string assetName, object asset, float duration, object userData)
         {
+            // A load for an item since destroyed or filled with another chapter is dropped.
+            if (m_ChapterTexture == null || (int)userData != ChapterId)
+            {
+                return;
+            }
             Texture texture = asset as Texture;
             m_ChapterTexture.mainTexture = texture;
         }
