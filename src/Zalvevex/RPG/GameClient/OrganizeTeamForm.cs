@@ -406,8 +406,8 @@ namespace Zalvevex.RPG.GameClient
 
             }
 
-            // Surplus cards are destroyed and dropped from m_HeroCards and m_AssignedHeroes, so
-            // later passes reach only live cards; every card was unselected above.
+            // Surplus cards are destroyed and dropped from m_HeroCards, and m_AssignedHeroes is
+            // emptied as every card was unselected above, so later passes reach only live cards.
             for (int i = count; i < m_HeroCards.Count; i++)
             {
                 Destroy(m_HeroCards[i].gameObject);
