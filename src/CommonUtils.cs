@@ -35,18 +35,19 @@ public class CommonUtils
     }
 
     /// <summary>
-    /// Converts a server timestamp in milliseconds since 1970-01-01 to a DateTime. Appending "0000"
-    /// multiplies by 10000, turning milliseconds into 100 ns ticks; for example, 1500 ms becomes
-    /// 15000000 ticks, or 1.5 s. A negative input yields text like "-50000" and so a negative span.
+    /// Converts a server timestamp in milliseconds since 1970-01-01 UTC to the device's local
+    /// time. Appending "0000" multiplies by 10000, turning milliseconds into 100 ns ticks; for
+    /// example, 1500 ms becomes 15000000 ticks, or 1.5 s. A negative input yields text like
+    /// "-50000" and so a negative span.
     /// </summary>
     public static DateTime TimeToDateTime(long time)
     {
-        var startTime = new DateTime(1970, 1, 1).ToUniversalTime();
+        var startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         // A value above about 922337203685477 (long.MaxValue / 10000) makes the string too large
         // for long.Parse, which then throws an OverflowException.
         var ticks = long.Parse(time + "0000");
         var span = new TimeSpan(ticks);
-        var targetTime = startTime.Add(span);
+        var targetTime = startTime.Add(span).ToLocalTime();
         return targetTime;
     }
 
@@ -77,9 +78,8 @@ public class CommonUtils
     public static TimeSpan RemainingTime(long time)
     {
         var targetTime = TimeToDateTime(time);
-        // DateTime.Now is local time while targetTime comes from a converted epoch date, so the
-        // result can carry the device's UTC offset. The Server variants below compare two
-        // converted values instead.
+        // Both DateTime.Now and targetTime are local times. The Server variants below compare
+        // two converted values instead, so the device's clock plays no part.
         TimeSpan timeSpan = targetTime - DateTime.Now;
         return timeSpan;
     }

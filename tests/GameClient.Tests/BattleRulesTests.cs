@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 using Zalvevex.RPG.GameClient;
@@ -163,6 +164,22 @@ namespace GameClient.Tests
                 summon.clearBuffs();
                 Assert.Equal(84, summon.getAtk(), 6);
                 Assert.True(summon.isValidUnit());
+
+                // The same on a device whose locale writes decimals with a comma.
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = TestGame.CommaDecimals();
+                try
+                {
+                    summon = BattleCard.createSummonCard(99401, 3, source);
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
+
+                Assert.Equal(350, summon.getMaxHp());
+                Assert.Equal(0.1, summon.getCri(), 6);
+                Assert.Equal(84, summon.getAtk(), 6);
             }
         }
 

@@ -141,6 +141,13 @@ namespace GameClient.Tests
 
             RunUntil(() => Find("MessageTipsLocal").activeSelf);
             Assert.Equal("D_UI_Net_Wrong", Text("MessageTipsLocal/Message"));
+            // The log upload to the same service fails too, once, and is not sent again.
+            int failures = 0;
+            GameEntry.Event.Subscribe(UnityGameFramework.Runtime.EventId.WebRequestFailure, (s, e) => failures++);
+            ((ProcedureCheckVersion)GameEntry.Procedure.CurrentProcedure).LogErrorToServer("offline");
+            RunUntil(() => failures > 0);
+            Wait(1f);
+            Assert.Equal(1, failures);
 
             Click("MessageTipsLocal/OneButton/Sure");
 

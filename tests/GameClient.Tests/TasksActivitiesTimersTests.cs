@@ -230,6 +230,21 @@ namespace GameClient.Tests
                 Assert.Equal("2024-1-5", CommonUtils.TimeToYMD((long)GameEntry.Data.Time.serverTime));
                 Assert.Equal("20240105", CommonUtils.TimeToYMDValue((long)GameEntry.Data.Time.serverTime));
                 Assert.Equal(TimeSpan.FromHours(2), CommonUtils.RemainingServerTime(1704412800000 + 7200000));
+                // On a device eight hours east of UTC, 2024-01-04 20:00 UTC is already the 5th.
+                string zone = Environment.GetEnvironmentVariable("TZ");
+                Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
+                TimeZoneInfo.ClearCachedData();
+                try
+                {
+                    Assert.Equal("2024-1-5", CommonUtils.TimeToYMD(1704412800000 - 4 * 3600000));
+                    long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                    Assert.InRange(CommonUtils.RemainingTime(now + 7200000), TimeSpan.FromMinutes(119), TimeSpan.FromHours(2));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("TZ", zone);
+                    TimeZoneInfo.ClearCachedData();
+                }
                 Assert.Equal("1D_UI_Common_Hour 2D_UI_Common_Min", CommonUtils.TimeSpanDesc(3725));
                 Assert.Equal("2D_UI_Common_Min", CommonUtils.TimeSpanDesc(120));
                 Assert.Equal("1D_UI_Common_Day5D_UI_Common_Hour", CommonUtils.TimeSpanDesc(new TimeSpan(1, 5, 30, 0)));

@@ -93,6 +93,17 @@ namespace GameClient.Tests
         }
 
         /// <summary>
+        /// The culture of a device whose locale writes one and a half as "1,5".
+        /// </summary>
+        public static System.Globalization.CultureInfo CommaDecimals()
+        {
+            System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            return comma;
+        }
+
+        /// <summary>
         /// Runs frames for that much game time.
         /// </summary>
         public static void Wait(float seconds)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Zalvevex.RPG.GameClient
 {
@@ -100,8 +101,8 @@ namespace Zalvevex.RPG.GameClient
             this.tid = tid;
             this.srcCard = srcCard;
             this.model = GameEntry.Model.getModel<EffectModel>("effect", tid);
-            double.TryParse(model.getValue(1), out this.value1);
-            double.TryParse(model.getValue(2), out this.value2);
+            double.TryParse(model.getValue(1), NumberStyles.Float, CultureInfo.InvariantCulture, out this.value1);
+            double.TryParse(model.getValue(2), NumberStyles.Float, CultureInfo.InvariantCulture, out this.value2);
             this.value = this.value1;
             this.expired = model.getCounts();
         }

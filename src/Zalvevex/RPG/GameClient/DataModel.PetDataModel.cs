@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace Zalvevex.RPG.GameClient
 {
     /// <summary>
@@ -24,12 +26,12 @@ namespace Zalvevex.RPG.GameClient
             HP = int.Parse(data[i++]);
             Def = int.Parse(data[i++]);
             Speed = int.Parse(data[i++]);
-            // float.Parse uses the current culture, so a locale with a comma decimal separator
-            // reads these rate columns differently.
-            AtkRate = float.Parse(data[i++]);
-            HPRate = float.Parse(data[i++]);
-            DefRate = float.Parse(data[i++]);
-            SpeedRate = float.Parse(data[i++]);
+            // The rate columns are read with the invariant culture, since the sheet writes them
+            // with a dot whatever the device's locale.
+            AtkRate = float.Parse(data[i++], CultureInfo.InvariantCulture);
+            HPRate = float.Parse(data[i++], CultureInfo.InvariantCulture);
+            DefRate = float.Parse(data[i++], CultureInfo.InvariantCulture);
+            SpeedRate = float.Parse(data[i++], CultureInfo.InvariantCulture);
         }
         public int Group { get; private set; }
         public int Level { get; private set; }

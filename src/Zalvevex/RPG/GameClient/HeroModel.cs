@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
@@ -6,7 +7,7 @@ namespace Zalvevex.RPG.GameClient
 {
 	/// <summary>
 	/// One row of the "hero" sheet with numeric stats. The int columns must be whole numbers, and
-	/// the double columns are parsed with the current culture's decimal separator.
+	/// the double columns are read with a dot as decimal separator, whatever the device's locale.
 	/// </summary>
 	public class HeroModel : BaseModel
 	{
@@ -116,14 +117,14 @@ namespace Zalvevex.RPG.GameClient
 			HP = int.Parse(data[index++]);
 			DEF = int.Parse(data[index++]);
 			SPD = int.Parse(data[index++]);
-			CRI = double.Parse(data[index++]);
-			CritDamage = double.Parse(data[index++]);
-			CritReduce = double.Parse(data[index++]);
-			Accuracy = double.Parse(data[index++]);
-			Resitance = double.Parse(data[index++]);
+			CRI = double.Parse(data[index++], CultureInfo.InvariantCulture);
+			CritDamage = double.Parse(data[index++], CultureInfo.InvariantCulture);
+			CritReduce = double.Parse(data[index++], CultureInfo.InvariantCulture);
+			Accuracy = double.Parse(data[index++], CultureInfo.InvariantCulture);
+			Resitance = double.Parse(data[index++], CultureInfo.InvariantCulture);
 			Group = int.Parse(data[index++]);
 			EnhanceEXP = int.Parse(data[index++]);
-			EnhenceRate = double.Parse(data[index]);
+			EnhenceRate = double.Parse(data[index], CultureInfo.InvariantCulture);
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
@@ -51,11 +52,11 @@ namespace Zalvevex.RPG.GameClient
 			HP = int.Parse(data[index++]);
 			DEF = int.Parse(data[index++]);
 			SPD = int.Parse(data[index++]);
-			CRI = double.Parse(data[index++]);
-			CritDamage = double.Parse(data[index++]);
-			CritReduce = double.Parse(data[index++]);
-			Accuracy = double.Parse(data[index++]);
-			Resistance = double.Parse(data[index++]);
+			CRI = double.Parse(data[index++], CultureInfo.InvariantCulture);
+			CritDamage = double.Parse(data[index++], CultureInfo.InvariantCulture);
+			CritReduce = double.Parse(data[index++], CultureInfo.InvariantCulture);
+			Accuracy = double.Parse(data[index++], CultureInfo.InvariantCulture);
+			Resistance = double.Parse(data[index++], CultureInfo.InvariantCulture);
 			Skill1 = data[index++];
 			Skill2 = data[index++];
 			Skill3 = data[index++];

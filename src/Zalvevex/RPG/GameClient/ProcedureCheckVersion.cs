@@ -92,7 +92,7 @@ namespace Zalvevex.RPG.GameClient
             paramlog["deviceId"] = CommonUtils.GetUdid();
             paramlog["ip"] = "127.0.0.1";
             paramlog["version"] = Application.version;
-            paramlog["platform"] = "Android"; 
+            paramlog["platform"] = Application.platform.ToString();
             paramlog["m_requestUrl"] = string.IsNullOrEmpty(m_RequestUrl) ? "Empty" : m_RequestUrl;
             if(GameEntry.Data != null && GameEntry.Data.User != null)
             {
@@ -192,11 +192,14 @@ namespace Zalvevex.RPG.GameClient
                 return;
             }
             // Failures of other requests are only forwarded to the log upload, not shown to the
-            // player.
+            // player; a failed log upload is not forwarded again.
             if (ne.SerialId != m_SerializedRequestID)
             {
                 string msg = ne.ErrorMessage;
-                LogErrorToServer(msg);
+                if (!ne.WebRequestUri.EndsWith("/clientLog.php"))
+                {
+                    LogErrorToServer(msg);
+                }
                 return;
             }
             m_StartTime = (DateTime.UtcNow.Ticks - m_StartTime) / 10000000;
