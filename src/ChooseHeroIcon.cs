@@ -14,7 +14,7 @@ public class ChooseHeroIcon : Zalvevex.RPG.GameClient.NGUIForm
     protected UIScrollView Scroll;
     /// <summary>
     /// Pooled icon slots, reused across list responses; grows to the largest list seen and never
-    /// shrinks.
+    /// shrinks, and the slots a shorter list leaves over are hidden.
     /// </summary>
     readonly List<AvatorItem> _avators = new List<AvatorItem>();
     protected internal override void OnOpen(object userData)
@@ -45,11 +45,12 @@ public class ChooseHeroIcon : Zalvevex.RPG.GameClient.NGUIForm
         {
             var avator = avators[i];
             AvatorItem item = null;
-            // Reuse an existing slot before creating a new one; slots past the current count keep
-            // their old icons.
+            // Reuse an existing slot before creating a new one; slots past the current count are
+            // hidden below.
             if (count < _avators.Count)
             {
                 item = _avators[count];
+                item.gameObject.SetActive(true);
             }
             else
             {
@@ -60,6 +61,10 @@ public class ChooseHeroIcon : Zalvevex.RPG.GameClient.NGUIForm
             }
             count++;
             item.SetIcon(avator.Model, avator.Locked, 1059);
+        }
+        for (int i = count; i < _avators.Count; i++)
+        {
+            _avators[i].gameObject.SetActive(false);
         }
         ItemsRoot.Reposition();
         Scroll.ResetPosition();

@@ -55,6 +55,11 @@ public class UIDCContainer : UIWidget
                     Material[] mats = mUseSharedMaterial || !Application.isPlaying ? ren.sharedMaterials : ren.materials;
                     foreach(Material mat in mats)
                     {
+                        // An empty material slot is skipped.
+                        if(mat == null)
+                        {
+                            continue;
+                        }
                         mat.renderQueue = drawCall.renderQueue;
                         // Set only when a material exists, so renderers without materials are
                         // retried every frame.

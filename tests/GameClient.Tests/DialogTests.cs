@@ -61,6 +61,32 @@ namespace GameClient.Tests
         }
 
         [Fact]
+        public void StartUpMessageBoxShownAgainWithoutACallbackDoesNotRunTheEarlierOne()
+        {
+            GameObject root = LaunchScene.Build("http://127.0.0.1:1");
+            try
+            {
+                // The version service is not there: its error box comes first.
+                RunUntil(() => Find("MessageTipsLocal").activeSelf);
+                List<bool> answers = new List<bool>();
+                GameEntry.LocalComponent.ShowMessageTips("D_UI_Net_Wrong", 1, answers.Add);
+                Click("MessageTipsLocal/OneButton/Sure");
+                Assert.Equal(new[] { true }, answers);
+
+                GameEntry.LocalComponent.ShowMessageTips("D_checkresourcedownload", 1, null);
+                Assert.Equal("D_checkresourcedownload", Text("MessageTipsLocal/Message"));
+                Click("MessageTipsLocal/OneButton/Sure");
+
+                Assert.Equal(new[] { true }, answers);
+                Assert.False(Find("MessageTipsLocal").activeSelf);
+            }
+            finally
+            {
+                Object.DestroyImmediate(root);
+            }
+        }
+
+        [Fact]
         public void TwoButtonPopupPassesFalseOnCancelUnlessCloseIsDisabled()
         {
             GameObject root = LaunchScene.Build("http://127.0.0.1:1");

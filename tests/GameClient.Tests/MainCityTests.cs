@@ -166,6 +166,25 @@ namespace GameClient.Tests
         }
 
         [Fact]
+        public void EnteringTheWorldMapBelowTheFirstChaptersLevelLeavesEveryChapterUnderItsCloud()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.SignIn(0);
+                game.Reply("chapter.get.all", Phases());
+                GameObject map = BuildWorldMap();
+
+                GameEntry.Event.Fire(EventId.ProcedureInstanceOnEnter, new CommonEventArgs((int)EventId.ProcedureInstanceOnEnter));
+                Wait(0.4f);
+
+                Transform clouds = GameObject.Find("Clouds").transform;
+                Assert.True(clouds.Find("01").gameObject.activeSelf);
+                Assert.True(clouds.Find("02").gameObject.activeSelf);
+                Clear(map);
+            }
+        }
+
+        [Fact]
         public void ChoosingABuildingOpensItsChapterOrTheTeamChaptersAndALockedChapterGivesItsTip()
         {
             using (TestGame game = new TestGame())

@@ -146,8 +146,8 @@ namespace Zalvevex.RPG.GameClient
 
             if (!has1)
             {
-                // lastChapter is dereferenced here even when GetNewestChapter returned null.
-                this.HideCloud(lastChapter.getID());
+                // With no chapter open yet, every chapter stays under its cloud.
+                this.HideCloud(lastChapter == null ? 0 : lastChapter.getID());
                 if (!has2)
                 {
                     // The last-challenged chapter form opens only when neither a reveal nor a

@@ -31,6 +31,7 @@ namespace Zalvevex.RPG.GameClient
         private Transform storyNPCPos;
 
         private bool hasStoryNPC = false;
+        private bool storyPlaying = false;
         private KeyValuePair<int, StoryModel> currentStoryModel;
 
         /// <summary>
@@ -163,7 +164,9 @@ namespace Zalvevex.RPG.GameClient
             switch (ne.gameObjectName) {
                 // The tap target is the position marker, not the character entity.
                 case "StoryNPC_Pos":
-                    if (hasStoryNPC) {
+                    // A tap while the story loads or plays starts no second one.
+                    if (hasStoryNPC && !storyPlaying) {
+                        storyPlaying = true;
                         // Example: a BehaviorTree value of "Abc" loads
                         // "Assets/Main/BahaviorTrees/StoryBehaviors/Abc.asset".
                         string behaviorAssetName = "Assets/Main/BahaviorTrees/StoryBehaviors/" + currentStoryModel.Value.BehaviorTree + ".asset";
@@ -212,6 +215,7 @@ namespace Zalvevex.RPG.GameClient
         {
             if (asset == null) {
                 Debug.LogError ("can not load " + assetName);
+                storyPlaying = false;
                 return;
             }
             GameObject behaviorObject = new GameObject("BehaviorObject_" + assetName);
@@ -227,6 +231,7 @@ namespace Zalvevex.RPG.GameClient
                 CSStory story = new CSStory();
                 story.story = currentStoryModel.Key;
                 GameEntry.Network.Send("chapter.add.story",story);
+                storyPlaying = false;
 
                 GameObject.DestroyImmediate(behaviorObject);
                 // Behavior Designer's manager object is removed along with the runner.

@@ -75,12 +75,9 @@ namespace Zalvevex.RPG.GameClient
             m_ButtonType[0].SetActive(true);
             m_ButtonType[1].SetActive(false);
             m_LabelMessage.text = messageData.Message;
-            // Nothing here or on hide clears m_CallBack, so a null callback keeps whatever handler
-            // was set by an earlier InitTips on this instance.
-            if (messageData.CallBack != null)
-            {
-                m_CallBack = messageData.CallBack;
-            }
+            // Replaced on every InitTips, so a tip shown without a callback never runs the handler
+            // of an earlier tip on this reused instance.
+            m_CallBack = messageData.CallBack;
             m_CloseEnable = messageData.CloseEnable;
             m_ButtonType[0].SetActive(messageData.BtnCount == 1);
             m_ButtonType[1].SetActive(messageData.BtnCount == 2);
