@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 using Zalvevex.RPG.GameClient;
@@ -178,6 +179,22 @@ namespace GameClient.Tests
                 BattleCard guarded = BattleCard.createSummonCard(99402, 4, source);
                 Assert.Equal(BattleBuff.BuffKind.SKILL, guarded.getBuff(99207).getKind());
                 Assert.Null(guarded.getBuff(99202));
+
+                // The first summon again, on a device whose locale writes decimals with a comma.
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = TestGame.CommaDecimals();
+                try
+                {
+                    summon = BattleCard.createSummonCard(99401, 3, source);
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
+
+                Assert.Equal(350, summon.getMaxHp());
+                Assert.Equal(0.1, summon.getCri(), 6);
+                Assert.Equal(84, summon.getAtk(), 6);
             }
         }
 
@@ -224,6 +241,20 @@ namespace GameClient.Tests
                 Assert.Equal(99201, Assert.Single(back.Buffs).Tid);
                 Assert.Equal("5", back.pet.id);
                 Assert.Equal(99101, Assert.Single(back.pet.Skills).Tid);
+
+                // The server writes decimals with a dot, whatever the device's locale.
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = TestGame.CommaDecimals();
+                try
+                {
+                    BattleCard card = BattleCard.create(pbHero);
+                    Assert.Equal(0.1, card.getCri(), 6);
+                    Assert.Equal(1.5, card.getCritDamage(), 6);
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using System.Xml.Serialization;
 
@@ -1059,23 +1060,23 @@ namespace Zalvevex.RPG.GameClient
             card.bornRound = srcCard.getRound();
             card.level = srcCard.getLevel() + summonModel.Level;
             string[] buffs = summonModel.ATK.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.atk = srcCard.getAtk() * double.Parse(buffs[0]) + double.Parse(buffs[1]);
+            card.atk = srcCard.getAtk() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
             buffs = summonModel.HP.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.maxHp = (int)(srcCard.getMaxHp()*double.Parse(buffs[0]) + double.Parse(buffs[1]));
+            card.maxHp = (int)(srcCard.getMaxHp()*double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture));
             buffs = summonModel.DEF.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.def = srcCard.getDef() * double.Parse(buffs[0]) + double.Parse(buffs[1]);
+            card.def = srcCard.getDef() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
             buffs = summonModel.SPE.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.spd = srcCard.getSpd() * double.Parse(buffs[0]) + double.Parse(buffs[1]);
+            card.spd = srcCard.getSpd() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
             buffs = summonModel.CRI.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.cri = srcCard.getCri() * double.Parse(buffs[0]) + double.Parse(buffs[1]);
+            card.cri = srcCard.getCri() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
             buffs = summonModel.CritDamage.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.critDamage = srcCard.getCritDamage() * double.Parse(buffs[0]) + double.Parse(buffs[1]);
+            card.critDamage = srcCard.getCritDamage() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
             buffs = summonModel.CritReduce.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.critReduce = srcCard.getCritReduce() * double.Parse(buffs[0]) + double.Parse(buffs[1]);
+            card.critReduce = srcCard.getCritReduce() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
             buffs = summonModel.Accuracy.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.accuracy = srcCard.getAccuracy() * double.Parse(buffs[0]) + double.Parse(buffs[1]);
+            card.accuracy = srcCard.getAccuracy() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
             buffs = summonModel.Resistance.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.resistance = srcCard.getResistance() * double.Parse(buffs[0]) + double.Parse(buffs[1]);
+            card.resistance = srcCard.getResistance() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
             card.validUnit = summonModel.Validity == 1 ? true : false;
             card.skinId = 0;
             card.type = BattleCard.CARD_TYPE_SUMMONED;
@@ -1093,7 +1094,8 @@ namespace Zalvevex.RPG.GameClient
         }
 
         /// <summary>
-        /// Text fields are read with long.Parse or double.Parse and throw on empty or bad input.
+        /// Text fields are read with long.Parse or double.Parse (decimals with a dot, whatever the
+        /// device's locale) and throw on empty or bad input.
         /// Buffs are added directly, with no blocking or group replacement.
         /// </summary>
         public static BattleCard create(PBBattleHero hero)
@@ -1102,7 +1104,7 @@ namespace Zalvevex.RPG.GameClient
             card.id = long.Parse(hero.id);
             card.hp = hero.Hp;
             card.maxHp = hero.maxHp;
-            card.spd = double.Parse(hero.Speed);
+            card.spd = double.Parse(hero.Speed, CultureInfo.InvariantCulture);
             card.tid = hero.Tid;
             card.pos = hero.newPos;
             card.type = hero.Type;
@@ -1110,15 +1112,15 @@ namespace Zalvevex.RPG.GameClient
             card.owner = long.Parse(hero.owner);
             card.aiPlayer = long.Parse(hero.aiPlayer);
             card.skinId = hero.skinId;
-            card.accuracy = double.Parse(hero.accuracy);
-            card.atk = double.Parse(hero.atk);
+            card.accuracy = double.Parse(hero.accuracy, CultureInfo.InvariantCulture);
+            card.atk = double.Parse(hero.atk, CultureInfo.InvariantCulture);
             card.group = hero.group;
             card.level = hero.level;
-            card.def = double.Parse(hero.def);
-            card.cri = double.Parse(hero.cri);
-            card.critDamage = double.Parse(hero.critDamage);
-            card.critReduce = double.Parse(hero.critReduce);
-            card.resistance = double.Parse(hero.resistance);
+            card.def = double.Parse(hero.def, CultureInfo.InvariantCulture);
+            card.cri = double.Parse(hero.cri, CultureInfo.InvariantCulture);
+            card.critDamage = double.Parse(hero.critDamage, CultureInfo.InvariantCulture);
+            card.critReduce = double.Parse(hero.critReduce, CultureInfo.InvariantCulture);
+            card.resistance = double.Parse(hero.resistance, CultureInfo.InvariantCulture);
             card.distance = hero.distance;
             card.validUnit = hero.validUnit;
 
@@ -1158,7 +1160,7 @@ namespace Zalvevex.RPG.GameClient
             SystemModel systemModel = GameEntry.Model.getModel<SystemModel>(DataCate.System, 4);
             // Progress rises as distance falls: limit 1000 and distance 250 gives 100 - 25 = 75.
             protoHero.ActProgress = (int)(100 - this.getDistance() / double.Parse(systemModel.getPara1()) * 100);
-            protoHero.Speed = this.getSpd().ToString();
+            protoHero.Speed = this.getSpd().ToString(CultureInfo.InvariantCulture);
             foreach (BattleBuff buff in getBuffs())
             {
                 protoHero.Buffs.Add(buff.toProtoBuf());

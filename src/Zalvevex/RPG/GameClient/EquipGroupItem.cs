@@ -2,6 +2,7 @@ namespace Zalvevex.RPG.GameClient
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using UnityEngine;
 
     public class EquipGroupItem : MonoBehaviour
@@ -29,7 +30,7 @@ namespace Zalvevex.RPG.GameClient
             m_Icon.setIconSpriteWithIconName(model.Icon, 0x3f0, false);
             // Set2 is ';'-separated and its second field is a fraction, e.g. "x;0.15" gives 15 for
             // the "15%" text; fewer than two fields throws.
-            int num = (int)(Convert.ToSingle(model.Set2.Split(new char[] { ';' })[1]) * 100f);
+            int num = (int)(Convert.ToSingle(model.Set2.Split(new char[] { ';' })[1], CultureInfo.InvariantCulture) * 100f);
             this.m_Effect2.transform.FindChild("Label").GetComponent<UILabel>().text = GameEntry.Localization.GetString(model.Set2desc, new object[] { num.ToString() + "%" });
             this.m_Effect4.transform.FindChild("Label").GetComponent<UILabel>().text = GameEntry.Localization.GetString(model.Set4desc, new object[0]);
             this.m_EquipName.text = GameEntry.Localization.GetString(model.Name, new object[0]);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using GameFramework;
 using GameFramework.Event;
 using UnityGameFramework.Runtime;
@@ -307,7 +308,7 @@ namespace Zalvevex.RPG.GameClient.Behavior
             }
             // TryParse writes through the out variable, so a successful parse replaces the
             // default. Any part that fails to parse aborts the whole shake.
-            if (!float.TryParse(split[0], out time))
+            if (!float.TryParse(split[0], NumberStyles.Float, CultureInfo.InvariantCulture, out time))
             {
                 GameFramework.Log.Error(gameObject.name + " ShakeCamera args is invalid : " + args);
                 return;
@@ -321,7 +322,7 @@ namespace Zalvevex.RPG.GameClient.Behavior
                 {
                     isDir = true;
                     float x, y, z;
-                    if (!float.TryParse(str[0], out x) || !float.TryParse(str[1], out y) || !float.TryParse(str[2], out z))
+                    if (!float.TryParse(str[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) || !float.TryParse(str[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y) || !float.TryParse(str[2], NumberStyles.Float, CultureInfo.InvariantCulture, out z))
                     {
                         GameFramework.Log.Error(gameObject.name + " ShakeCamera args is invalid : " + args);
                         return;
@@ -331,7 +332,7 @@ namespace Zalvevex.RPG.GameClient.Behavior
                 else
                 {
                     isDir = false;
-                    if (!float.TryParse(split[1], out strength))
+                    if (!float.TryParse(split[1], NumberStyles.Float, CultureInfo.InvariantCulture, out strength))
                     {
                         GameFramework.Log.Error(gameObject.name + " ShakeCamera args is invalid : " + args);
                         return;
@@ -350,7 +351,7 @@ namespace Zalvevex.RPG.GameClient.Behavior
             if (split.Length > 3)
             {
 
-                if (!float.TryParse(split[3], out randomness))
+                if (!float.TryParse(split[3], NumberStyles.Float, CultureInfo.InvariantCulture, out randomness))
                 {
                     GameFramework.Log.Error(gameObject.name + " ShakeCamera args is invalid : " + args);
                     return;
