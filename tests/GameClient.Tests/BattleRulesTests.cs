@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 using Zalvevex.RPG.GameClient;
@@ -181,16 +180,7 @@ namespace GameClient.Tests
                 Assert.Null(guarded.getBuff(99202));
 
                 // The first summon again, on a device whose locale writes decimals with a comma.
-                CultureInfo culture = CultureInfo.CurrentCulture;
-                CultureInfo.CurrentCulture = TestGame.CommaDecimals();
-                try
-                {
-                    summon = BattleCard.createSummonCard(99401, 3, source);
-                }
-                finally
-                {
-                    CultureInfo.CurrentCulture = culture;
-                }
+                summon = TestGame.WithCommaDecimals(() => BattleCard.createSummonCard(99401, 3, source));
 
                 Assert.Equal(350, summon.getMaxHp());
                 Assert.Equal(0.1, summon.getCri(), 6);
@@ -243,18 +233,9 @@ namespace GameClient.Tests
                 Assert.Equal(99101, Assert.Single(back.pet.Skills).Tid);
 
                 // The server writes decimals with a dot, whatever the device's locale.
-                CultureInfo culture = CultureInfo.CurrentCulture;
-                CultureInfo.CurrentCulture = TestGame.CommaDecimals();
-                try
-                {
-                    BattleCard card = BattleCard.create(pbHero);
-                    Assert.Equal(0.1, card.getCri(), 6);
-                    Assert.Equal(1.5, card.getCritDamage(), 6);
-                }
-                finally
-                {
-                    CultureInfo.CurrentCulture = culture;
-                }
+                BattleCard card = TestGame.WithCommaDecimals(() => BattleCard.create(pbHero));
+                Assert.Equal(0.1, card.getCri(), 6);
+                Assert.Equal(1.5, card.getCritDamage(), 6);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -93,14 +94,24 @@ namespace GameClient.Tests
         }
 
         /// <summary>
-        /// The culture of a device whose locale writes one and a half as "1,5".
+        /// Runs build as on a device whose locale writes one and a half as "1,5", and gives back
+        /// what it built.
         /// </summary>
-        public static System.Globalization.CultureInfo CommaDecimals()
+        public static T WithCommaDecimals<T>(Func<T> build)
         {
-            System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
             comma.NumberFormat.NumberDecimalSeparator = ",";
             comma.NumberFormat.NumberGroupSeparator = ".";
-            return comma;
+            CultureInfo.CurrentCulture = comma;
+            try
+            {
+                return build();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         /// <summary>
