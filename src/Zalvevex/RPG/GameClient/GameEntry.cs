@@ -292,9 +292,9 @@ namespace Zalvevex.RPG.GameClient
         /// </summary>
         public static void Restart()
         {
-            GameObject bossbg = GameObject.Find("ReloadCamera");
-            if (bossbg != null)
-                bossbg.GetComponent<Camera>().enabled = true;
+            GameObject reloadCamera = GameObject.Find("ReloadCamera");
+            if (reloadCamera != null)
+                reloadCamera.GetComponent<Camera>().enabled = true;
 
             //还原背景图
             BackgroundManager.ResetTexture();
