@@ -279,10 +279,10 @@ namespace Zalvevex.RPG.GameClient
 
         private void LoadCsvData(string name)
         {
-            string assertName = filePath + name + ".csv";
+            string assetName = filePath + name + ".csv";
             if (GameEntry.IsAvailable)
             {
-                GameEntry.Resource.LoadAsset(assertName, new LoadAssetCallbacks(OnLoadDataSuccess));
+                GameEntry.Resource.LoadAsset(assetName, new LoadAssetCallbacks(OnLoadDataSuccess));
             }
             else
             {
