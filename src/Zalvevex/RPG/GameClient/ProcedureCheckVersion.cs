@@ -171,10 +171,10 @@ namespace Zalvevex.RPG.GameClient
                 return;
             }
             GameEntry.Resource.UpdatePrefixUri = Utility.Path.GetCombinePath(m_VersionData.DOWNLOADURL, "res", GetResourceVersionName(), GetPlatform());
-            CheckVersionListResult treslut = GameEntry.Resource.CheckVersionList(m_VersionData.LATESTINTERNALRESOURCEVERSION);
+            CheckVersionListResult checkResult = GameEntry.Resource.CheckVersionList(m_VersionData.LATESTINTERNALRESOURCEVERSION);
             // A list that is not current is downloaded first; its success event then moves to
             // ProcedureDownload.
-            if (treslut != CheckVersionListResult.Updated)
+            if (checkResult != CheckVersionListResult.Updated)
             {
                 GameEntry.Resource.UpdateVersionList(m_VersionData.LENGTH, m_VersionData.HASHCODE,m_VersionData.ZIPLENGTH,m_VersionData.ZIPHASHCODE);
             }
