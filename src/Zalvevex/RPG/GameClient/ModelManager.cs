@@ -181,7 +181,7 @@ namespace Zalvevex.RPG.GameClient
             string[] IDs = data.Split('|');
             for (int i = 0; i < IDs.Length; i++)
             {
-                string[] ID = IDs[i].ToString().Split(';');
+                string[] ID = IDs[i].Split(';');
                 List<T> list1 = new List<T>();
                 for (int j = 0; j < ID.Length; j++)
                 {
