@@ -198,14 +198,14 @@ public class CommonUtils
     }
 
     /// <summary>
-    /// The flag is read inverted: the default true returns seconds and false returns milliseconds.
+    /// The default true returns seconds and false returns milliseconds.
     /// </summary>
-    public static long GetLocalTime(bool Millisecond=true)
+    public static long GetLocalTime(bool inSeconds=true)
     {
         TimeSpan timeSpan = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0);
 		
 		long  timeStamp=0;
-		if(!Millisecond)
+		if(!inSeconds)
 		{
             timeStamp = Convert.ToInt64(timeSpan.TotalMilliseconds);
         }
