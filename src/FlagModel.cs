@@ -13,7 +13,7 @@ public class FlagModel : BaseModel
     public override void initModel(string[] data)
     {
         int i = 1;
-        jo = int.Parse(data[i++]);
+        m_Id = int.Parse(data[i++]);
         Flag = data[i++];
         FlagPic = data[i++];
         CountryName = data[i++];

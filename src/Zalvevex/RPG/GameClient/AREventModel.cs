@@ -8,7 +8,7 @@ namespace Zalvevex.RPG.GameClient
             // Column 0 is skipped, the ID comes from column 1, and the remaining columns must
             // follow in exactly this order.
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Type = int.Parse(data[i++]);
             Model = int.Parse(data[i++]);
             Para1 = (data[i++]);

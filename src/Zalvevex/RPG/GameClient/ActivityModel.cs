@@ -12,7 +12,7 @@ namespace Zalvevex.RPG.GameClient
             int i = 1;
             // Each int.Parse here throws on an empty or non-numeric cell, so every numeric column
             // needs a value even when it is unused.
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Order = int.Parse(data[i++]);
             MinLv = int.Parse(data[i++]);
             MaxLV = int.Parse(data[i++]);

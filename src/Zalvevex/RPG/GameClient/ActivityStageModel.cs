@@ -8,7 +8,7 @@ namespace Zalvevex.RPG.GameClient
             // Column 0 is skipped and the ID comes from column 1. Every later column stays raw
             // text, so only the ID cell must be numeric, and the row needs at least eight columns.
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Desc = data[i++];
             Para1 = data[i++];
             Para2 = data[i++];

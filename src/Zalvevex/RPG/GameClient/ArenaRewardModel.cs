@@ -8,7 +8,7 @@ namespace Zalvevex.RPG.GameClient
             // Reads columns 1 to 5 in order. ID, Type and Stage must be numeric or int.Parse
             // throws.
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Type = int.Parse(data[i++]);
             Stage = int.Parse(data[i++]);
             Loot = data[i++];

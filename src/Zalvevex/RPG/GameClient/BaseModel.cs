@@ -5,7 +5,7 @@ namespace Zalvevex.RPG.GameClient
         /// <summary>
         /// Row ID. It stays 0 until a subclass's initModel sets it, so getID returns 0 before that.
         /// </summary>
-        protected int jo;
+        protected int m_Id;
 
         public BaseModel()
         {
@@ -21,7 +21,7 @@ namespace Zalvevex.RPG.GameClient
 
         public int getID()
         {
-            return jo;
+            return m_Id;
         }
     }
 }

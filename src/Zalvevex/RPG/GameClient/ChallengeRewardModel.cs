@@ -15,7 +15,7 @@ namespace Zalvevex.RPG.GameClient
             base.initModel(data);
             int i = 1;
 
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Type = int.Parse(data[i++]);
             Stage = int.Parse(data[i++]);
             Loot = int.Parse(data[i++]);

@@ -33,7 +33,7 @@ namespace Zalvevex.RPG.GameClient
             // be numeric, and every other column is kept as raw text.
             int i = 1;
 
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Type = int.Parse(data[i++]);
             Name = data[i++];
             NickName = data[i++];

@@ -26,7 +26,7 @@ namespace Zalvevex.RPG.GameClient
         private int Repeat;
         private int Group;
         /// <summary>
-        /// EffectID is read from its own column, separate from the row ID in jo, so getID and
+        /// EffectID is read from its own column, separate from the row ID in m_Id, so getID and
         /// getEffectId can differ.
         /// </summary>
         private int EffectID;
@@ -41,7 +41,7 @@ namespace Zalvevex.RPG.GameClient
         /// </summary>
         public override void initModel(string[] data) {
             int index = 1;
-            jo = int.Parse(data[index++]);
+            m_Id = int.Parse(data[index++]);
             Icon = data[index++];
             Show = data[index++];
             Tips = data[index++];

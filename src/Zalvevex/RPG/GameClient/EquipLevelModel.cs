@@ -13,7 +13,7 @@ namespace Zalvevex.RPG.GameClient
             // growth columns must parse as integers. A row needs at least eight columns or the
             // last reads throw.
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Level = data[i++];
             Exp = data[i++];
             EnhanceEXP = data[i++];

@@ -14,7 +14,7 @@ namespace Zalvevex.RPG.GameClient
             // Only the ID and Show must be numeric. Set2, Set4 and Set6 and their descriptions are
             // kept as text, and the row needs at least eleven columns.
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Show = int.Parse(data[i++]);
             Name = data[i++];
             Icon = data[i++];

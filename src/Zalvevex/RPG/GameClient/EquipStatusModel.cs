@@ -12,7 +12,7 @@ namespace Zalvevex.RPG.GameClient
             // Reads columns 1 to 6 in order. Value and AddValue stay as raw text, while the ID,
             // Type and Group must be numeric.
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Type = int.Parse(data[i++]);
             Desc = data[i++];
             Value = data[i++];

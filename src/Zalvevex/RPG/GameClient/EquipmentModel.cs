@@ -12,7 +12,7 @@ namespace Zalvevex.RPG.GameClient
             // Reads columns 1 to 11 in order, so a row needs at least twelve columns. Only the ID,
             // Group and Parts are parsed as integers.
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Name = data[i++];
             Icon = data[i++];
             Group = int.Parse(data[i++]);

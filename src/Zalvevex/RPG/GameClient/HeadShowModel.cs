@@ -8,7 +8,7 @@ namespace Zalvevex.RPG.GameClient
             // Reads columns 1 to 8 in order. Every column except Image and Tips goes through
             // int.Parse and throws if it is empty or non-numeric.
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Type = int.Parse(data[i++]);
             Para1 = int.Parse(data[i++]);
             Level = int.Parse(data[i++]);

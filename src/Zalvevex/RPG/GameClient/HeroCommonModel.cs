@@ -30,7 +30,7 @@ namespace Zalvevex.RPG.GameClient
         public override void initModel(string[] data)
         {
             int index = 1;
-            this.jo = int.Parse(data[index++]);
+            this.m_Id = int.Parse(data[index++]);
             this.Name = data[index++];
             this.Quality = int.Parse(data[index++]);
             this.Awaken = int.Parse(data[index++]);

@@ -18,7 +18,7 @@ namespace Zalvevex.RPG.GameClient
 		{
 			// Starts at column 1. Column 0 of every sheet row is skipped by all models.
 			int index = 1;
-			this.jo = int.Parse(data[index++]);
+			this.m_Id = int.Parse(data[index++]);
 			Type = int.Parse(data[index++]);
 			Level = int.Parse(data[index++]);
 			LordLevel = int.Parse(data[index++]);

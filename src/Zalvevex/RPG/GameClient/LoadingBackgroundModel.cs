@@ -16,7 +16,7 @@ namespace Zalvevex.RPG.GameClient
 		public override void initModel(string[] data)
 		{
 			int index = 1;
-			this.jo = int.Parse(data[index++]);
+			this.m_Id = int.Parse(data[index++]);
 			FileName = data[index++];
             CharacterName = data[index++];
             Introduce = data[index++];

@@ -18,7 +18,7 @@ namespace Zalvevex.RPG.GameClient
             // Column 0 is skipped, so parsing starts at 1; columns are read strictly in order, so
             // a new or moved column shifts every field after it.
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Group = int.Parse(data[i++]);
             Level = int.Parse(data[i++]);
             Exp = int.Parse(data[i++]);

@@ -14,7 +14,7 @@ namespace Zalvevex.RPG.GameClient
         {
             // Column 0 is skipped; the order below must match the table's column order exactly.
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Name = data[i++];
             Icon = data[i++];
             Model = data[i++];

@@ -35,7 +35,7 @@ namespace Zalvevex.RPG.GameClient
         {
             // Column 0 is skipped; every later field depends on this fixed column order.
             int i = 1;
-            jo = int.Parse(data[i++]);                              
+            m_Id = int.Parse(data[i++]);                              
             Name = data[i++];                                       
             Type = int.Parse(data[i++]);                            
             SubType = int.Parse(data[i++]);                         

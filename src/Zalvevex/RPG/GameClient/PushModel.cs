@@ -16,7 +16,7 @@ namespace Zalvevex.RPG.GameClient
         public override void initModel(string[] data)
         {
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             m_Value = data[i++];
             m_Dialog = data[i++];
             // PushTime starts at 0 on every load and is set later through its public setter.

@@ -15,7 +15,7 @@ namespace Zalvevex.RPG.GameClient
         {
             // Column 0 is skipped; the sixteen reads below must follow the table's column order.
             int i = 1;
-            jo = int.Parse(data[i++]);                              
+            m_Id = int.Parse(data[i++]);                              
             Itemshow = int.Parse(data[i++]);                        
             Page = int.Parse(data[i++]);                            
             Order = int.Parse(data[i++]);                           

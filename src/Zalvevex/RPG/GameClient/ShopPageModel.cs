@@ -14,7 +14,7 @@ namespace Zalvevex.RPG.GameClient
         public override void initModel(string[] data)
         {
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Name = data[i++];
             Order = int.Parse(data[i++]);
             // Any non-zero value, including negatives, turns the tab on; only 0 turns it off.
@@ -26,7 +26,7 @@ namespace Zalvevex.RPG.GameClient
         /// </summary>
         public void InitCustom(int id, string name, int order, bool switchTag)
         {
-            jo = id;
+            m_Id = id;
             Name = name;
             Order = order;
             SwitchOn = switchTag;

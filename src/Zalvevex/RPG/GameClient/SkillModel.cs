@@ -38,7 +38,7 @@ namespace Zalvevex.RPG.GameClient
         {
             // Column 0 is skipped; the fields follow the table's column order one by one.
             int i = 1;
-            jo = int.Parse(data[i++]);                              
+            m_Id = int.Parse(data[i++]);                              
             Name = data[i++];                                            
             Icon = data[i++];                                            
             SkillLv = int.Parse(data[i++]);

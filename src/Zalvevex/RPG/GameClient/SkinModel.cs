@@ -13,7 +13,7 @@ namespace Zalvevex.RPG.GameClient
         public override void initModel(string[] data)
         {
             int i = 1;
-            jo = int.Parse(data[i++]);
+            m_Id = int.Parse(data[i++]);
             Dialog = data[i++];
             Image = data[i++];
             Model = data[i++];

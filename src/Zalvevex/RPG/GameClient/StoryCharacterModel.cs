@@ -8,7 +8,7 @@ namespace Zalvevex.RPG.GameClient
 		public override void initModel(string[] data)
 		{
 			int index = 1;
-			this.jo = int.Parse(data[index++]);
+			this.m_Id = int.Parse(data[index++]);
 		}
 	}
 }

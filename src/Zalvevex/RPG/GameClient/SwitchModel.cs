@@ -10,7 +10,7 @@ namespace Zalvevex.RPG.GameClient
 		public override void initModel(string[] data)
 		{
 			int index = 1;
-			this.jo = int.Parse(data[index++]);
+			this.m_Id = int.Parse(data[index++]);
 			// Any non-zero value turns the feature on; only 0 turns it off.
 			SwitchOn = int.Parse(data[index++]) != 0;
 			Level = int.Parse(data[index++]);

@@ -13,7 +13,7 @@ namespace Zalvevex.RPG.GameClient
 		public override void initModel(string[] data)
 		{
 			int index = 1;
-			this.jo = int.Parse(data[index++]);
+			this.m_Id = int.Parse(data[index++]);
 			Para1 = data[index++];
 			Para2 = data[index++];
 			Para3 = data[index++];
