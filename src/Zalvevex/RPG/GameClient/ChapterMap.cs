@@ -81,8 +81,8 @@ namespace Zalvevex.RPG.GameClient
 
         void OpenLastChapter(object sender, GameEventArgs e)
         {
-            bool has1 = false;
-            bool has2 = false;
+            bool chapterRevealed = false;
+            bool storyShown = false;
 
             ChapterModel lastChapter = UIFunction.GetNewestChapter();
             string lastChapterKey = "newest.chapter_" + GameEntry.Data.User.UserId;
@@ -124,7 +124,7 @@ namespace Zalvevex.RPG.GameClient
                     GameEntry.UI.OpenUIForm(UIFormId.UIChapterComplete, "Assets/Main/Prefabs/UI/UI_ChapterComplete.prefab", "Default", cb);
                 }
 
-                has1 = true;
+                chapterRevealed = true;
             }
 
             lastChapterKey = "chapter.clear.story_" + GameEntry.Data.User.UserId;
@@ -140,15 +140,15 @@ namespace Zalvevex.RPG.GameClient
                 if (sc.getChapterStory() > 0)
                 {
                     UIUtils.ShowStoryDialog(sc.getChapterStory(), StoryDialogCallBack);
-                    has2 = true;
+                    storyShown = true;
                 }
             }
 
-            if (!has1)
+            if (!chapterRevealed)
             {
                 // With no chapter open yet, every chapter stays under its cloud.
                 this.HideCloud(lastChapter == null ? 0 : lastChapter.getID());
-                if (!has2)
+                if (!storyShown)
                 {
                     // The last-challenged chapter form opens only when neither a reveal nor a
                     // story is taking over the screen.
