@@ -63,8 +63,7 @@ namespace Zalvevex.RPG.GameClient
         private void AddBuildingData()
         {
             var worldScene = GameEntry.Entity.GetEntity(EntityIdManager.GetWorldSceneDec());
-            var temp = worldScene.gameObject;
-            var buildParent = temp.transform.FindChild("Build").gameObject;
+            var buildParent = worldScene.gameObject.transform.FindChild("Build").gameObject;
             int count = buildParent.transform.childCount;
             // The array has one slot per "Build" child, so a child without "Worldmap" in its name
             // leaves a null slot, and a chapter's building must sit at child index chapter id
