@@ -57,18 +57,18 @@ namespace Zalvevex.RPG.GameClient
         {
             // Each subscription has a matching Unsubscribe in OnDestroy. Keep them in pairs so the
             // event pool never calls a destroyed controller.
-            EventExtension.Subscribe (GameEntry.Event, EventId.LoadingComplete,  onLoadingComplete);
+            GameEntry.Event.Subscribe (EventId.LoadingComplete,  onLoadingComplete);
             GameEntry.Event.Subscribe (UnityGameFramework.Runtime.EventId.ShowEntitySuccess,  onShowEntitySuccess);
-            EventExtension.Subscribe (GameEntry.Event, EventId.SelectTarget, OnTargetSelected);
-            EventExtension.Subscribe (GameEntry.Event, EventId.ChangeLordResponse, RefreshLeader);
+            GameEntry.Event.Subscribe (EventId.SelectTarget, OnTargetSelected);
+            GameEntry.Event.Subscribe (EventId.ChangeLordResponse, RefreshLeader);
         }
 
         void OnDestroy()
         {
-            EventExtension.Unsubscribe (GameEntry.Event, EventId.LoadingComplete,  onLoadingComplete);
+            GameEntry.Event.Unsubscribe (EventId.LoadingComplete,  onLoadingComplete);
             GameEntry.Event.Unsubscribe (UnityGameFramework.Runtime.EventId.ShowEntitySuccess,  onShowEntitySuccess);
-            EventExtension.Unsubscribe (GameEntry.Event, EventId.SelectTarget, OnTargetSelected);
-            EventExtension.Unsubscribe (GameEntry.Event, EventId.ChangeLordResponse, RefreshLeader);
+            GameEntry.Event.Unsubscribe (EventId.SelectTarget, OnTargetSelected);
+            GameEntry.Event.Unsubscribe (EventId.ChangeLordResponse, RefreshLeader);
             _instance = null;
         }
 
