@@ -130,15 +130,15 @@ namespace Zalvevex.RPG.GameClient
             // Stores the highest chapter whose story has already played; 0 means none, so chapter
             // 1 is checked first.
             int storyChapterId = CommonUtils.GetLocalData(lastChapterKey, 0);
-            ChapterModel sc = GameEntry.Model.getModel<ChapterModel>("Chapter", storyChapterId + 1);
+            ChapterModel nextStoryChapter = GameEntry.Model.getModel<ChapterModel>("Chapter", storyChapterId + 1);
             // Only the next chapter is checked, so one story plays per entry even if several
             // chapters were cleared.
-            if (sc != null && UIFunction.CheckChapterCleared(storyChapterId + 1))
+            if (nextStoryChapter != null && UIFunction.CheckChapterCleared(storyChapterId + 1))
             {
-                CommonUtils.SetLocalData(lastChapterKey, sc.getID());
-                if (sc.getChapterStory() > 0)
+                CommonUtils.SetLocalData(lastChapterKey, nextStoryChapter.getID());
+                if (nextStoryChapter.getChapterStory() > 0)
                 {
-                    UIUtils.ShowStoryDialog(sc.getChapterStory(), StoryDialogCallBack);
+                    UIUtils.ShowStoryDialog(nextStoryChapter.getChapterStory(), StoryDialogCallBack);
                     storyShown = true;
                 }
             }
