@@ -235,9 +235,9 @@ namespace Zalvevex.RPG.GameClient
 
                 GameObject.DestroyImmediate(behaviorObject);
                 // Behavior Designer's manager object is removed along with the runner.
-                GameObject dragComponents = GameObject.Find("Behavior Manager");
-                if (dragComponents != null) {
-                    GameObject.DestroyImmediate(dragComponents);
+                GameObject behaviorManager = GameObject.Find("Behavior Manager");
+                if (behaviorManager != null) {
+                    GameObject.DestroyImmediate(behaviorManager);
                 }
             };
         }
