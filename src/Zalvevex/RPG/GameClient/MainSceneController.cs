@@ -357,7 +357,7 @@ namespace Zalvevex.RPG.GameClient
             if (obj != null)
             {
                 Animator animator = obj.GetComponentInChildren<Animator>();
-                if (animator != null && animator != null)
+                if (animator != null)
                 {
 					if (!animator.GetCurrentAnimatorStateInfo(0).IsName("casual"))
 						animator.Play("casual");
