@@ -146,8 +146,8 @@ namespace Zalvevex.RPG.GameClient
             {
                 DealTutorial();
             }
-            GameEntry.Event.Fire(EventId.UpdateTitleBar, new CommonEventArgs(130));
-            GameEntry.Event.Fire(EventId.UpdateMainUITips, new CommonEventArgs(160));
+            GameEntry.Event.Fire(EventId.UpdateTitleBar, new CommonEventArgs((int)EventId.UpdateTitleBar));
+            GameEntry.Event.Fire(EventId.UpdateMainUITips, new CommonEventArgs((int)EventId.UpdateMainUITips));
 
             BuildNPCLabel();
 
@@ -495,14 +495,14 @@ namespace Zalvevex.RPG.GameClient
 
         public void OnAdventureClick()
         {
-            GameEntry.Event.Fire(EventId.ToWorldMap, new CommonEventArgs(79, 0));
+            GameEntry.Event.Fire(EventId.ToWorldMap, new CommonEventArgs((int)EventId.ToWorldMap, 0));
         }
 
         public void OnHomneClick()
         {
             if (GameEntry.FunctionOn.FunOn("1038"))
             {
-                GameEntry.Event.Fire(EventId.ToHomeScene, new CommonEventArgs(219, 0));
+                GameEntry.Event.Fire(EventId.ToHomeScene, new CommonEventArgs((int)EventId.ToHomeScene, 0));
             }
             else
             {
@@ -652,7 +652,7 @@ namespace Zalvevex.RPG.GameClient
                 case 5://扭蛋
                     if(GameEntry.FunctionOn.FunOn("1005"))
                     {
-                        GameEntry.Event.Fire(EventId.ToGashapon, new CommonEventArgs(117));
+                        GameEntry.Event.Fire(EventId.ToGashapon, new CommonEventArgs((int)EventId.ToGashapon));
                     }
                     else
                     {
@@ -681,7 +681,7 @@ namespace Zalvevex.RPG.GameClient
                     }
                     int index = UnityEngine.Random.Range(0, count);
                     ARCameraManager.cacheData = new ARCameraManager.ARCacheData(GameEntry.Data.User.Heroes[index].SkinId, ARCameraManager.ARMode.Free);
-                    GameEntry.Event.Fire(EventId.ARCameraOpen, new CommonEventArgs(91));
+                    GameEntry.Event.Fire(EventId.ARCameraOpen, new CommonEventArgs((int)EventId.ARCameraOpen));
                     break;
                 case 8://邮件
                     UIManager.OpenMail();
@@ -791,7 +791,7 @@ namespace Zalvevex.RPG.GameClient
         {
             bool show = CommonUtils.GetLocalData("pks.bilibili", true);
             m_BarrageSwitch.transform.FindChild("Back/Off").gameObject.SetActive(!show);
-            GameEntry.Event.Fire(EventId.BiliBiliSwitchUpdate, new CommonEventArgs(112, show));
+            GameEntry.Event.Fire(EventId.BiliBiliSwitchUpdate, new CommonEventArgs((int)EventId.BiliBiliSwitchUpdate, show));
         }
 
         private void TeamInvitePush(object sender, GameFrameworkEventArgs e)
@@ -807,11 +807,11 @@ namespace Zalvevex.RPG.GameClient
             // ignored.
             if (model.Complete == "T_MS_GashaponPress")//点击扭蛋按钮
             {
-                GameEntry.Event.Fire(EventId.ToGashapon, new CommonEventArgs(117));
+                GameEntry.Event.Fire(EventId.ToGashapon, new CommonEventArgs((int)EventId.ToGashapon));
             }
             else if (model.Complete == "T_MS_EnterDemoFight")//开始DemoFight
             {
-                GameEntry.Event.Fire(EventId.DemoFightStart, new CommonEventArgs(188, model.Param));
+                GameEntry.Event.Fire(EventId.DemoFightStart, new CommonEventArgs((int)EventId.DemoFightStart, model.Param));
             }
             else if (model.Complete == "T_MS_TeachTaskPress")//点击指引按钮
             {

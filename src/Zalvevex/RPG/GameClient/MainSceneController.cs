@@ -302,7 +302,7 @@ namespace Zalvevex.RPG.GameClient
             // When FunOn reports this function closed, its closing tip is shown instead.
             if (GameEntry.FunctionOn.FunOn("1005"))
             {
-                GameEntry.Event.Fire(EventId.ToGashapon, new CommonEventArgs(117));
+                GameEntry.Event.Fire(EventId.ToGashapon, new CommonEventArgs((int)EventId.ToGashapon));
 
             }
             else
