@@ -42,7 +42,7 @@ public class UIPublicTitle : MonoBehaviour
     /// Currency flags in a fixed order: gold, diamond, energy, pvp token, summon 1 to 4.
     /// publicTittleBar.init reads them by index.
     /// </summary>
-    bool[] mInterfaceBytes = new bool[8];
+    bool[] m_CurrencyList = new bool[8];
     bool[] m_AddButtonList = new bool[8];
     public EventDelegate onCloseClick;
 
@@ -62,14 +62,14 @@ public class UIPublicTitle : MonoBehaviour
     {
         // The flags are copied at load time, so inspector values that change after this point have
         // no effect.
-        mInterfaceBytes[0] = Gold;
-        mInterfaceBytes[1] = Diamond;
-        mInterfaceBytes[2] = Energy;
-        mInterfaceBytes[3] = PvpToken;
-        mInterfaceBytes[4] = Summon1;
-        mInterfaceBytes[5] = Summon2;
-        mInterfaceBytes[6] = Summon3;
-        mInterfaceBytes[7] = summon4;
+        m_CurrencyList[0] = Gold;
+        m_CurrencyList[1] = Diamond;
+        m_CurrencyList[2] = Energy;
+        m_CurrencyList[3] = PvpToken;
+        m_CurrencyList[4] = Summon1;
+        m_CurrencyList[5] = Summon2;
+        m_CurrencyList[6] = Summon3;
+        m_CurrencyList[7] = summon4;
         
         m_AddButtonList[0] = GoldShowAddbutton;
         m_AddButtonList[1] = DiamondShowAddbutton;
@@ -91,7 +91,7 @@ public class UIPublicTitle : MonoBehaviour
         {
             _titleVal = Zalvevex.RPG.GameClient.GameEntry.Localization.GetString(mTitleName);
         }
-        m_titleBar.init(ShowCloseButton, _titleVal, ShowBackgroundType, mInterfaceBytes, onCloseClick, OpenMainUI,m_AddButtonList);
+        m_titleBar.init(ShowCloseButton, _titleVal, ShowBackgroundType, m_CurrencyList, onCloseClick, OpenMainUI,m_AddButtonList);
     }
 
     public void SetTitle(string text)
