@@ -52,10 +52,10 @@ public class UIPublicTitle : MonoBehaviour
     {
         GameFramework.Resource.InstantiateAssetSuccessCallback success = new GameFramework.Resource.InstantiateAssetSuccessCallback(InstantiateUIFormSuccessCallback);
         GameFramework.Resource.InstantiateAssetFailureCallback fail = new GameFramework.Resource.InstantiateAssetFailureCallback(InstantiateUIFormFailureCallback);
-        GameFramework.Resource.InstantiateAssetCallbacks a = new GameFramework.Resource.InstantiateAssetCallbacks(success, fail, null, null);
+        GameFramework.Resource.InstantiateAssetCallbacks callbacks = new GameFramework.Resource.InstantiateAssetCallbacks(success, fail, null, null);
         // The bar prefab loads asynchronously. Any flag or title set before the success callback
         // is used, while changes made after it are ignored except the title.
-        Zalvevex.RPG.GameClient.GameEntry.Resource.InstantiateAsset("Assets/Main/Prefabs/UI/publictitle.prefab", a);
+        Zalvevex.RPG.GameClient.GameEntry.Resource.InstantiateAsset("Assets/Main/Prefabs/UI/publictitle.prefab", callbacks);
     }
     
     void InstantiateUIFormSuccessCallback(string uiFormAssetName, object uiFormInstance, float duration, object userData)
