@@ -11,8 +11,7 @@ public class IconSpriteBase : UISprite
         if (!isHero || !UIUtils.HeroImageNameList.Contains(iconName))
         {
             GameEntry.UI.AddAtlasIcon(uiFormTypeId, iconName);
-            UIAtlas atlas = GameEntry.UI.GetUIFormAtlas(uiFormTypeId);
-            this.atlas = atlas;
+            this.atlas = GameEntry.UI.GetUIFormAtlas(uiFormTypeId);
             spriteName = iconName;
         }
         else 
