@@ -578,7 +578,7 @@ namespace Zalvevex.RPG.GameClient
         {
             //伙伴RedDot
             bool check = CheckPartnerRedDot();
-            ((m_ButtonPartner).transform.Find("RedDot")).gameObject.SetActive(check);
+            m_ButtonPartner.transform.Find("RedDot").gameObject.SetActive(check);
 
             //邮件
             bool mailsmark = false;
