@@ -71,9 +71,9 @@ namespace Zalvevex.RPG.GameClient
             Country.SetCountry(GameEntry.Data.User.Country);
             m_NickName.text = GameEntry.Data.User.Nick;
 
-            EventExtension.Subscribe(GameEntry.Event, EventId.ChangeNameResponse, OnChangeNameResponse);
-            EventExtension.Subscribe(GameEntry.Event, EventId.AvatorChanged, OnAvatorChanged);
-            EventExtension.Subscribe(GameEntry.Event, EventId.UpdatePlayerData, OnPlayerDataChanged);
+            GameEntry.Event.Subscribe(EventId.ChangeNameResponse, OnChangeNameResponse);
+            GameEntry.Event.Subscribe(EventId.AvatorChanged, OnAvatorChanged);
+            GameEntry.Event.Subscribe(EventId.UpdatePlayerData, OnPlayerDataChanged);
 
             Avator.SetAvator(GameEntry.Data.User.ModId, string.Empty, false, false);
             m_Level.text = GameEntry.Data.User.UserLevel.ToString();
@@ -191,9 +191,9 @@ namespace Zalvevex.RPG.GameClient
             // The scene camera that was hidden on open is shown again. This is done before
             // base.OnClose, while the form is still open.
             UIUtils.ShowSceneCamera();
-            EventExtension.Unsubscribe(GameEntry.Event, EventId.ChangeNameResponse, OnChangeNameResponse);
-            EventExtension.Unsubscribe(GameEntry.Event, EventId.AvatorChanged, OnAvatorChanged);
-            EventExtension.Unsubscribe(GameEntry.Event, EventId.UpdatePlayerData, OnPlayerDataChanged);
+            GameEntry.Event.Unsubscribe(EventId.ChangeNameResponse, OnChangeNameResponse);
+            GameEntry.Event.Unsubscribe(EventId.AvatorChanged, OnAvatorChanged);
+            GameEntry.Event.Unsubscribe(EventId.UpdatePlayerData, OnPlayerDataChanged);
             base.OnClose(userData);
         }
 
