@@ -14,10 +14,6 @@ namespace Zalvevex.RPG.GameClient
 
         [SerializeField] private CountryIcon Country;
 
-        /// <summary>
-        /// Once the form opens, the counter only grows; each tap past four runs the new-game check
-        /// and does not open the panel. TipsCallBack resets it whichever answer the player gives.
-        /// </summary>
         [SerializeField] private UILabel m_Level;
 
         //Agreement Setting
@@ -347,6 +343,10 @@ namespace Zalvevex.RPG.GameClient
             AgreementInited = true;
         }
 
+        /// <summary>
+        /// Once the form opens, the counter only grows; each tap past four runs the new-game check
+        /// and does not open the panel. TipsCallBack resets it whichever answer the player gives.
+        /// </summary>
         private int bundledCount;
 
         private void NewGame()
