@@ -317,8 +317,8 @@ namespace Zalvevex.RPG.GameClient
             // the same number, and the loop stops at the first gap. At most 50 are filled.
             for (int i = 0; i < 50; i++)
             {
-                string temp = "Content" + (i + 1);
-                Transform tran = m_AgreementTabel.transform.FindChild(temp);
+                string childName = "Content" + (i + 1);
+                Transform tran = m_AgreementTabel.transform.FindChild(childName);
                 if (tran != null)
                 {
                     string key = "D_Agreement" + (i + 1);
