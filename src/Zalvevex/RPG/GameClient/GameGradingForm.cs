@@ -37,9 +37,9 @@ namespace Zalvevex.RPG.GameClient
 
         private void SendGradingMessage(int result)
         {
-            CSMarking cSMarking = new CSMarking();
-            cSMarking.marking = result;
-            GameEntry.Network.Send("player.marking", cSMarking);
+            CSMarking request = new CSMarking();
+            request.marking = result;
+            GameEntry.Network.Send("player.marking", request);
         }
 
         private void GameGradingResponse(object sender, GameEventArgs e)
@@ -71,8 +71,8 @@ namespace Zalvevex.RPG.GameClient
                     // clearing of the local ElvaData come before the support view opens.
                     if (result)
                     {
-                        CSElvaRead cSElvaRead = new CSElvaRead();
-                        GameEntry.Network.Send("elva.read", cSElvaRead);
+                        CSElvaRead request = new CSElvaRead();
+                        GameEntry.Network.Send("elva.read", request);
                         GameEntry.Data.ElvaData.Clean();
                         SDKController.GetInstance().ShowElva();
                     }
