@@ -29,8 +29,8 @@ namespace Zalvevex.RPG.GameClient
             // The base Handle is empty, so this call has no effect.
             base.Handle(data);
             // Unlike other handlers, the packet body is decoded as a bare PBPlayerInfo.
-            PBPlayerInfo pBPlayerInfo = Deserialize<PBPlayerInfo>(data);
-            GameEntry.Data.User.Update(pBPlayerInfo);
+            PBPlayerInfo playerInfo = Deserialize<PBPlayerInfo>(data);
+            GameEntry.Data.User.Update(playerInfo);
             GameEntry.Event.Fire(EventId.AvatorChanged, new CommonEventArgs((int)EventId.AvatorChanged));
         }
     }
