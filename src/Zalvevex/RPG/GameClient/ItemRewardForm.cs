@@ -71,7 +71,7 @@ namespace Zalvevex.RPG.GameClient
         protected internal override void OnClose(object userData)
         {
             base.OnClose(userData);
-            GameEntry.Event.Fire(EventId.RewardFormClose, new CommonEventArgs(206, (string)null));
+            GameEntry.Event.Fire(EventId.RewardFormClose, new CommonEventArgs((int)EventId.RewardFormClose, null));
         }
 
         public void OnExitClick()
