@@ -37,7 +37,7 @@ namespace Zalvevex.RPG.GameClient
                 var go = NGUITools.AddChild(mParent, m_PropItem);
                 string[] a = data.Split(';');
                 var propItem = go.GetComponent<PropItem>();
-                propItem.UpdateItem(1010, (int.Parse(a[0])), (int.Parse(a[1])), string.Empty);
+                propItem.UpdateItem(1010, int.Parse(a[0]), int.Parse(a[1]), string.Empty);
 
                 ItemModel model = GameEntry.Model.getModel<ItemModel>("Item", int.Parse(a[0]));
                 // Quality 3 and above gets an effect, sorted against this form's panel so it
