@@ -35,11 +35,11 @@ namespace Zalvevex.RPG.GameClient
                 }
                 index++;
                 var go = NGUITools.AddChild(mParent, m_PropItem);
-                string[] a = data.Split(';');
+                string[] idAndCount = data.Split(';');
                 var propItem = go.GetComponent<PropItem>();
-                propItem.UpdateItem(1010, int.Parse(a[0]), int.Parse(a[1]), string.Empty);
+                propItem.UpdateItem(1010, int.Parse(idAndCount[0]), int.Parse(idAndCount[1]), string.Empty);
 
-                ItemModel model = GameEntry.Model.getModel<ItemModel>("Item", int.Parse(a[0]));
+                ItemModel model = GameEntry.Model.getModel<ItemModel>("Item", int.Parse(idAndCount[0]));
                 // Quality 3 and above gets an effect, sorted against this form's panel so it
                 // renders in the right order.
                 if (model.Quality >= 3)
