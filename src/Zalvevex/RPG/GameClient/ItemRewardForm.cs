@@ -18,11 +18,11 @@ namespace Zalvevex.RPG.GameClient
             // throws.
             string[] data_list = userData.ToString().Split('|');
 
-            var mParent = transform.FindChild("Reward/Grid").gameObject;
+            var grid = transform.FindChild("Reward/Grid").gameObject;
             // Fewer than 4 rewards use the small grid.
             if (data_list.Length < 4)
             {
-                mParent = transform.FindChild("Reward/GridSmall").gameObject;
+                grid = transform.FindChild("Reward/GridSmall").gameObject;
             }
             int index = 0;
 
@@ -34,7 +34,7 @@ namespace Zalvevex.RPG.GameClient
                     break;
                 }
                 index++;
-                var go = NGUITools.AddChild(mParent, m_PropItem);
+                var go = NGUITools.AddChild(grid, m_PropItem);
                 string[] idAndCount = data.Split(';');
                 var propItem = go.GetComponent<PropItem>();
                 propItem.UpdateItem(1010, int.Parse(idAndCount[0]), int.Parse(idAndCount[1]), string.Empty);
@@ -54,10 +54,10 @@ namespace Zalvevex.RPG.GameClient
                 }
 
             }
-            mParent.GetComponent<UIGrid>().Reposition();
+            grid.GetComponent<UIGrid>().Reposition();
             // Four items per line: 5 items give (5-1)/4+1 = 2 lines; 0 items still count as 1.
             int lineCount = (index - 1) / 4 + 1;
-            int height = ((int)mParent.GetComponent<UIGrid>().cellHeight) * lineCount;
+            int height = ((int)grid.GetComponent<UIGrid>().cellHeight) * lineCount;
             if (lineCount < 2)
             {
                 // A single line gets 50 extra so the background does not shrink too far.
