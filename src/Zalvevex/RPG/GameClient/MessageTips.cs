@@ -49,8 +49,7 @@ namespace Zalvevex.RPG.GameClient
             {
                 // This text is sent as the analytics payload on every opening, so changing the
                 // format changes the logged data.
-                string str = string.Format("msg:{0}, btnCount:{1}, enableClose{2}", Message, BtnCount, CloseEnable);
-                return str;
+                return string.Format("msg:{0}, btnCount:{1}, enableClose{2}", Message, BtnCount, CloseEnable);
             }
 
             #endregion Public Methods
