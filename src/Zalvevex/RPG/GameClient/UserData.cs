@@ -650,9 +650,7 @@ namespace Zalvevex.RPG.GameClient
         public ModModel getLeaderMod()
         {
 		    LeaderData lead_hero = Leaders[_leaderHeroIdx];
-            ModModel modeModel = GameEntry.Model.getModel<ModModel>("Mod", lead_hero.SkinId);
-            
-            return modeModel;
+            return GameEntry.Model.getModel<ModModel>("Mod", lead_hero.SkinId);
         }
 
         /// <summary>
