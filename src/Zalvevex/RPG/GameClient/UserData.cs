@@ -738,14 +738,14 @@ namespace Zalvevex.RPG.GameClient
 
         public void UpdateUserPhases(PBChapterInfo dataInfo)
         {
-            var _phaseInt = dataInfo.phase;
-            var _starInt = dataInfo.star;
+            var phase = dataInfo.phase;
+            var star = dataInfo.star;
 
             // A chapter's star value is overwritten by the latest message.
-            if (UserPhases.ContainsKey(_phaseInt))
-                UserPhases[_phaseInt] = _starInt;
+            if (UserPhases.ContainsKey(phase))
+                UserPhases[phase] = star;
             else
-                UserPhases.Add(_phaseInt, _starInt);
+                UserPhases.Add(phase, star);
         }
 
         public void UpdateUserStory(List<int> storyList)
