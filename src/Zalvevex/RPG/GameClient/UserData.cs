@@ -542,19 +542,19 @@ namespace Zalvevex.RPG.GameClient
                     }
                     
 					if(data.Leader[i].Op == 1) {
-						LeaderData heroData = Leaders.Find(l => l.Id == data.Leader[i].Id);
-						if (heroData == null)
+						LeaderData leader = Leaders.Find(l => l.Id == data.Leader[i].Id);
+						if (leader == null)
 						{
-							heroData = new LeaderData();
-							Leaders.Add(heroData);
+							leader = new LeaderData();
+							Leaders.Add(leader);
 						}
-						heroData.Update(data.Leader[i]);	
+						leader.Update(data.Leader[i]);	
                     }
                     else if(data.Leader[i].Op == 2) {
-						LeaderData heroData = Leaders.Find(l => l.Id == data.Leader[i].Id);
-						if (heroData != null)
+						LeaderData leader = Leaders.Find(l => l.Id == data.Leader[i].Id);
+						if (leader != null)
 						{
-							Leaders.Remove(heroData);
+							Leaders.Remove(leader);
 						}
                     }
                 }
