@@ -804,8 +804,7 @@ namespace Zalvevex.RPG.GameClient
         {
             for (int i = 0; i < data.Count; i++)
             {
-                var item = data[i];
-                UpdateEquip(item);
+                UpdateEquip(data[i]);
             }
         }
 
