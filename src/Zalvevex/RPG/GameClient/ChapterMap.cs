@@ -63,8 +63,7 @@ namespace Zalvevex.RPG.GameClient
         private void AddBuildingData()
         {
             var worldScene = GameEntry.Entity.GetEntity(EntityIdManager.GetWorldSceneDec());
-            var temp = worldScene.gameObject;
-            var buildParent = temp.transform.FindChild("Build").gameObject;
+            var buildParent = worldScene.gameObject.transform.FindChild("Build").gameObject;
             int count = buildParent.transform.childCount;
             // The array has one slot per "Build" child, so a child without "Worldmap" in its name
             // leaves a null slot, and a chapter's building must sit at child index chapter id
@@ -81,8 +80,8 @@ namespace Zalvevex.RPG.GameClient
 
         void OpenLastChapter(object sender, GameEventArgs e)
         {
-            bool has1 = false;
-            bool has2 = false;
+            bool chapterRevealed = false;
+            bool storyShown = false;
 
             ChapterModel lastChapter = UIFunction.GetNewestChapter();
             string lastChapterKey = "newest.chapter_" + GameEntry.Data.User.UserId;
@@ -124,31 +123,31 @@ namespace Zalvevex.RPG.GameClient
                     GameEntry.UI.OpenUIForm(UIFormId.UIChapterComplete, "Assets/Main/Prefabs/UI/UI_ChapterComplete.prefab", "Default", cb);
                 }
 
-                has1 = true;
+                chapterRevealed = true;
             }
 
             lastChapterKey = "chapter.clear.story_" + GameEntry.Data.User.UserId;
             // Stores the highest chapter whose story has already played; 0 means none, so chapter
             // 1 is checked first.
             int storyChapterId = CommonUtils.GetLocalData(lastChapterKey, 0);
-            ChapterModel sc = GameEntry.Model.getModel<ChapterModel>("Chapter", storyChapterId + 1);
+            ChapterModel nextStoryChapter = GameEntry.Model.getModel<ChapterModel>("Chapter", storyChapterId + 1);
             // Only the next chapter is checked, so one story plays per entry even if several
             // chapters were cleared.
-            if (sc != null && UIFunction.CheckChapterCleared(storyChapterId + 1))
+            if (nextStoryChapter != null && UIFunction.CheckChapterCleared(storyChapterId + 1))
             {
-                CommonUtils.SetLocalData(lastChapterKey, sc.getID());
-                if (sc.getChapterStory() > 0)
+                CommonUtils.SetLocalData(lastChapterKey, nextStoryChapter.getID());
+                if (nextStoryChapter.getChapterStory() > 0)
                 {
-                    UIUtils.ShowStoryDialog(sc.getChapterStory(), StoryDialogCallBack);
-                    has2 = true;
+                    UIUtils.ShowStoryDialog(nextStoryChapter.getChapterStory(), StoryDialogCallBack);
+                    storyShown = true;
                 }
             }
 
-            if (!has1)
+            if (!chapterRevealed)
             {
                 // With no chapter open yet, every chapter stays under its cloud.
                 this.HideCloud(lastChapter == null ? 0 : lastChapter.getID());
-                if (!has2)
+                if (!storyShown)
                 {
                     // The last-challenged chapter form opens only when neither a reveal nor a
                     // story is taking over the screen.

@@ -57,18 +57,18 @@ namespace Zalvevex.RPG.GameClient
         {
             // Each subscription has a matching Unsubscribe in OnDestroy. Keep them in pairs so the
             // event pool never calls a destroyed controller.
-            EventExtension.Subscribe (GameEntry.Event, EventId.LoadingComplete,  onLoadingComplete);
+            GameEntry.Event.Subscribe (EventId.LoadingComplete,  onLoadingComplete);
             GameEntry.Event.Subscribe (UnityGameFramework.Runtime.EventId.ShowEntitySuccess,  onShowEntitySuccess);
-            EventExtension.Subscribe (GameEntry.Event, EventId.SelectTarget, OnTargetSelected);
-            EventExtension.Subscribe (GameEntry.Event, EventId.ChangeLordResponse, RefreshLeader);
+            GameEntry.Event.Subscribe (EventId.SelectTarget, OnTargetSelected);
+            GameEntry.Event.Subscribe (EventId.ChangeLordResponse, RefreshLeader);
         }
 
         void OnDestroy()
         {
-            EventExtension.Unsubscribe (GameEntry.Event, EventId.LoadingComplete,  onLoadingComplete);
+            GameEntry.Event.Unsubscribe (EventId.LoadingComplete,  onLoadingComplete);
             GameEntry.Event.Unsubscribe (UnityGameFramework.Runtime.EventId.ShowEntitySuccess,  onShowEntitySuccess);
-            EventExtension.Unsubscribe (GameEntry.Event, EventId.SelectTarget, OnTargetSelected);
-            EventExtension.Unsubscribe (GameEntry.Event, EventId.ChangeLordResponse, RefreshLeader);
+            GameEntry.Event.Unsubscribe (EventId.SelectTarget, OnTargetSelected);
+            GameEntry.Event.Unsubscribe (EventId.ChangeLordResponse, RefreshLeader);
             _instance = null;
         }
 
@@ -235,9 +235,9 @@ namespace Zalvevex.RPG.GameClient
 
                 GameObject.DestroyImmediate(behaviorObject);
                 // Behavior Designer's manager object is removed along with the runner.
-                GameObject dragComponents = GameObject.Find("Behavior Manager");
-                if (dragComponents != null) {
-                    GameObject.DestroyImmediate(dragComponents);
+                GameObject behaviorManager = GameObject.Find("Behavior Manager");
+                if (behaviorManager != null) {
+                    GameObject.DestroyImmediate(behaviorManager);
                 }
             };
         }
@@ -302,7 +302,7 @@ namespace Zalvevex.RPG.GameClient
             // When FunOn reports this function closed, its closing tip is shown instead.
             if (GameEntry.FunctionOn.FunOn("1005"))
             {
-                GameEntry.Event.Fire(EventId.ToGashapon, new CommonEventArgs(117));
+                GameEntry.Event.Fire(EventId.ToGashapon, new CommonEventArgs((int)EventId.ToGashapon));
 
             }
             else
@@ -357,7 +357,7 @@ namespace Zalvevex.RPG.GameClient
             if (obj != null)
             {
                 Animator animator = obj.GetComponentInChildren<Animator>();
-                if (animator != null && animator != null)
+                if (animator != null)
                 {
 					if (!animator.GetCurrentAnimatorStateInfo(0).IsName("casual"))
 						animator.Play("casual");

@@ -14,10 +14,6 @@ namespace Zalvevex.RPG.GameClient
 
         [SerializeField] private CountryIcon Country;
 
-        /// <summary>
-        /// Once the form opens, the counter only grows; each tap past four runs the new-game check
-        /// and does not open the panel. TipsCallBack resets it whichever answer the player gives.
-        /// </summary>
         [SerializeField] private UILabel m_Level;
 
         //Agreement Setting
@@ -71,9 +67,9 @@ namespace Zalvevex.RPG.GameClient
             Country.SetCountry(GameEntry.Data.User.Country);
             m_NickName.text = GameEntry.Data.User.Nick;
 
-            EventExtension.Subscribe(GameEntry.Event, EventId.ChangeNameResponse, OnChangeNameResponse);
-            EventExtension.Subscribe(GameEntry.Event, EventId.AvatorChanged, OnAvatorChanged);
-            EventExtension.Subscribe(GameEntry.Event, EventId.UpdatePlayerData, OnPlayerDataChanged);
+            GameEntry.Event.Subscribe(EventId.ChangeNameResponse, OnChangeNameResponse);
+            GameEntry.Event.Subscribe(EventId.AvatorChanged, OnAvatorChanged);
+            GameEntry.Event.Subscribe(EventId.UpdatePlayerData, OnPlayerDataChanged);
 
             Avator.SetAvator(GameEntry.Data.User.ModId, string.Empty, false, false);
             m_Level.text = GameEntry.Data.User.UserLevel.ToString();
@@ -191,9 +187,9 @@ namespace Zalvevex.RPG.GameClient
             // The scene camera that was hidden on open is shown again. This is done before
             // base.OnClose, while the form is still open.
             UIUtils.ShowSceneCamera();
-            EventExtension.Unsubscribe(GameEntry.Event, EventId.ChangeNameResponse, OnChangeNameResponse);
-            EventExtension.Unsubscribe(GameEntry.Event, EventId.AvatorChanged, OnAvatorChanged);
-            EventExtension.Unsubscribe(GameEntry.Event, EventId.UpdatePlayerData, OnPlayerDataChanged);
+            GameEntry.Event.Unsubscribe(EventId.ChangeNameResponse, OnChangeNameResponse);
+            GameEntry.Event.Unsubscribe(EventId.AvatorChanged, OnAvatorChanged);
+            GameEntry.Event.Unsubscribe(EventId.UpdatePlayerData, OnPlayerDataChanged);
             base.OnClose(userData);
         }
 
@@ -321,8 +317,8 @@ namespace Zalvevex.RPG.GameClient
             // the same number, and the loop stops at the first gap. At most 50 are filled.
             for (int i = 0; i < 50; i++)
             {
-                string temp = "Content" + (i + 1);
-                Transform tran = m_AgreementTabel.transform.FindChild(temp);
+                string childName = "Content" + (i + 1);
+                Transform tran = m_AgreementTabel.transform.FindChild(childName);
                 if (tran != null)
                 {
                     string key = "D_Agreement" + (i + 1);
@@ -347,6 +343,10 @@ namespace Zalvevex.RPG.GameClient
             AgreementInited = true;
         }
 
+        /// <summary>
+        /// Once the form opens, the counter only grows; each tap past four runs the new-game check
+        /// and does not open the panel. TipsCallBack resets it whichever answer the player gives.
+        /// </summary>
         private int bundledCount;
 
         private void NewGame()

@@ -542,19 +542,19 @@ namespace Zalvevex.RPG.GameClient
                     }
                     
 					if(data.Leader[i].Op == 1) {
-						LeaderData heroData = Leaders.Find(l => l.Id == data.Leader[i].Id);
-						if (heroData == null)
+						LeaderData leader = Leaders.Find(l => l.Id == data.Leader[i].Id);
+						if (leader == null)
 						{
-							heroData = new LeaderData();
-							Leaders.Add(heroData);
+							leader = new LeaderData();
+							Leaders.Add(leader);
 						}
-						heroData.Update(data.Leader[i]);	
+						leader.Update(data.Leader[i]);	
                     }
                     else if(data.Leader[i].Op == 2) {
-						LeaderData heroData = Leaders.Find(l => l.Id == data.Leader[i].Id);
-						if (heroData != null)
+						LeaderData leader = Leaders.Find(l => l.Id == data.Leader[i].Id);
+						if (leader != null)
 						{
-							Leaders.Remove(heroData);
+							Leaders.Remove(leader);
 						}
                     }
                 }
@@ -650,9 +650,7 @@ namespace Zalvevex.RPG.GameClient
         public ModModel getLeaderMod()
         {
 		    LeaderData lead_hero = Leaders[_leaderHeroIdx];
-            ModModel modeModel = GameEntry.Model.getModel<ModModel>("Mod", lead_hero.SkinId);
-            
-            return modeModel;
+            return GameEntry.Model.getModel<ModModel>("Mod", lead_hero.SkinId);
         }
 
         /// <summary>
@@ -740,14 +738,14 @@ namespace Zalvevex.RPG.GameClient
 
         public void UpdateUserPhases(PBChapterInfo dataInfo)
         {
-            var _phaseInt = dataInfo.phase;
-            var _starInt = dataInfo.star;
+            var phase = dataInfo.phase;
+            var star = dataInfo.star;
 
             // A chapter's star value is overwritten by the latest message.
-            if (UserPhases.ContainsKey(_phaseInt))
-                UserPhases[_phaseInt] = _starInt;
+            if (UserPhases.ContainsKey(phase))
+                UserPhases[phase] = star;
             else
-                UserPhases.Add(_phaseInt, _starInt);
+                UserPhases.Add(phase, star);
         }
 
         public void UpdateUserStory(List<int> storyList)
@@ -806,8 +804,7 @@ namespace Zalvevex.RPG.GameClient
         {
             for (int i = 0; i < data.Count; i++)
             {
-                var item = data[i];
-                UpdateEquip(item);
+                UpdateEquip(data[i]);
             }
         }
 
