@@ -68,9 +68,9 @@ namespace Zalvevex.RPG.GameClient
         public void onItemClick()
         {
             GameFramework.Log.Info("TeamEditHeroHeadClick");
-            // Fires the click with argument 74, while TEHeroItem uses 73, so listeners can tell
-            // which list the click came from.
-            GameEntry.Event.Fire(EventId.TeamEditHeroClick, new CommonEventArgs(74, m_HeroId));
+            // Fires the click with args id TeamEditHeroHeadClick, while TEHeroItem uses
+            // TeamEditHeroClick, so listeners can tell which list the click came from.
+            GameEntry.Event.Fire(EventId.TeamEditHeroClick, new CommonEventArgs((int)EventId.TeamEditHeroHeadClick, m_HeroId));
         }
     }
 }

@@ -75,7 +75,7 @@ namespace Zalvevex.RPG.GameClient
                 return;
             }
 
-            GameEntry.Event.Fire(EventId.TeamEditHeroClick, new CommonEventArgs(73, m_HeroId));
+            GameEntry.Event.Fire(EventId.TeamEditHeroClick, new CommonEventArgs((int)EventId.TeamEditHeroClick, m_HeroId));
         }
     }
 }
