@@ -83,7 +83,7 @@ namespace Zalvevex.RPG.GameClient
             m_AniList.Add("A02");
             m_AniList.Add("A03");
             m_AniList.Add("A04");
-            GameEntry.Event.Fire(EventId.UpdateTitleBar, new CommonEventArgs(130));
+            GameEntry.Event.Fire(EventId.UpdateTitleBar, new CommonEventArgs((int)EventId.UpdateTitleBar));
             m_CurrAniIndex = 0;
             m_GashaponResult.SetActive(false);
             m_GashaponShow.SetActive(true);
@@ -263,7 +263,7 @@ namespace Zalvevex.RPG.GameClient
             SkinModel skinData = GameEntry.Model.getModel<SkinModel>("Skin", heroData.SkinId);
             var modelAssetName = "Assets/Main/Prefabs/Characters/" + skinData.Model + "_show.prefab"; 
             GameEntry.Entity.ShowEntity<Empty>(EntityIdManager.GetGashaponEntityId(), modelAssetName, "Default", Vector3.zero);
-            GameEntry.Event.Fire(EventId.UpdatePlayerData, new CommonEventArgs(108));
+            GameEntry.Event.Fire(EventId.UpdatePlayerData, new CommonEventArgs((int)EventId.UpdatePlayerData));
             GameEntry.Tutorial.TutorialContinue("T_GashaponResultShow");
         }
         /// <summary>
@@ -343,7 +343,7 @@ namespace Zalvevex.RPG.GameClient
         public void OnExitClick()
         {
             GameEntry.UI.CloseUIForm(UIFormId.GashaponForm, "Default", true);
-            GameEntry.Event.Fire(EventId.ToMainScene, new CommonEventArgs(93));
+            GameEntry.Event.Fire(EventId.ToMainScene, new CommonEventArgs((int)EventId.ToMainScene));
         }
 
         void OnClickModel()
@@ -432,7 +432,7 @@ namespace Zalvevex.RPG.GameClient
         public void OnArHeroShow() {
             HeroData heroData = GameEntry.Data.User.getHeroById(GashaponHeroId);
             ARCameraManager.cacheData = new ARCameraManager.ARCacheData(heroData.SkinId, ARCameraManager.ARMode.Free);
-            GameEntry.Event.Fire(EventId.ARCameraOpen, new CommonEventArgs(91));
+            GameEntry.Event.Fire(EventId.ARCameraOpen, new CommonEventArgs((int)EventId.ARCameraOpen));
         }
 
         public void OnPaymentBtnClick()
