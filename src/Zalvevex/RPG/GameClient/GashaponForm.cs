@@ -155,8 +155,7 @@ namespace Zalvevex.RPG.GameClient
         private bool CheckRunningCurrentAnime() {
             // Checks layer 0 only. The result is true while the state named for the current index
             // is playing.
-            var result = m_Animator.GetCurrentAnimatorStateInfo(0).IsName(m_AniList[m_CurrAniIndex]);
-            return result;
+            return m_Animator.GetCurrentAnimatorStateInfo(0).IsName(m_AniList[m_CurrAniIndex]);
         }
 
         /// <summary>
@@ -213,8 +212,7 @@ namespace Zalvevex.RPG.GameClient
         private void GashaponResponse(object sender, GameEventArgs e)
         {
             GameEntry.Tutorial.TutorialContinue("T_GashaponSuccess");
-            string HeroId = (((CommonEventArgs)e).stringData);
-            GashaponHeroId = HeroId;
+            GashaponHeroId = ((CommonEventArgs)e).stringData;
             // Covers the case where the reply comes after the animation; otherwise
             // GashaponAnimeFinish shows the result later.
             if (m_CurrAniIndex == 2)
