@@ -296,9 +296,9 @@ namespace Zalvevex.RPG.GameClient
                 bool canGashapon = false;
                 for (int i = 0; i < m_GashaponButtons.Length; i++) {
                     if (i < strs.Length) {
-                        string[] gashapnData = strs[i].Split(';');
-                        int itemCount = UIFunction.GetItemNumber(int.Parse(gashapnData[0]));
-                        int costCount = int.Parse(gashapnData[1]);
+                        string[] gashaponData = strs[i].Split(';');
+                        int itemCount = UIFunction.GetItemNumber(int.Parse(gashaponData[0]));
+                        int costCount = int.Parse(gashaponData[1]);
                         canGashapon = itemCount >= costCount;
                         m_GashaponButtons[i].transform.FindChild("Cost/Value").GetComponent<UILabel>().text = costCount.ToString();
                     }
