@@ -30,30 +30,30 @@ namespace Zalvevex.RPG.GameClient
             m_Icon.setIconSpriteWithIconName(model.Icon, 0x3f0, false);
             // Set2 is ';'-separated and its second field is a fraction, e.g. "x;0.15" gives 15 for
             // the "15%" text; fewer than two fields throws.
-            int num = (int)(Convert.ToSingle(model.Set2.Split(new char[] { ';' })[1], CultureInfo.InvariantCulture) * 100f);
-            this.m_Effect2.transform.FindChild("Label").GetComponent<UILabel>().text = GameEntry.Localization.GetString(model.Set2desc, new object[] { num.ToString() + "%" });
+            int percent = (int)(Convert.ToSingle(model.Set2.Split(new char[] { ';' })[1], CultureInfo.InvariantCulture) * 100f);
+            this.m_Effect2.transform.FindChild("Label").GetComponent<UILabel>().text = GameEntry.Localization.GetString(model.Set2desc, new object[] { percent.ToString() + "%" });
             this.m_Effect4.transform.FindChild("Label").GetComponent<UILabel>().text = GameEntry.Localization.GetString(model.Set4desc, new object[0]);
             this.m_EquipName.text = GameEntry.Localization.GetString(model.Name, new object[0]);
             List<EquipData> equips = GameEntry.Data.User.Equips;
             Dictionary<string, string> newEquips = GameEntry.Data.LocalData.NewEquips;
-            bool flag = false;
+            bool hasNewEquip = false;
             // Counts owned pieces of this group with HeroId "0", the unequipped ones.
-            int num2 = 0;
+            int unequippedCount = 0;
             for (int i = 0; i < equips.Count; i++)
             {
                 if ((equips[i].HeroId == "0") && (equips[i].getEquipModel().Group == this.m_GroupId))
                 {
-                    num2++;
+                    unequippedCount++;
                     // Once one unequipped piece is found in NewEquips the mark stays on; counting
                     // continues for the total.
-                    if (!flag)
+                    if (!hasNewEquip)
                     {
-                        flag = newEquips.ContainsKey(equips[i].Id);
+                        hasNewEquip = newEquips.ContainsKey(equips[i].Id);
                     }
                 }
             }
-            this.m_EquipNumber.text = num2.ToString();
-            this.m_NewMark.SetActive(flag);
+            this.m_EquipNumber.text = unequippedCount.ToString();
+            this.m_NewMark.SetActive(hasNewEquip);
         }
 
         public int getGroupId()
