@@ -27,7 +27,7 @@ namespace Zalvevex.RPG.GameClient
             this.m_Delegate = equipGroupItemDelegate;
             this.m_GroupId = equipGroupId;
             EquipSetModel model = GameEntry.Model.getModel<EquipSetModel>("EquipSet", equipGroupId);
-            m_Icon.setIconSpriteWithIconName(model.Icon, 0x3f0, false);
+            m_Icon.setIconSpriteWithIconName(model.Icon, 1008, false);
             // Set2 is ';'-separated and its second field is a fraction, e.g. "x;0.15" gives 15 for
             // the "15%" text; fewer than two fields throws.
             int percent = (int)(Convert.ToSingle(model.Set2.Split(new char[] { ';' })[1], CultureInfo.InvariantCulture) * 100f);
