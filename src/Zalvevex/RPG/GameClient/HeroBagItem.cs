@@ -191,23 +191,23 @@ namespace Zalvevex.RPG.GameClient {
 			m_UseDisable.SetActive(false);
 		}
 
-		private void ResetItem(bool flag) {
+		private void ResetItem(bool filled) {
 			for (int i = 0; i < m_StarList.Length; i++) {
-				m_StarList[i].gameObject.SetActive(flag);
+				m_StarList[i].gameObject.SetActive(filled);
 			}
 			UIButton uibutton=gameObject.GetComponent<UIButton>();
 			string imageUrl=UIFunction.getQualityImageMiddle(1);
 			gameObject.GetComponent<UISprite>().spriteName=imageUrl;
 			uibutton.normalSprite=imageUrl;
-			m_Level.SetActive(flag);
-			m_Awaken.SetActive(flag);
-			m_BlankBanner.SetActive(flag);
-			m_HeroHead.gameObject.SetActive(flag);
-			m_StarBack.SetActive(flag);
+			m_Level.SetActive(filled);
+			m_Awaken.SetActive(filled);
+			m_BlankBanner.SetActive(filled);
+			m_HeroHead.gameObject.SetActive(filled);
+			m_StarBack.SetActive(filled);
 			// An empty slot shows the owner label with the empty-friend text. UpdateItem hides it
 			// again unless the hero is a friend or NPC.
-			m_OwnerName.gameObject.SetActive(!flag);
-			m_BlankForFriend.SetActive(!flag);
+			m_OwnerName.gameObject.SetActive(!filled);
+			m_BlankForFriend.SetActive(!filled);
 			m_MaxLevel.SetActive(false);
 			m_OwnerName.text = GameEntry.Localization.GetString("D_UI_FriendBattle_EmptyFriend");
 		}
