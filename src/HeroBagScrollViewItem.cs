@@ -30,13 +30,13 @@ public class HeroBagScrollViewItem : UIScrollViewItemBase
         uiFormtype = uiforType;
     }
 
-    public void SetDelegate(GetDataByIndex<SelectHeroData> getDataByIndexDelegate, GetCurrentSelectedHeroId getCurrentSelectedHeroId, setDataCallBack setDataCallBackDelete = null)
+    public void SetDelegate(GetDataByIndex<SelectHeroData> getDataByIndexDelegate, GetCurrentSelectedHeroId getCurrentSelectedHeroId, setDataCallBack setDataCallBackDelegate = null)
     {
         this.getDataByIndexDelegate = getDataByIndexDelegate;
         this.getCurrentSelectedHeroId = getCurrentSelectedHeroId;
         // The extra callback is optional and runs last, after selection marks are set, so it can
         // override them.
-        this.setDataCallBackFun = setDataCallBackDelete;
+        this.setDataCallBackFun = setDataCallBackDelegate;
     }
 
     public override void SetData(int index)
