@@ -75,13 +75,13 @@ public class TeamEditHeroScrollViewItem : UIScrollViewItemBase
     {
         // Looks only in team 1; returns -1 when that team is absent or the hero is not in it.
         int pos = -1;
-        int index = 1;
-        if (!GameEntry.Data.User.HeroTeams.ContainsKey(index))
+        int teamType = 1;
+        if (!GameEntry.Data.User.HeroTeams.ContainsKey(teamType))
         {
             return pos;
         }
 
-        var teamHeros = GameEntry.Data.User.HeroTeams[index].Heros;
+        var teamHeros = GameEntry.Data.User.HeroTeams[teamType].Heros;
         for (int i = 0; i < teamHeros.Count; ++i)
         {
             if (teamHeros[i].Id == heroId)
