@@ -335,10 +335,10 @@ namespace Zalvevex.RPG.GameClient
                     RankTitle.text = GameEntry.Localization.GetString("D_Pet_Rune_Order_2");
                     break;
                 case RankType.SortByStarDesc:
-                    RankTitle.text = GameEntry.Localization.GetString("D_Pet_Rune_Order_3");;
+                    RankTitle.text = GameEntry.Localization.GetString("D_Pet_Rune_Order_3");
                     break;
                 case RankType.SortByStarAsc:
-                    RankTitle.text = GameEntry.Localization.GetString("D_Pet_Rune_Order_4");;
+                    RankTitle.text = GameEntry.Localization.GetString("D_Pet_Rune_Order_4");
                     break;
                 case RankType.SortByPosition:
                     RankTitle.text = GameEntry.Localization.GetString("D_Pet_Rune_Order_5");
