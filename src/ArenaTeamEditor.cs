@@ -385,7 +385,7 @@ public class ArenaTeamEditor : NGUIForm
                 if (_enemyInfo.From == EEnemyFrom.PVP)
                 {
                     // The fight key is "PVP|1|" plus the opponent's position, or "CHALLENGE|1|"
-                    // plus the opponent's id. The value 68 passed with it is used as is.
+                    // plus the opponent's id. It goes out with args id FightChallenge.
                     typeName = "PVP|1|" + _enemyInfo.Pos;
                     value = 2;
                 }
@@ -399,7 +399,7 @@ public class ArenaTeamEditor : NGUIForm
                 // for challenge. A reply for another team type does not start a fight.
                 if (pBHeroTeam.type == value)
                 {
-                    GameEntry.Event.Fire(EventId.FightChallenge, new CommonEventArgs(68, typeName));
+                    GameEntry.Event.Fire(EventId.FightChallenge, new CommonEventArgs((int)EventId.FightChallenge, typeName));
                 }
             }
         }
