@@ -106,27 +106,27 @@ public class ArenaForm : NGUIForm
     
     private void OnResponseArenaList(object sender, GameEventArgs e)
     {
-        ArenaData ttd = GameEntry.Data.ArenaData;
+        ArenaData arenaData = GameEntry.Data.ArenaData;
         int gains = 0;
 
         // Only as many slots as the server sent are filled. Extra slots keep whatever they showed
         // before.
         for (int i = 0; i < ArenaItems.Length; i++)
         {
-            if (ttd.ArenaItems.Count > i)
+            if (arenaData.ArenaItems.Count > i)
             {
-                ArenaItems[i].SetData(ttd.ArenaItems[i]);
-                if (ttd.ArenaItems[i].Win)
+                ArenaItems[i].SetData(arenaData.ArenaItems[i]);
+                if (arenaData.ArenaItems[i].Win)
                     gains++;
             }
         }
-        Gains.text = ttd.Medal.ToString();
-        Rank.text = ttd.Rank.ToString();
+        Gains.text = arenaData.Medal.ToString();
+        Rank.text = arenaData.Rank.ToString();
         var systemModel = GameEntry.Model.getModel<SystemModel>("system", PvpSystemId);
         // Para1 of the PVP system row is the attempt cap. int.Parse throws if it is not a plain
         // integer.
         int count = int.Parse(systemModel.getPara1());
-        RollCount.text = string.Format("{0}/{1}", ttd.PvpPower, count);
+        RollCount.text = string.Format("{0}/{1}", arenaData.PvpPower, count);
         RedIcon.gameObject.SetActive(false);
 
 
