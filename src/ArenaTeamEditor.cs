@@ -118,9 +118,9 @@ public class ArenaTeamEditor : NGUIForm
 
     void OnHeroItemInstantiate(UIScrollViewItemBase item)
     {
-        TeamEditHeroScrollViewItem gs = (TeamEditHeroScrollViewItem)item;
-        gs.SetDelegate(GetHeroDataByIndex);
-        gs.heroBagItem.SetDelegate(HeroItemClick);
+        TeamEditHeroScrollViewItem heroItem = (TeamEditHeroScrollViewItem)item;
+        heroItem.SetDelegate(GetHeroDataByIndex);
+        heroItem.heroBagItem.SetDelegate(HeroItemClick);
     }
 
     SelectHeroData GetHeroDataByIndex(int index)
@@ -181,9 +181,9 @@ public class ArenaTeamEditor : NGUIForm
         {
             // The PVP cost comes from Para4 of system config entry 36. If it does not parse, the
             // label shows 0.
-            SystemModel mode = GameEntry.Model.getModel<SystemModel>("system", 36);
+            SystemModel systemModel = GameEntry.Model.getModel<SystemModel>("system", 36);
             int cost = 0;
-            int.TryParse(mode.getPara4(), out cost);
+            int.TryParse(systemModel.getPara4(), out cost);
             CostLabel.text = cost.ToString();
         }
         if (MyCountry != null)
