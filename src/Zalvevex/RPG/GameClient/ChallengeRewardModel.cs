@@ -35,16 +35,16 @@ namespace Zalvevex.RPG.GameClient
         /// </summary>
         public Dictionary<int, int> Rewards()
         {
-            string[] tem = Show.Split('|');
-            Dictionary<int, int> _dicShow = new Dictionary<int, int>();
-            for (int i = 0; i < tem.Length; i++)
+            string[] entries = Show.Split('|');
+            Dictionary<int, int> rewards = new Dictionary<int, int>();
+            for (int i = 0; i < entries.Length; i++)
             {
-                string[] temp = tem[i].Split(';');
-                int itemId = int.Parse(temp[0]);
-                int itemCount = int.Parse(temp[1]);
-                _dicShow[itemId] = itemCount;
+                string[] fields = entries[i].Split(';');
+                int itemId = int.Parse(fields[0]);
+                int itemCount = int.Parse(fields[1]);
+                rewards[itemId] = itemCount;
             }
-            return _dicShow;
+            return rewards;
         }
 
     }
