@@ -381,23 +381,23 @@ public class ArenaTeamEditor : NGUIForm
 
 
                 string typeName = string.Empty;
-                int value = -1;
+                int sentTeamType = -1;
                 if (_enemyInfo.From == EEnemyFrom.PVP)
                 {
                     // The fight key is "PVP|1|" plus the opponent's position, or "CHALLENGE|1|"
                     // plus the opponent's id. It goes out with args id FightChallenge.
                     typeName = "PVP|1|" + _enemyInfo.Pos;
-                    value = 2;
+                    sentTeamType = 2;
                 }
                 else if (_enemyInfo.From == EEnemyFrom.Challenge)
                 {
                     typeName = "CHALLENGE|1|" + _enemyInfo.Id;
-                    value = 4;
+                    sentTeamType = 4;
                 }
 
                 // Starts the fight only if the server echoed the type this form sent: 2 for PVP, 4
                 // for challenge. A reply for another team type does not start a fight.
-                if (pBHeroTeam.type == value)
+                if (pBHeroTeam.type == sentTeamType)
                 {
                     GameEntry.Event.Fire(EventId.FightChallenge, new CommonEventArgs((int)EventId.FightChallenge, typeName));
                 }
@@ -523,12 +523,12 @@ public class ArenaTeamEditor : NGUIForm
         {
             // If that team has never been saved, falls back to team 1. If team 1 is missing as
             // well, this gives -1.
-            List<TeamHeroData> shadow = new List<TeamHeroData>();
+            List<TeamHeroData> fallbackHeros = new List<TeamHeroData>();
             if (GameEntry.Data.User.HeroTeams.ContainsKey(1))
             {
-                shadow = GameEntry.Data.User.HeroTeams[1].Heros;
+                fallbackHeros = GameEntry.Data.User.HeroTeams[1].Heros;
             }
-            shadow.ForEach((TeamHeroData item) => { if (item.Id == heroId) { pos = item.Pos; } });
+            fallbackHeros.ForEach((TeamHeroData item) => { if (item.Id == heroId) { pos = item.Pos; } });
         }
         return pos;
     }
