@@ -83,7 +83,7 @@ namespace Zalvevex.RPG.GameClient
             m_AniList.Add("A02");
             m_AniList.Add("A03");
             m_AniList.Add("A04");
-            GameEntry.Event.Fire(EventId.UpdateTitleBar, new CommonEventArgs(130));
+            GameEntry.Event.Fire(EventId.UpdateTitleBar, new CommonEventArgs((int)EventId.UpdateTitleBar));
             m_CurrAniIndex = 0;
             m_GashaponResult.SetActive(false);
             m_GashaponShow.SetActive(true);
@@ -155,8 +155,7 @@ namespace Zalvevex.RPG.GameClient
         private bool CheckRunningCurrentAnime() {
             // Checks layer 0 only. The result is true while the state named for the current index
             // is playing.
-            var result = m_Animator.GetCurrentAnimatorStateInfo(0).IsName(m_AniList[m_CurrAniIndex]);
-            return result;
+            return m_Animator.GetCurrentAnimatorStateInfo(0).IsName(m_AniList[m_CurrAniIndex]);
         }
 
         /// <summary>
@@ -213,8 +212,7 @@ namespace Zalvevex.RPG.GameClient
         private void GashaponResponse(object sender, GameEventArgs e)
         {
             GameEntry.Tutorial.TutorialContinue("T_GashaponSuccess");
-            string HeroId = (((CommonEventArgs)e).stringData);
-            GashaponHeroId = HeroId;
+            GashaponHeroId = ((CommonEventArgs)e).stringData;
             // Covers the case where the reply comes after the animation; otherwise
             // GashaponAnimeFinish shows the result later.
             if (m_CurrAniIndex == 2)
@@ -263,7 +261,7 @@ namespace Zalvevex.RPG.GameClient
             SkinModel skinData = GameEntry.Model.getModel<SkinModel>("Skin", heroData.SkinId);
             var modelAssetName = "Assets/Main/Prefabs/Characters/" + skinData.Model + "_show.prefab"; 
             GameEntry.Entity.ShowEntity<Empty>(EntityIdManager.GetGashaponEntityId(), modelAssetName, "Default", Vector3.zero);
-            GameEntry.Event.Fire(EventId.UpdatePlayerData, new CommonEventArgs(108));
+            GameEntry.Event.Fire(EventId.UpdatePlayerData, new CommonEventArgs((int)EventId.UpdatePlayerData));
             GameEntry.Tutorial.TutorialContinue("T_GashaponResultShow");
         }
         /// <summary>
@@ -298,9 +296,9 @@ namespace Zalvevex.RPG.GameClient
                 bool canGashapon = false;
                 for (int i = 0; i < m_GashaponButtons.Length; i++) {
                     if (i < strs.Length) {
-                        string[] gashapnData = strs[i].Split(';');
-                        int itemCount = UIFunction.GetItemNumber(int.Parse(gashapnData[0]));
-                        int costCount = int.Parse(gashapnData[1]);
+                        string[] gashaponData = strs[i].Split(';');
+                        int itemCount = UIFunction.GetItemNumber(int.Parse(gashaponData[0]));
+                        int costCount = int.Parse(gashaponData[1]);
                         canGashapon = itemCount >= costCount;
                         m_GashaponButtons[i].transform.FindChild("Cost/Value").GetComponent<UILabel>().text = costCount.ToString();
                     }
@@ -343,7 +341,7 @@ namespace Zalvevex.RPG.GameClient
         public void OnExitClick()
         {
             GameEntry.UI.CloseUIForm(UIFormId.GashaponForm, "Default", true);
-            GameEntry.Event.Fire(EventId.ToMainScene, new CommonEventArgs(93));
+            GameEntry.Event.Fire(EventId.ToMainScene, new CommonEventArgs((int)EventId.ToMainScene));
         }
 
         void OnClickModel()
@@ -432,7 +430,7 @@ namespace Zalvevex.RPG.GameClient
         public void OnArHeroShow() {
             HeroData heroData = GameEntry.Data.User.getHeroById(GashaponHeroId);
             ARCameraManager.cacheData = new ARCameraManager.ARCacheData(heroData.SkinId, ARCameraManager.ARMode.Free);
-            GameEntry.Event.Fire(EventId.ARCameraOpen, new CommonEventArgs(91));
+            GameEntry.Event.Fire(EventId.ARCameraOpen, new CommonEventArgs((int)EventId.ARCameraOpen));
         }
 
         public void OnPaymentBtnClick()
