@@ -149,8 +149,8 @@ namespace Zalvevex.RPG.GameClient
 
         public void RCItemCall()
         {
-            SystemModel sytemm = GameEntry.Model.getModel<SystemModel>("System", 1);
-            string[] cids = sytemm.getPara3().Split(';');
+            SystemModel systemModel = GameEntry.Model.getModel<SystemModel>("System", 1);
+            string[] cids = systemModel.getPara3().Split(';');
 
             // Split always gives at least one element, so cids[0] exists even for an empty string.
             if (cids.Length > 0)
