@@ -22,7 +22,7 @@ namespace Zalvevex.RPG.GameClient
         public string UserId { get; private set; }
         private bool translated = false;
         private bool m_TransEnable;
-        private bool linsterAdded = false;
+        private bool listenerAdded = false;
 
         private string m_ChatData;
 
@@ -115,12 +115,12 @@ namespace Zalvevex.RPG.GameClient
                 }
                 else
                 {
-                    // linsterAdded makes sure the row subscribes once, and OnDestroy unsubscribes
+                    // listenerAdded makes sure the row subscribes once, and OnDestroy unsubscribes
                     // only when this row actually subscribed.
-                    if (!this.linsterAdded)
+                    if (!this.listenerAdded)
                     {
                         GameEntry.Event.Subscribe(EventId.GetPlayerInfosResponse, this.getPlayerInfosResponse);
-                        this.linsterAdded = true;
+                        this.listenerAdded = true;
                     }
                 }
             }
@@ -179,7 +179,7 @@ namespace Zalvevex.RPG.GameClient
         /// </summary>
         void OnDestroy()
         {
-            if(this.linsterAdded)
+            if(this.listenerAdded)
                 GameEntry.Event.Unsubscribe(EventId.GetPlayerInfosResponse, this.getPlayerInfosResponse);
         }
 
@@ -233,10 +233,10 @@ namespace Zalvevex.RPG.GameClient
                 m_CountryIcon.SetCountry(flag);
             }
 
-            if (!this.linsterAdded)
+            if (!this.listenerAdded)
             {
                 GameEntry.Event.Subscribe(EventId.GetPlayerInfosResponse, this.getPlayerInfosResponse);
-                this.linsterAdded = true;
+                this.listenerAdded = true;
             }
         }
 
