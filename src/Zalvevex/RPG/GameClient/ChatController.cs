@@ -56,11 +56,11 @@ namespace Zalvevex.RPG.GameClient
             m_Atlas = GameEntry.UI.createUIAtlas(gameObject);
 
             //参数传入数据
-            var list = userData as ChatData;
+            var chatData = userData as ChatData;
             //当前频道配置
-            this.m_ChatType = list.ChatType;
+            this.m_ChatType = chatData.ChatType;
             //队伍配置
-            m_TeamId = list.TeamId;
+            m_TeamId = chatData.TeamId;
             //联盟频道配置
             m_AllianceID = GameEntry.Data.User.AllianceId;
 
@@ -131,8 +131,8 @@ namespace Zalvevex.RPG.GameClient
             for (int i = 0; i < chatMessage.Count; i++)
             {
                 ChatItem chatItem = null;
-                var temp = chatMessage[i] as JsonObject;
-                string uid = temp["ID"];
+                var entry = chatMessage[i] as JsonObject;
+                string uid = entry["ID"];
                 //如果存在屏蔽玩家则跳过
                 if (GameEntry.Data.User.UserShiled(uid))
                 {
@@ -141,11 +141,11 @@ namespace Zalvevex.RPG.GameClient
 
                 // The marker is field 1 of the '|' split, after the type in field 0. A message with
                 // the marker anywhere else is not a system message and shows as a normal chat line.
-                string[] fields = temp["Message"].ToString().Split('|');
-                if (temp["Message"].ToString().Length > 18 && fields.Length > 1 && fields[1].StartsWith("SystemChannel7456:"))
+                string[] fields = entry["Message"].ToString().Split('|');
+                if (entry["Message"].ToString().Length > 18 && fields.Length > 1 && fields[1].StartsWith("SystemChannel7456:"))
                 {
-                    string chatMsg = temp["Message"];
-                    string[] chatData1 = chatMsg.Split('|');
+                    string chatMsg = entry["Message"];
+                    string[] messageFields = chatMsg.Split('|');
                     bool isEnableClick = true;
                     // While the user is in an alliance, alliance invitations are dropped from the
                     // Alliance channel but still shown in World.
@@ -159,13 +159,13 @@ namespace Zalvevex.RPG.GameClient
                                 // An invitation to the user's own alliance is shown but cannot be
                                 // clicked. Field 3 of the '|' split holds the alliance id.
                                 if (m_AllianceID != string.Empty
-                                    && chatData1.Length == 4 && chatData1[3] == GameEntry.Data.User.AllianceId)
+                                    && messageFields.Length == 4 && messageFields[3] == GameEntry.Data.User.AllianceId)
                                 {
                                     isEnableClick = false;
                                 }
 
                                 var systemUI = NGUITools.AddChild(m_ChatTable, m_MessageSystem).GetComponentInChildren<SystemChatItem>();
-                                systemUI.UpdateItem(temp, isEnableClick);
+                                systemUI.UpdateItem(entry, isEnableClick);
                             }
                             break;
                     }
@@ -173,10 +173,10 @@ namespace Zalvevex.RPG.GameClient
                 }
 
                 // Same marker rule as above. This marker flags a PVE team invitation.
-                if (temp["Message"].ToString().Length > 18 && fields.Length > 1 && fields[1].StartsWith("SystemPveTeam7456:"))
+                if (entry["Message"].ToString().Length > 18 && fields.Length > 1 && fields[1].StartsWith("SystemPveTeam7456:"))
                 {
-                    string chatMsg = temp["Message"];
-                    string[] chatData1 = chatMsg.Split('|');
+                    string chatMsg = entry["Message"];
+                    string[] messageFields = chatMsg.Split('|');
                     bool isEnableClick = true;
                     // While the user has a team, team invitations are dropped from the Team
                     // channel but still shown in World.
@@ -188,20 +188,20 @@ namespace Zalvevex.RPG.GameClient
                         case ChatType.Team:
                             // An invitation whose field 3 matches the current PVE team cannot be
                             // clicked. The check needs exactly six '|' fields.
-                            if (m_TeamId != string.Empty && chatData1.Length == 6 && chatData1[3] == GameEntry.Data.PVETeam.Id)
+                            if (m_TeamId != string.Empty && messageFields.Length == 6 && messageFields[3] == GameEntry.Data.PVETeam.Id)
                             {
                                 isEnableClick = false;
                             }
 
                             var systemUI = NGUITools.AddChild(m_ChatTable, m_MessageSystem).GetComponentInChildren<SystemChatItem>();
-                            systemUI.UpdateItem(temp, isEnableClick);
+                            systemUI.UpdateItem(entry, isEnableClick);
                             break;
                     }
                     continue;
                 }
 
                 //成员个人聊天窗口
-                if (temp["ID"] == GameEntry.Data.User.UserId)
+                if (entry["ID"] == GameEntry.Data.User.UserId)
                 {
                     chatItem = NGUITools.AddChild(m_ChatTable, m_MessageSelf).GetComponent<ChatItem>();
                 }
@@ -212,7 +212,7 @@ namespace Zalvevex.RPG.GameClient
                 chatItem.SetDelegate(OnChatItemClick);
                 // UpdateItem returns false when the row has no level and no cached user. Those ids
                 // are gathered once each and fetched together after the loop.
-                if (!chatItem.UpdateItem(m_Atlas, temp))
+                if (!chatItem.UpdateItem(m_Atlas, entry))
                 {
                     string userId = chatItem.UserId;
                     if (!nameList.Contains(userId))
