@@ -110,7 +110,7 @@ public class ChatServiceManager : MonoBehaviour
 		for(int i = 0 ; i < list.Count; i++)
 		{
 			JsonObject jo = list[i] as JsonObject;
-			string id = (string)jo["ID"];
+			string id = jo["ID"];
 			if(GameEntry.Data.User.UserShiled(id))
 				continue;
 
