@@ -50,7 +50,7 @@ namespace Zalvevex.RPG.GameClient
 
                     if (initSDK)
                     {
-                        SDKController.GetInstance().UpdateAllianceInfo(GameEntry.Data.AllianceData.ID, GameEntry.Data.AllianceData.Name, (int)GameEntry.Data.AllianceData.Player.Job, false);
+                        SDKController.GetInstance().UpdateAllianceInfo(GameEntry.Data.AllianceData.ID, GameEntry.Data.AllianceData.Name, GameEntry.Data.AllianceData.Player.Job, false);
                     }
                     if (resetSDK)
                     {
