@@ -68,7 +68,7 @@ namespace Zalvevex.RPG.GameClient
             });
 
 			//抛出相应的数据变化
-            GameEntry.Event.Fire(EventId.UpdateMainUITips, new CommonEventArgs(160));
+            GameEntry.Event.Fire(EventId.UpdateMainUITips, new CommonEventArgs((int)EventId.UpdateMainUITips));
         }
     }
 }

@@ -86,7 +86,7 @@ namespace Zalvevex.RPG.GameClient
             CollateTeskData();
 
             //抛出数据变化吧，需要检测一下条件
-            GameEntry.Event.Fire(EventId.UpdateMainUITeachTaskButton, new CommonEventArgs(183));
+            GameEntry.Event.Fire(EventId.UpdateMainUITeachTaskButton, new CommonEventArgs((int)EventId.UpdateMainUITeachTaskButton));
         }
 
         #region 数据更新

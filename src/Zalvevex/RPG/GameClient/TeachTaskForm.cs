@@ -53,7 +53,7 @@ namespace Zalvevex.RPG.GameClient
             }
             // Firing the response event here makes the form build itself from the current data
             // without waiting for the server to push an update.
-            GameEntry.Event.Fire(EventId.TeachTaskInfoResponse, new CommonEventArgs(181));
+            GameEntry.Event.Fire(EventId.TeachTaskInfoResponse, new CommonEventArgs((int)EventId.TeachTaskInfoResponse));
 
             GameEntry.Tutorial.TutorialContinue("T_TeachTaskOpen");
         }
