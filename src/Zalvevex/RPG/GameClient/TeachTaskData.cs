@@ -215,7 +215,7 @@ namespace Zalvevex.RPG.GameClient
                     // state.
                     if (teachTaskState == GameEnum.TeachTaskState.Acceptable ||
                         teachTaskState == GameEnum.TeachTaskState.UnAcceptable ||
-                        (int)teachTaskState == 0)
+                        teachTaskState == GameEnum.TeachTaskState.None)
                     {
                         return false;
                     }
