@@ -70,10 +70,10 @@ namespace Zalvevex.RPG.GameClient
 
             m_Finished.SetActive(m_TeachTaskState == GameEnum.TeachTaskState.Rewarded);
 
-            string[] thePos = _taskModel.showloot.Split(new char[]{';'});
+            string[] loot = _taskModel.showloot.Split(new char[]{';'});
 
             PropItem item = m_PropPos.transform.GetChild(0).GetComponent<PropItem>();
-            item.UpdateItem(1054, int.Parse(thePos[0]), int.Parse(thePos[1]), string.Empty);
+            item.UpdateItem(1054, int.Parse(loot[0]), int.Parse(loot[1]), string.Empty);
             item.SetDelegate(onPropItemClick);
 
 
