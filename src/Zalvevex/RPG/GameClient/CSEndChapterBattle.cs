@@ -80,8 +80,7 @@ namespace Zalvevex.RPG.GameClient
 		{
 			get
 			{
-				bool? flag = this._result;
-				return (flag != null) ? flag.GetValueOrDefault() : false;
+				return this._result ?? false;
 			}
 			set
 			{
@@ -95,17 +94,13 @@ namespace Zalvevex.RPG.GameClient
 		{
 			get
 			{
-				bool? flag = this._result;
-				return flag != null;
+				return this._result != null;
 			}
 			set
 			{
-				bool flag = value;
-				bool? flag2 = this._result;
-				bool flag3 = flag;
 				// This only acts when the requested state differs from the current one. Setting
 				// true on an unset field stores false. Setting false drops the value.
-				if (flag3 == !(flag2 != null))
+				if (value == (this._result == null))
 				{
 					this._result = ((!value) ? null : new bool?(this.result));
 				}
@@ -152,10 +147,9 @@ namespace Zalvevex.RPG.GameClient
 			}
 			set
 			{
-				bool flag = value;
-				if (flag == (this._sign == null))
+				if (value == (this._sign == null))
 				{
-					this._sign = ((!flag) ? null : this.sign);
+					this._sign = ((!value) ? null : this.sign);
 				}
 			}
 		}

@@ -81,10 +81,9 @@ namespace Zalvevex.RPG.GameClient
 		{
 			get
 			{
-				int? chapterId = this._ChapterId;
 				// An absent ChapterId reads as 0. Check ChapterIdSpecified to tell it apart from a
 				// real 0.
-				return (chapterId == null) ? 0 : chapterId.GetValueOrDefault();
+				return this._ChapterId ?? 0;
 			}
 			set
 			{
@@ -98,17 +97,13 @@ namespace Zalvevex.RPG.GameClient
 		{
 			get
 			{
-				int? chapterId = this._ChapterId;
-				return chapterId != null;
+				return this._ChapterId != null;
 			}
 			set
 			{
-				bool flag = value;
-				int? chapterId = this._ChapterId;
-				bool flag2 = chapterId == null;
 				// Setting true on a value that is already present, or false on one that is already
 				// absent, changes nothing.
-				if (flag == flag2)
+				if (value == (this._ChapterId == null))
 				{
 					this._ChapterId = ((!value) ? null : new int?(this.ChapterId));
 				}
@@ -131,9 +126,8 @@ namespace Zalvevex.RPG.GameClient
 		{
 			get
 			{
-				int? phaseId = this._PhaseId;
 				// An absent PhaseId reads as 0, the same as ChapterId.
-				return (phaseId == null) ? 0 : phaseId.GetValueOrDefault();
+				return this._PhaseId ?? 0;
 			}
 			set
 			{
@@ -147,15 +141,11 @@ namespace Zalvevex.RPG.GameClient
 		{
 			get
 			{
-				int? phaseId = this._PhaseId;
-				return phaseId != null;
+				return this._PhaseId != null;
 			}
 			set
 			{
-				bool flag = value;
-				int? phaseId = this._PhaseId;
-				bool flag2 = phaseId == null;
-				if (flag == flag2)
+				if (value == (this._PhaseId == null))
 				{
 					this._PhaseId = ((!value) ? null : new int?(this.PhaseId));
 				}

@@ -29,10 +29,9 @@ namespace Zalvevex.RPG.GameClient
 		{
 			get
 			{
-				int? chapterId = this._ChapterId;
 				// Returns 0 when the server left ChapterId out. Use ChapterIdSpecified when 0
 				// could be a real id.
-				return (chapterId == null) ? 0 : chapterId.GetValueOrDefault();
+				return this._ChapterId ?? 0;
 			}
 			set
 			{
@@ -46,17 +45,13 @@ namespace Zalvevex.RPG.GameClient
 		{
 			get
 			{
-				int? chapterId = this._ChapterId;
-				return chapterId != null;
+				return this._ChapterId != null;
 			}
 			set
 			{
-				bool flag = value;
-				int? chapterId = this._ChapterId;
-				bool flag2 = chapterId == null;
 				// Only acts when the requested state differs. Setting true on an unset field
 				// stores 0.
-				if (flag == flag2)
+				if (value == (this._ChapterId == null))
 				{
 					this._ChapterId = ((!value) ? null : new int?(this.ChapterId));
 				}
@@ -79,8 +74,7 @@ namespace Zalvevex.RPG.GameClient
 		{
 			get
 			{
-				int? phaseId = this._PhaseId;
-				return (phaseId == null) ? 0 : phaseId.GetValueOrDefault();
+				return this._PhaseId ?? 0;
 			}
 			set
 			{
@@ -94,15 +88,11 @@ namespace Zalvevex.RPG.GameClient
 		{
 			get
 			{
-				int? phaseId = this._PhaseId;
-				return phaseId != null;
+				return this._PhaseId != null;
 			}
 			set
 			{
-				bool flag = value;
-				int? phaseId = this._PhaseId;
-				bool flag2 = phaseId == null;
-				if (flag == flag2)
+				if (value == (this._PhaseId == null))
 				{
 					this._PhaseId = ((!value) ? null : new int?(this.PhaseId));
 				}
