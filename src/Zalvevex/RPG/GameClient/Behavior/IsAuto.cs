@@ -174,9 +174,9 @@ namespace Zalvevex.RPG.GameClient.Behavior
 				// Every client records the request under "battle.action.start" plus the id,
 				// whether or not it sent it. The ContainsKey guard avoids the exception
 				// Dictionary.Add throws on a duplicate key when the task restarts.
-				if (!GameEntry.Data.BattleProtosRequest.ContainsKey(("battle.action.start").ToString() + EntityId.Value.ToString()))
+				if (!GameEntry.Data.BattleProtosRequest.ContainsKey("battle.action.start" + EntityId.Value.ToString()))
 				{
-					GameEntry.Data.BattleProtosRequest.Add(("battle.action.start").ToString() + EntityId.Value.ToString(), startData);
+					GameEntry.Data.BattleProtosRequest.Add("battle.action.start" + EntityId.Value.ToString(), startData);
 				}
 
 				// Forced attack or jump-to-end switches the character to auto, so OnUpdate takes
@@ -201,9 +201,9 @@ namespace Zalvevex.RPG.GameClient.Behavior
 						GameFramework.Log.Info("<color=#f124f3ff>MSG_BATTLE_ACTION_END at isauto:[{0}]</color>", EntityId.Value);
 						GameEntry.Network.Send("battle.action.end", data);
 					}
-					if (!GameEntry.Data.BattleProtosRequest.ContainsKey(("battle.action.end").ToString() + EntityId.Value.ToString()))
+					if (!GameEntry.Data.BattleProtosRequest.ContainsKey("battle.action.end" + EntityId.Value.ToString()))
 					{
-						GameEntry.Data.BattleProtosRequest.Add(("battle.action.end").ToString() + EntityId.Value.ToString(), data);
+						GameEntry.Data.BattleProtosRequest.Add("battle.action.end" + EntityId.Value.ToString(), data);
 					}
 					isSendEnd = true;
 				}
@@ -465,9 +465,9 @@ namespace Zalvevex.RPG.GameClient.Behavior
             {
                 GameEntry.Network.Send("battle.choose.skill", data);
             }
-            if (!GameEntry.Data.BattleProtosRequest.ContainsKey(("battle.choose.skill").ToString() + EntityId.Value.ToString()))
+            if (!GameEntry.Data.BattleProtosRequest.ContainsKey("battle.choose.skill" + EntityId.Value.ToString()))
             {
-                GameEntry.Data.BattleProtosRequest.Add(("battle.choose.skill").ToString() + EntityId.Value.ToString(), data);
+                GameEntry.Data.BattleProtosRequest.Add("battle.choose.skill" + EntityId.Value.ToString(), data);
             }
         }
         private void onLeaderChooseTarget(object sender, GameFramework.Event.GameEventArgs e)
@@ -561,9 +561,9 @@ namespace Zalvevex.RPG.GameClient.Behavior
                         {
                             GameEntry.Network.Send("battle.action.end", d);
                         }
-                        if (!GameEntry.Data.BattleProtosRequest.ContainsKey(("battle.action.end").ToString() + EntityId.Value.ToString()))
+                        if (!GameEntry.Data.BattleProtosRequest.ContainsKey("battle.action.end" + EntityId.Value.ToString()))
                         {
-                            GameEntry.Data.BattleProtosRequest.Add(("battle.action.end").ToString() + EntityId.Value.ToString(), d);
+                            GameEntry.Data.BattleProtosRequest.Add("battle.action.end" + EntityId.Value.ToString(), d);
                         }
                         isSendEnd = true;
                     }
@@ -655,9 +655,9 @@ namespace Zalvevex.RPG.GameClient.Behavior
                             {
                                 GameEntry.Network.Send("battle.action.end", d);
                             }
-                            if (!GameEntry.Data.BattleProtosRequest.ContainsKey(("battle.action.end").ToString() + EntityId.Value.ToString()))
+                            if (!GameEntry.Data.BattleProtosRequest.ContainsKey("battle.action.end" + EntityId.Value.ToString()))
                             {
-                                GameEntry.Data.BattleProtosRequest.Add(("battle.action.end").ToString() + EntityId.Value.ToString(), d);
+                                GameEntry.Data.BattleProtosRequest.Add("battle.action.end" + EntityId.Value.ToString(), d);
                             }
                             isSendEnd = true;
                         }
