@@ -212,7 +212,7 @@ namespace Zalvevex.RPG.GameClient.Behavior
 				// re-choose, the index comes from the procedure instead and no prompt is shown.
 				if (!m_Character.IsAuto && m_procedure.isReChooseSkill == false)
 				{
-					GameEntry.Event.Fire(EventId.SkillReady, new CommonEventArgs(60, EntityId.Value));
+					GameEntry.Event.Fire(EventId.SkillReady, new CommonEventArgs((int)EventId.SkillReady, EntityId.Value));
 				}
 
 				if (m_procedure.isReChooseSkill == true)
@@ -317,7 +317,7 @@ namespace Zalvevex.RPG.GameClient.Behavior
             {
                 if (GameEntry.Data.BattleProtos.ContainsKey((EventId.ChooseTarget).ToString() + EntityId.Value.ToString()))
                 {
-                    GameEntry.Event.Fire(EventId.LeaderChooseTarget, new CommonEventArgs(143, 1));
+                    GameEntry.Event.Fire(EventId.LeaderChooseTarget, new CommonEventArgs(EventType.ChangeCamera, 1));
                 }
 
             }
