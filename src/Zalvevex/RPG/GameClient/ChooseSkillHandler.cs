@@ -18,9 +18,9 @@ namespace Zalvevex.RPG.GameClient
             GameEntry.Data.ChooseSkillData.Update(res);
             // Pending request keys are the protocol name followed by the source id, so each unit's
             // pending skill request is cleared on its own.
-            if (GameEntry.Data.BattleProtosRequest.ContainsKey(Protocol.BATTLE_CHOOSE_SKILL.ToString()+GameEntry.Data.ChooseSkillData.SourceId.ToString()))
+            if (GameEntry.Data.BattleProtosRequest.ContainsKey(Protocol.BATTLE_CHOOSE_SKILL+GameEntry.Data.ChooseSkillData.SourceId.ToString()))
             {
-                GameEntry.Data.BattleProtosRequest.Remove(Protocol.BATTLE_CHOOSE_SKILL.ToString() + GameEntry.Data.ChooseSkillData.SourceId.ToString());
+                GameEntry.Data.BattleProtosRequest.Remove(Protocol.BATTLE_CHOOSE_SKILL + GameEntry.Data.ChooseSkillData.SourceId.ToString());
             }
             // The keys are copied into a list so logging does not enumerate the dictionary
             // directly.

@@ -18,10 +18,10 @@ namespace Zalvevex.RPG.GameClient
             GameFramework.Log.Info("ChooseTargetHandler----------"+res.targets[0]);
             GameEntry.Data.ChooseTargetData.Update(res);
             // Clears this unit's pending target request, keyed by protocol name plus source id.
-            if (GameEntry.Data.BattleProtosRequest.ContainsKey(Protocol.BATTLE_CHOOSE_TARGETS.ToString()+GameEntry.Data.ChooseTargetData.SourceId.ToString()))
+            if (GameEntry.Data.BattleProtosRequest.ContainsKey(Protocol.BATTLE_CHOOSE_TARGETS+GameEntry.Data.ChooseTargetData.SourceId.ToString()))
             {
-                GameEntry.Data.BattleProtosRequest.Remove(Protocol.BATTLE_CHOOSE_TARGETS.ToString() + GameEntry.Data.ChooseTargetData.SourceId.ToString());
-                GameFramework.Log.Info("Remove Portocols:"+Protocol.BATTLE_CHOOSE_TARGETS.ToString()+"     "+GameEntry.Data.ChooseTargetData.SourceId.ToString());
+                GameEntry.Data.BattleProtosRequest.Remove(Protocol.BATTLE_CHOOSE_TARGETS + GameEntry.Data.ChooseTargetData.SourceId.ToString());
+                GameFramework.Log.Info("Remove Portocols:"+Protocol.BATTLE_CHOOSE_TARGETS+"     "+GameEntry.Data.ChooseTargetData.SourceId.ToString());
             }
             // Only the first target reply per source id is stored, and the camera event fires only
             // then.
