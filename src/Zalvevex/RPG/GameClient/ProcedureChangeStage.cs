@@ -255,8 +255,8 @@ namespace Zalvevex.RPG.GameClient
 
 
 
-                chapterBattle.ChapterId = int.Parse(texts[0].ToString());
-                chapterBattle.PhaseId = int.Parse(texts[1].ToString());
+                chapterBattle.ChapterId = int.Parse(texts[0]);
+                chapterBattle.PhaseId = int.Parse(texts[1]);
                 // SectionId is zero based, so entering stage 3 sends section 2.
                 chapterBattle.SectionId = newStage - 1;
                 chapterBattle.TeamId = 1;
@@ -363,7 +363,7 @@ namespace Zalvevex.RPG.GameClient
                 string gameData = m_Owner.GetData("ChapterData").ToString();
                 CSEnterChapterBattle chapterBattle = new CSEnterChapterBattle();
                 string[] texts = gameData.Split(',');
-                int phaseId = int.Parse(texts[1].ToString());
+                int phaseId = int.Parse(texts[1]);
                 // CurrentStageIndex is zero based, one below CurrentStageId.
                 m_Owner.SetData<VarInt>("CurrentPhaseId", phaseId);
                 m_Owner.SetData<VarInt>("CurrentStageIndex", (newStage - 1));
