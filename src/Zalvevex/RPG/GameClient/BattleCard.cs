@@ -442,18 +442,18 @@ namespace Zalvevex.RPG.GameClient
             return crystal;
         }
 
-        public void setCrystal(int engergy)
+        public void setCrystal(int crystal)
         {
-            this.crystal = engergy;
+            this.crystal = crystal;
         }
 
         /// <summary>
         /// Capped at the crystal value of the Monster record for this tid, so the tid must have a
         /// Monster record even for other card types.
         /// </summary>
-        public void addCrystal(int engergy)
+        public void addCrystal(int crystal)
         {
-            this.crystal = Mathf.Max(0, this.crystal + engergy);
+            this.crystal = Mathf.Max(0, this.crystal + crystal);
             MonsterModel monsterModel = GameEntry.Model.getModel<MonsterModel>(DataCate.Monster, this.getTid());
             this.crystal = Mathf.Min(this.crystal, monsterModel.getCrystal());
         }
