@@ -305,7 +305,7 @@ namespace Zalvevex.RPG.GameClient
 
         /// <summary>
         /// Crit damage is base plus the summed buff values, then scaled by the buff looked up with
-        /// (10, 3) when one is active.
+        /// (BUFF_TYPE_MECHANISM, 3) when one is active.
         /// </summary>
         public double getCritDamage()
         {
@@ -329,7 +329,7 @@ namespace Zalvevex.RPG.GameClient
             per = this.critDamage + per;
 
             //命轮之力
-            BattleBuff buffMechinaism = getBuff(10, 3);
+            BattleBuff buffMechinaism = getBuff(BattleBuff.BUFF_TYPE_MECHANISM, 3);
             if(buffMechinaism != null)
             {
                 // With value1 = value2 the factor is 2 - hp/maxHp: full HP leaves the value
