@@ -1059,24 +1059,24 @@ namespace Zalvevex.RPG.GameClient
             card.mainCard = srcCard;
             card.bornRound = srcCard.getRound();
             card.level = srcCard.getLevel() + summonModel.Level;
-            string[] buffs = summonModel.ATK.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.atk = srcCard.getAtk() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.HP.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.maxHp = (int)(srcCard.getMaxHp()*double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture));
-            buffs = summonModel.DEF.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.def = srcCard.getDef() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.SPE.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.spd = srcCard.getSpd() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.CRI.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.cri = srcCard.getCri() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.CritDamage.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.critDamage = srcCard.getCritDamage() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.CritReduce.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.critReduce = srcCard.getCritReduce() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.Accuracy.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.accuracy = srcCard.getAccuracy() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.Resistance.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.resistance = srcCard.getResistance() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
+            string[] parts = summonModel.ATK.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.atk = srcCard.getAtk() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.HP.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.maxHp = (int)(srcCard.getMaxHp()*double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture));
+            parts = summonModel.DEF.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.def = srcCard.getDef() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.SPE.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.spd = srcCard.getSpd() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.CRI.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.cri = srcCard.getCri() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.CritDamage.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.critDamage = srcCard.getCritDamage() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.CritReduce.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.critReduce = srcCard.getCritReduce() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.Accuracy.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.accuracy = srcCard.getAccuracy() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.Resistance.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.resistance = srcCard.getResistance() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
             card.validUnit = summonModel.Validity == 1 ? true : false;
             card.skinId = 0;
             card.type = BattleCard.CARD_TYPE_SUMMONED;
@@ -1088,7 +1088,7 @@ namespace Zalvevex.RPG.GameClient
             }
             card.initPassiveSkills();
             // HP is set after the passive skills so that it begins at the maximum including maxHp
-            // buffs.
+            // parts.
             card.hp = card.getMaxHp();
             return card;
         }
