@@ -261,28 +261,28 @@ namespace Zalvevex.RPG.GameClient.Behavior
             {
                 // One bullet is spawned per target, all tagged with the caster's EntityId.
                 // onBulletReach matches on that id and counts them down.
-                ShowBulletData showEffectData = new ShowBulletData();
-                showEffectData.Id = EntityIdManager.GetBulletEntityId();
-                showEffectData.Speed = 5;
-                showEffectData.EntityId = Entity.EntityId;
+                ShowBulletData showBulletData = new ShowBulletData();
+                showBulletData.Id = EntityIdManager.GetBulletEntityId();
+                showBulletData.Speed = 5;
+                showBulletData.EntityId = Entity.EntityId;
                 // If the named node is missing, the caster must have an "attack_eff_cast" child,
                 // or Find returns null and .position throws.
                 effectPoint = transform.Find(pointName);
                 if (effectPoint == null)
-                    showEffectData.SourcePosition = transform.Find("attack_eff_cast").position;
+                    showBulletData.SourcePosition = transform.Find("attack_eff_cast").position;
                 else
-                    showEffectData.SourcePosition = effectPoint.position;
+                    showBulletData.SourcePosition = effectPoint.position;
                 // Targets with EntityId 7 or 17 are aimed at their root transform. All others need
                 // an "attack_eff_hit" child.
                 if (Target[i].EntityId != 7 && Target[i].EntityId != 17)
-                    showEffectData.TargetPosition = Target[i].transform.Find("attack_eff_hit").position;
+                    showBulletData.TargetPosition = Target[i].transform.Find("attack_eff_hit").position;
                 else
                 {
                     if (Target[i] != null)
-                        showEffectData.TargetPosition = Target[i].transform.position;
+                        showBulletData.TargetPosition = Target[i].transform.position;
                 }
 
-                GameEntry.Entity.ShowEntity<Bullet>(showEffectData.Id, path + MyEffectAssets + ".prefab", "Default", showEffectData);
+                GameEntry.Entity.ShowEntity<Bullet>(showBulletData.Id, path + MyEffectAssets + ".prefab", "Default", showBulletData);
             }
         }
 
