@@ -38,7 +38,7 @@ namespace  Zalvevex.RPG.GameClient
         /// </summary>
         public static int ShowEffect(int skillType, Vector3 pos1, Vector3 pos2)
         {
-            int bool_ = 0;
+            int created = 0;
             currentPos1 = pos1;
             currentPos2 = pos2;
             GameObject obj = GameObject.Find("UI Root");
@@ -56,7 +56,7 @@ namespace  Zalvevex.RPG.GameClient
                         GameObject distortObj = UnityEngine.Object.Instantiate(distortPrefab) as GameObject;
                         distortObj.transform.SetParent(obj.transform);
                         distortObj.transform.localScale = new Vector3(1, 1, 1);
-                        bool_ = 1;
+                        created = 1;
                     }
                     break;
                 case 2:
@@ -67,14 +67,14 @@ namespace  Zalvevex.RPG.GameClient
                         GameObject skillObj = UnityEngine.Object.Instantiate(skillPrefab) as GameObject;
                         skillObj.transform.SetParent(obj.transform);
                         skillObj.transform.localScale = new Vector3(1, 1, 1);
-                        bool_ = 1;
+                        created = 1;
                         // Only this branch fires EffectComplete, and only when it created the
                         // effect.
                         GameEntry.Event.Fire(EventId.EffectComplete, new EffectCompleteEventArgs());
                     }
                     break;
             }
-            return bool_;
+            return created;
         }
     }
 }
