@@ -305,7 +305,7 @@ namespace Zalvevex.RPG.GameClient
 
         /// <summary>
         /// Crit damage is base plus the summed buff values, then scaled by the buff looked up with
-        /// (10, 3) when one is active.
+        /// (BUFF_TYPE_MECHANISM, 3) when one is active.
         /// </summary>
         public double getCritDamage()
         {
@@ -329,7 +329,7 @@ namespace Zalvevex.RPG.GameClient
             per = this.critDamage + per;
 
             //命轮之力
-            BattleBuff buffMechinaism = getBuff(10, 3);
+            BattleBuff buffMechinaism = getBuff(BattleBuff.BUFF_TYPE_MECHANISM, 3);
             if(buffMechinaism != null)
             {
                 // With value1 = value2 the factor is 2 - hp/maxHp: full HP leaves the value
@@ -442,18 +442,18 @@ namespace Zalvevex.RPG.GameClient
             return crystal;
         }
 
-        public void setCrystal(int engergy)
+        public void setCrystal(int crystal)
         {
-            this.crystal = engergy;
+            this.crystal = crystal;
         }
 
         /// <summary>
         /// Capped at the crystal value of the Monster record for this tid, so the tid must have a
         /// Monster record even for other card types.
         /// </summary>
-        public void addCrystal(int engergy)
+        public void addCrystal(int crystal)
         {
-            this.crystal = Mathf.Max(0, this.crystal + engergy);
+            this.crystal = Mathf.Max(0, this.crystal + crystal);
             MonsterModel monsterModel = GameEntry.Model.getModel<MonsterModel>(DataCate.Monster, this.getTid());
             this.crystal = Mathf.Min(this.crystal, monsterModel.getCrystal());
         }
@@ -1059,24 +1059,24 @@ namespace Zalvevex.RPG.GameClient
             card.mainCard = srcCard;
             card.bornRound = srcCard.getRound();
             card.level = srcCard.getLevel() + summonModel.Level;
-            string[] buffs = summonModel.ATK.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.atk = srcCard.getAtk() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.HP.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.maxHp = (int)(srcCard.getMaxHp()*double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture));
-            buffs = summonModel.DEF.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.def = srcCard.getDef() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.SPE.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.spd = srcCard.getSpd() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.CRI.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.cri = srcCard.getCri() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.CritDamage.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.critDamage = srcCard.getCritDamage() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.CritReduce.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.critReduce = srcCard.getCritReduce() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.Accuracy.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.accuracy = srcCard.getAccuracy() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
-            buffs = summonModel.Resistance.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
-            card.resistance = srcCard.getResistance() * double.Parse(buffs[0], CultureInfo.InvariantCulture) + double.Parse(buffs[1], CultureInfo.InvariantCulture);
+            string[] parts = summonModel.ATK.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.atk = srcCard.getAtk() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.HP.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.maxHp = (int)(srcCard.getMaxHp()*double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture));
+            parts = summonModel.DEF.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.def = srcCard.getDef() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.SPE.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.spd = srcCard.getSpd() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.CRI.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.cri = srcCard.getCri() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.CritDamage.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.critDamage = srcCard.getCritDamage() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.CritReduce.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.critReduce = srcCard.getCritReduce() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.Accuracy.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.accuracy = srcCard.getAccuracy() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
+            parts = summonModel.Resistance.Split(BattleLogic.ATTRIBUTE_MULTI_SPLIT);
+            card.resistance = srcCard.getResistance() * double.Parse(parts[0], CultureInfo.InvariantCulture) + double.Parse(parts[1], CultureInfo.InvariantCulture);
             card.validUnit = summonModel.Validity == 1 ? true : false;
             card.skinId = 0;
             card.type = BattleCard.CARD_TYPE_SUMMONED;
@@ -1088,7 +1088,7 @@ namespace Zalvevex.RPG.GameClient
             }
             card.initPassiveSkills();
             // HP is set after the passive skills so that it begins at the maximum including maxHp
-            // buffs.
+            // parts.
             card.hp = card.getMaxHp();
             return card;
         }
