@@ -1088,7 +1088,7 @@ namespace Zalvevex.RPG.GameClient
             }
             card.initPassiveSkills();
             // HP is set after the passive skills so that it begins at the maximum including maxHp
-            // parts.
+            // buffs.
             card.hp = card.getMaxHp();
             return card;
         }
