@@ -21,7 +21,7 @@ public class EquipScrollViewItem : UIScrollViewItemBase
         base.OnInit();
         // Replaces the prefab reference with a child copy, so OnInit must run only once per entry
         // or a second copy is spawned from the first copy.
-        GameObject obj = (GameObject)GameObject.Instantiate(EquipItem.gameObject);
+        GameObject obj = GameObject.Instantiate(EquipItem.gameObject);
         obj.transform.parent = transform;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localEulerAngles = Vector3.zero;

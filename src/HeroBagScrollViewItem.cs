@@ -21,7 +21,7 @@ public class HeroBagScrollViewItem : UIScrollViewItemBase
     /// </summary>
     public void OnChildInit(int uiforType = 1008)
     {
-        GameObject obj = (GameObject)GameObject.Instantiate(heroBagItem.gameObject);
+        GameObject obj = GameObject.Instantiate(heroBagItem.gameObject);
         obj.transform.parent = transform;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localEulerAngles = Vector3.zero;

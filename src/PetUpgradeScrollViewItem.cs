@@ -23,7 +23,7 @@ public class PetUpgradeScrollViewItem : UIScrollViewItemBase
     public override void OnInit()
     {
         base.OnInit();
-        var obj = (GameObject)GameObject.Instantiate(EquipItem.gameObject);
+        var obj = GameObject.Instantiate(EquipItem.gameObject);
         obj.transform.parent = transform;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localEulerAngles = Vector3.zero;

@@ -15,7 +15,7 @@ public class TeamEditFriendScrollViewItem : UIScrollViewItemBase
     /// </summary>
     public void OnChildInit()
     {
-        GameObject obj = (GameObject)GameObject.Instantiate(heroBagItem.gameObject);
+        GameObject obj = GameObject.Instantiate(heroBagItem.gameObject);
         obj.transform.parent = transform;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localEulerAngles = Vector3.zero;

@@ -15,7 +15,7 @@ public class TeamEditHeroScrollViewItem : UIScrollViewItemBase
     /// </summary>
     public void OnChildInit(float scale=0.8f)
     {
-        GameObject obj = (GameObject)GameObject.Instantiate(heroBagItem.gameObject);
+        GameObject obj = GameObject.Instantiate(heroBagItem.gameObject);
         obj.transform.parent = transform;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localEulerAngles = Vector3.zero;
