@@ -1,7 +1,7 @@
 namespace Zalvevex.RPG.GameClient
 {
     /// <summary>
-    /// Values run without gaps from 50 to 236. Give a new member the next free number, because two
+    /// Values run without gaps from 50 to 237. Give a new member the next free number, because two
     /// members sharing a number compare equal and cannot be told apart.
     /// </summary>
     public enum EventId {
