@@ -6,7 +6,7 @@ using UnityEngine.Networking;
 namespace Zalvevex.RPG.GameClient
 {
 	/// <summary>
-	/// One row of the "monster" sheet, holding 21 columns after column 0 in fixed order. The
+	/// One row of the "monster" sheet, holding 22 columns after column 0 in fixed order. The
 	/// numeric columns throw on empty or non-numeric cells.
 	/// </summary>
 	public class MonsterModel : BaseModel
