@@ -331,9 +331,9 @@ namespace Zalvevex.RPG.GameClient
                 // Cleared before the request, so the previous hero id can never count as this
                 // summon's result.
                 GashaponHeroId = string.Empty;
-                CSHeroExtract cSHeroExtract = new CSHeroExtract();
-                cSHeroExtract.Type = GashaponType;
-                GameEntry.Network.Send("hero.extract", cSHeroExtract);
+                CSHeroExtract request = new CSHeroExtract();
+                request.Type = GashaponType;
+                GameEntry.Network.Send("hero.extract", request);
                 m_GashaponEffect.SetActive(false);
             }
         }
