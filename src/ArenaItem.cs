@@ -54,7 +54,7 @@ public class ArenaItem : MonoBehaviour
         {
             // Shows the first ExtrMedal markers. Zero hides them all, and values above the array
             // length show them all.
-            GainObjs[i].SetActive((i < data.ExtrMedal));
+            GainObjs[i].SetActive(i < data.ExtrMedal);
         }
         Level.text = data.Level.ToString();
         // Set before the win check so OnItemClicked sees the current rival's state.
