@@ -48,7 +48,7 @@ namespace Zalvevex.RPG.GameClient
             m_AwakenChapterScroll.SetActive(true);
             m_RuneChapterScroll.SetActive(true);
             m_HardChapterScroll.SetActive(true);
-            ResetUIPanelDepth(base.transform);
+            ResetUIPanelDepth(transform);
             TeamChapterData cdata = userData as TeamChapterData;
             m_ChapterType = cdata.ChapterType;
             m_TeamBattle = cdata.TeamBattle;
