@@ -223,9 +223,9 @@ namespace Zalvevex.RPG.GameClient
 
                 // Rows are keyed by MessageId so translation replies can find them. When an id
                 // repeats, only the first row keeps the key.
-                if (!m_ChatItems.ContainsKey(chatItem.getChatData()))
+                if (!m_ChatItems.ContainsKey(chatItem.getMessageId()))
                 {
-                    m_ChatItems.Add(chatItem.getChatData(), chatItem);
+                    m_ChatItems.Add(chatItem.getMessageId(), chatItem);
                 }
             }
 

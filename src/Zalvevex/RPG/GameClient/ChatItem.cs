@@ -24,7 +24,7 @@ namespace Zalvevex.RPG.GameClient
         private bool m_TransEnable;
         private bool listenerAdded = false;
 
-        private string m_ChatData;
+        private string m_MessageId;
 
         private string m_ChatMsg = string.Empty;
         private string m_OriginalText = string.Empty;
@@ -50,9 +50,9 @@ namespace Zalvevex.RPG.GameClient
             nameLabel.text = name;
         }
 
-        public string getChatData()
+        public string getMessageId()
         {
-            return m_ChatData;
+            return m_MessageId;
         }
 
         public string getChatMessage()
@@ -68,7 +68,7 @@ namespace Zalvevex.RPG.GameClient
         {
             this.m_TransEnable = chatData["Language"].ToString() != GameEntry.Translate.getSystemLanguage();
             translated = false;
-            m_ChatData = chatData["MessageId"];
+            m_MessageId = chatData["MessageId"];
             msgLabel.text = string.Empty;
             nameLabel.text = string.Empty;
             levelLabel.text = string.Empty;
@@ -137,7 +137,7 @@ namespace Zalvevex.RPG.GameClient
             this.m_TransEnable = chatData["Language"].ToString() != GameEntry.Translate.getSystemLanguage();
             translated = false;
 
-            m_ChatData = chatData["MessageId"];
+            m_MessageId = chatData["MessageId"];
             msgLabel.text = string.Empty;
             nameLabel.text = string.Empty;
             levelLabel.text = string.Empty;
@@ -220,7 +220,7 @@ namespace Zalvevex.RPG.GameClient
             string flag = "AE";
             int modId = 1;
             Avator.SetAvator(modId, UserId, autoPlayer: false, rotation: false);
-            m_ChatData = msgId;
+            m_MessageId = msgId;
             if (m_Translate != null)
             {
                 this.m_Translate.SetActive(false);
@@ -325,7 +325,7 @@ namespace Zalvevex.RPG.GameClient
             }
             m_Translate.GetComponent<UIButton>().enabled = false;
             UpdateTranslateState(GameEntry.Localization.GetString("D_UI_Translating"));
-            GameEntry.Translate.TranslateMessage(m_ChatData, m_ChatMsg);
+            GameEntry.Translate.TranslateMessage(m_MessageId, m_ChatMsg);
         }
 
         private void getPlayerInfosResponse(object sender, GameEventArgs e)
