@@ -94,7 +94,7 @@ namespace Zalvevex.RPG.GameClient
         public void OnTaskReward()
         {
             CSTakeTeachTaskReward p = new CSTakeTeachTaskReward();
-            p.taskId = (this.m_TeachTaskID);
+            p.taskId = this.m_TeachTaskID;
             GameEntry.Network.Send("task.teach.reward", p);
         }
         /// <summary>
