@@ -215,11 +215,11 @@ namespace Zalvevex.RPG.GameClient
             m_ScrollView.ResetPosition();
         }
 
-        private void AddItem(int data, GameEnum.TeachTaskState state)
+        private void AddItem(int taskId, GameEnum.TeachTaskState state)
         {
             TeachTaskItem item = CreateItem();
 
-            item.InitData(data, state);
+            item.InitData(taskId, state);
 
             m_UsingList.Add(item);
         }
