@@ -53,7 +53,7 @@ namespace  Zalvevex.RPG.GameClient
                     if (distortTransform == null)
                     {
                         GameObject distortPrefab = (GameObject)UnityEngine.Resources.Load("distortPre", typeof(GameObject));
-                        GameObject distortObj = UnityEngine.Object.Instantiate(distortPrefab) as GameObject;
+                        GameObject distortObj = UnityEngine.Object.Instantiate(distortPrefab);
                         distortObj.transform.SetParent(obj.transform);
                         distortObj.transform.localScale = new Vector3(1, 1, 1);
                         created = 1;
@@ -64,7 +64,7 @@ namespace  Zalvevex.RPG.GameClient
                     if (skillTransform == null)
                     {
                         GameObject skillPrefab = (GameObject)UnityEngine.Resources.Load("skill_zhuahen", typeof(GameObject));
-                        GameObject skillObj = UnityEngine.Object.Instantiate(skillPrefab) as GameObject;
+                        GameObject skillObj = UnityEngine.Object.Instantiate(skillPrefab);
                         skillObj.transform.SetParent(obj.transform);
                         skillObj.transform.localScale = new Vector3(1, 1, 1);
                         created = 1;
