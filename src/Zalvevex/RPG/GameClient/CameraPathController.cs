@@ -103,7 +103,7 @@ public class CameraPathController : MonoBehaviour {
         {
             return;
         }
-        GameObject cameraPathObj = GameObject.Instantiate(asset as GameObject) as GameObject;
+        GameObject cameraPathObj = GameObject.Instantiate(asset as GameObject);
         cameraPathObj.name = "CameraPathData";
         cameraPathObj.transform.parent = transform;
         cameraPathObj.transform.localPosition = Vector3.zero;
