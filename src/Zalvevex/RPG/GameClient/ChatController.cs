@@ -144,8 +144,6 @@ namespace Zalvevex.RPG.GameClient
                 string[] fields = entry["Message"].ToString().Split('|');
                 if (entry["Message"].ToString().Length > 18 && fields.Length > 1 && fields[1].StartsWith("SystemChannel7456:"))
                 {
-                    string chatMsg = entry["Message"];
-                    string[] messageFields = chatMsg.Split('|');
                     bool isEnableClick = true;
                     // While the user is in an alliance, alliance invitations are dropped from the
                     // Alliance channel but still shown in World.
@@ -159,7 +157,7 @@ namespace Zalvevex.RPG.GameClient
                                 // An invitation to the user's own alliance is shown but cannot be
                                 // clicked. Field 3 of the '|' split holds the alliance id.
                                 if (m_AllianceID != string.Empty
-                                    && messageFields.Length == 4 && messageFields[3] == GameEntry.Data.User.AllianceId)
+                                    && fields.Length == 4 && fields[3] == GameEntry.Data.User.AllianceId)
                                 {
                                     isEnableClick = false;
                                 }
@@ -175,8 +173,6 @@ namespace Zalvevex.RPG.GameClient
                 // Same marker rule as above. This marker flags a PVE team invitation.
                 if (entry["Message"].ToString().Length > 18 && fields.Length > 1 && fields[1].StartsWith("SystemPveTeam7456:"))
                 {
-                    string chatMsg = entry["Message"];
-                    string[] messageFields = chatMsg.Split('|');
                     bool isEnableClick = true;
                     // While the user has a team, team invitations are dropped from the Team
                     // channel but still shown in World.
@@ -188,7 +184,7 @@ namespace Zalvevex.RPG.GameClient
                         case ChatType.Team:
                             // An invitation whose field 3 matches the current PVE team cannot be
                             // clicked. The check needs exactly six '|' fields.
-                            if (m_TeamId != string.Empty && messageFields.Length == 6 && messageFields[3] == GameEntry.Data.PVETeam.Id)
+                            if (m_TeamId != string.Empty && fields.Length == 6 && fields[3] == GameEntry.Data.PVETeam.Id)
                             {
                                 isEnableClick = false;
                             }
